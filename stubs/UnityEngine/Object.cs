@@ -1,0 +1,73 @@
+// Stand-in for the Unity engine's Object (not Unity's code): names, instance ids, and
+// destruction, after which the object compares equal to null as in Unity.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    [Flags]
+    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+
+    public partial class Object
+    {
+        static int s_lastId;
+        int m_id = ++s_lastId;
+        string m_name = string.Empty;
+        internal bool m_destroyed;
+
+        public HideFlags hideFlags { get; set; }
+
+        public virtual string name { get { return m_name; } set { m_name = value; } }
+
+        public int GetInstanceID() { return m_id; }
+
+        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
+
+        static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.m_destroyed; }
+        public static bool operator ==(Object a, Object b) { return IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b); }
+        public static bool operator !=(Object a, Object b) { return !(a == b); }
+        public static implicit operator bool(Object o) { return !IsNull(o); }
+        public override bool Equals(object o) { return this == (o as Object); }
+        public override int GetHashCode() { return m_id; }
+
+        /// <summary>What destroying does to this kind of object; after it the object is null.</summary>
+        internal virtual void OnDestroyed() { m_destroyed = true; }
+
+        /// <summary>Destroys obj now, or after t seconds of game time.</summary>
+        public static void Destroy(Object obj, float t)
+        {
+            if (IsNull(obj)) return;
+            if (t > 0f) Engine.DestroyLater(obj, Time.time + t);
+            else obj.OnDestroyed();
+        }
+
+        public static void Destroy(Object obj) { Destroy(obj, 0f); }
+        public static void DestroyImmediate(Object obj) { Destroy(obj, 0f); }
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { Destroy(obj, 0f); }
+
+        /// <summary>Scenes are not loaded or unloaded here, so every object already outlives them.</summary>
+        public static void DontDestroyOnLoad(Object target) { }
+
+        /// <summary>A copy of original: a GameObject with its components and children, or the object itself copied.</summary>
+        public static Object Instantiate(Object original)
+        {
+            GameObject go = original as GameObject;
+            if (go != null) return go.Clone(null);
+            Component c = original as Component;
+            if (c != null) return ((GameObject)Instantiate(c.gameObject)).GetComponent(c.GetType());
+            Object o = (Object)original.MemberwiseClone();
+            o.m_id = ++s_lastId;
+            o.m_name += "(Clone)";
+            return o;
+        }
+
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        {
+            Object o = Instantiate(original);
+            GameObject go = o as GameObject ?? ((Component)o).gameObject;
+            go.transform.position = position;
+            go.transform.rotation = rotation;
+            return o;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Runs a Lua script through the start, as example/ does, and keeps what it logs.</summary>
+static class LuaRun
+{
+    public static List<string> Script(string lua, int frames = 1)
+    {
+        string path = Path.GetTempFileName();
+        File.WriteAllText(path, lua);
+        List<string> lines = new List<string>();
+        Application.RegisterLogCallback((message, stack, type) => lines.Add(type == LogType.Log ? message : "[" + type + "] " + message));
+        GameObject main = new GameObject("Main");
+        main.AddComponent<LuaMain>().scriptPath = path;
+        for (int i = 0; i < frames; i++) Engine.Frame(1f / 60f);
+        Object.Destroy(main);
+        Application.RegisterLogCallback(null);
+        File.Delete(path);
+        return lines;
+    }
+}

@@ -1,0 +1,104 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class StartTests
+{
+    [Fact]
+    public void ScriptBuildsAndQueriesAScene()
+    {
+        var lines = LuaRun.Script(@"
+            local root = GameObject.GameObject('SceneRoot')
+            local arm = GameObject.GameObject('Arm')
+            arm:get_transform():set_parent(root:get_transform())
+            root:get_transform():set_position({x = 10, y = 0, z = 0})
+            root:get_transform():set_localEulerAngles({x = 0, y = 0, z = 90})
+            arm:get_transform():set_localPosition({x = 0, y = 2, z = 0})
+            local p = arm:get_transform():get_position()
+            print(string.format('%.1f %.1f %.1f', p.x, p.y, p.z))
+            print(GameObject.Find('SceneRoot/Arm'):get_name(), root:get_transform():get_childCount())
+            local frames = 0
+            function tick(dt)
+                frames = frames + 1
+                if frames == 3 then print('tick', frames, Time.get_frameCount() > 0) end
+            end", 3);
+        Assert.Equal("8.0 0.0 0.0", lines[0]);
+        Assert.Equal("Arm\t1", lines[1]);
+        Assert.Equal("tick\t3\ttrue", lines[2]);
+        GameObject arm = GameObject.Find("SceneRoot/Arm");
+        Assert.Equal(new Vector3(8, 0, 0), arm.transform.position);
+        Object.Destroy(arm.transform.parent.gameObject);
+    }
+
+    [Fact]
+    public void CallOnNilOrDestroyedObjectIsALuaErrorThatPcallCatches()
+    {
+        var lines = LuaRun.Script(@"
+            local go = GameObject.GameObject('Doomed')
+            Object.Destroy(go)
+            local ok, err = pcall(go.get_name, go)
+            print(ok, string.match(err, 'nullobj call') ~= nil)
+            ok, err = pcall(GameObject.SetActive, nil, true)
+            print(ok, string.match(err, 'nullobj call') ~= nil)
+            print('goes on')");
+        Assert.Equal(new[] { "false\ttrue", "false\ttrue", "goes on" }, lines);
+    }
+
+    class Target : MonoBehaviour
+    {
+        public int clicks;
+        void OnClick() { clicks++; }
+    }
+
+    [Fact]
+    public void InvokeClickReachesOnClickOfTheTargetFoundByPanelAndObjectName()
+    {
+        GameObject uiRoot = new GameObject("UI Root(2D)");
+        GameObject panel = new GameObject("Panel");
+        GameObject group = new GameObject("Group");
+        GameObject button = new GameObject("OK");
+        panel.transform.parent = uiRoot.transform;
+        group.transform.parent = panel.transform;
+        button.transform.parent = group.transform;
+        Target target = button.AddComponent<Target>();
+
+        ECReturnComponent back = new GameObject("Back").AddComponent<ECReturnComponent>();
+        back.nType = ECReturnComponent.TargetType.Other;
+        back.TargetPanelName = "Panel";
+        back.TargetObjName = "OK";
+        Engine.Frame(0.1f);
+        LuaRun.Script(@"
+            local back = GameObject.Find('Back'):GetComponent('ECReturnComponent')
+            back:InvokeClick()");
+        Assert.Equal(1, target.clicks);
+        Object.Destroy(uiRoot);
+        Object.Destroy(back.gameObject);
+    }
+
+    [Fact]
+    public void ConsoleOutputInBatchModeSendsLogLinesToTheListener()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        string script = Path.GetTempFileName();
+        File.WriteAllText(script, "print('hello', 42)");
+        string example = Path.Combine(AppContext.BaseDirectory, "Example.dll");
+        ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true };
+        foreach (string a in new[] { example, script, "1", "-batchmode", "--consoleoutput", "127.0.0.1:" + port }) start.ArgumentList.Add(a);
+        using (Process p = Process.Start(start))
+        using (TcpClient client = listener.AcceptTcpClient())
+        using (StreamReader reader = new StreamReader(client.GetStream()))
+        {
+            Assert.Equal("[log] hello\t42", reader.ReadLine());
+            Assert.True(p.WaitForExit(30000));
+        }
+        listener.Stop();
+        File.Delete(script);
+    }
+}
