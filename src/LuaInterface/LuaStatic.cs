@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using LuaInterface;
 using UnityEngine;
 
 namespace LuaInterface
@@ -208,21 +209,22 @@ namespace LuaInterface
         }
     }
 
-    public static class Funcs
-    {
-        /// <summary>The C# object behind the userdata at idx, or null.</summary>
-        public static object GetObj(IntPtr L, int idx)
-        {
-            object obj;
-            LuaStatic.GetObj(LuaDLL.lua_touserdata(L, idx), out obj);
-            return obj;
-        }
-    }
-
     /// <summary>A uint64 as the 8 bytes of a Lua string, so that no bit is lost to a Lua number.</summary>
     public static class LuaUInt64
     {
         public static byte[] UInt64ToBytes(ulong v) { return BitConverter.GetBytes(v); }
         public static ulong BytesToUInt64(byte[] b) { return BitConverter.ToUInt64(b, 0); }
+    }
+}
+
+/// <summary>In the global namespace, as the bindings name it (global::Funcs).</summary>
+public static class Funcs
+{
+    /// <summary>The C# object behind the userdata at idx, or null.</summary>
+    public static object GetObj(IntPtr L, int idx)
+    {
+        object obj;
+        LuaStatic.GetObj(LuaDLL.lua_touserdata(L, idx), out obj);
+        return obj;
     }
 }
