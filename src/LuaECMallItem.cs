@@ -4,6 +4,7 @@ namespace LuaInterface
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
     using UnityEngine;
+    using GameEvent;
 
     public class LuaECMallItem
     {

@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+
+/// <summary>
+/// The files that ship with the game (streaming assets), read by name under a base folder: the
+/// StreamingAssets folder beside the program, or the folder SetDebugBaseDir sets.
+/// </summary>
+public static class StreamingAssetHelper
+{
+    static string s_debugBaseDir;
+
+    /// <summary>Files are read under dir from now on; null or "" goes back to StreamingAssets.</summary>
+    public static void SetDebugBaseDir(string dir)
+    {
+        s_debugBaseDir = string.IsNullOrEmpty(dir) ? null : dir;
+    }
+
+    /// <summary>The path of the file name under the base folder.</summary>
+    public static string MakePath(string name)
+    {
+        string baseDir = s_debugBaseDir ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "StreamingAssets");
+        return Path.Combine(baseDir, name);
+    }
+
+    /// <summary>The text of the file name under the base folder; null if there is no such file.</summary>
+    public static string ReadFileText(string name)
+    {
+        string path = MakePath(name);
+        return File.Exists(path) ? File.ReadAllText(path) : null;
+    }
+}
