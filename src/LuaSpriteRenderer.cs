@@ -16,7 +16,7 @@ namespace LuaInterface
 
             // Argument 1 must be a live SpriteRenderer. Otherwise a Lua error with a traceback is
             // raised before the renderer is touched.
-            UnityEngine.Object arg0 = Funcs.GetObj(L, 1);
+            UnityEngine.Object arg0 = Funcs.GetObj(L, 1) as UnityEngine.Object;
             UnityEngine.SpriteRenderer res = arg0 as UnityEngine.SpriteRenderer;
 
             if (res == null)
@@ -44,7 +44,7 @@ namespace LuaInterface
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         public static int set_sprite(IntPtr L)
         {
-            UnityEngine.Object arg0 = Funcs.GetObj(L, 1);
+            UnityEngine.Object arg0 = Funcs.GetObj(L, 1) as UnityEngine.Object;
             UnityEngine.SpriteRenderer res = arg0 as UnityEngine.SpriteRenderer;
 
             if (res == null)
@@ -71,7 +71,7 @@ namespace LuaInterface
         public static int get_color(IntPtr L)
         {
 
-            UnityEngine.Object arg0 = Funcs.GetObj(L, 1);
+            UnityEngine.Object arg0 = Funcs.GetObj(L, 1) as UnityEngine.Object;
             UnityEngine.SpriteRenderer res = arg0 as UnityEngine.SpriteRenderer;
 
             if (res == null)
@@ -90,7 +90,7 @@ namespace LuaInterface
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         public static int set_color(IntPtr L)
         {
-            UnityEngine.Object arg0 = Funcs.GetObj(L, 1);
+            UnityEngine.Object arg0 = Funcs.GetObj(L, 1) as UnityEngine.Object;
             UnityEngine.SpriteRenderer res = arg0 as UnityEngine.SpriteRenderer;
 
             if (res == null)
