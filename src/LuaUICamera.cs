@@ -1,5 +1,4 @@
 namespace LuaInterface {
-    using LuaDLL = LuaInterface.LuaDLL;
     using Object = System.Object;
     using UnityEngine;
     using System.Collections.Generic;

@@ -1,6 +1,5 @@
 namespace LuaInterface
 {
-	using Lua;
 	using System;
 	using System.Collections.Generic;
 	using UnityEngine;

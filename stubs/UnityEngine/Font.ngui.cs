@@ -1,0 +1,6 @@
+// Stand-in for the Unity engine's Font (not Unity's code): only the type, with the name every
+// Object has; nothing is rendered or played.
+namespace UnityEngine
+{
+    public partial class Font : Object { }
+}
