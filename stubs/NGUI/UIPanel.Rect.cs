@@ -88,16 +88,6 @@ public partial class UIPanel
         }
     }
 
-    public override Vector3[] worldCorners
-    {
-        get
-        {
-            Vector3[] c = localCorners;
-            for (int i = 0; i < 4; i++) c[i] = transform.TransformPoint(c[i]);
-            return c;
-        }
-    }
-
     /// <summary>A clipped panel's clip region becomes the rect, given in the parent's space.</summary>
     public override void SetRect(float x, float y, float width, float height)
     {

@@ -52,7 +52,15 @@ public abstract partial class UIRect : MonoBehaviour
 
     public abstract float alpha { get; set; }
     public abstract Vector3[] localCorners { get; }
-    public abstract Vector3[] worldCorners { get; }
+    public Vector3[] worldCorners
+    {
+        get
+        {
+            Vector3[] c = localCorners;
+            for (int i = 0; i < 4; i++) c[i] = transform.TransformPoint(c[i]);
+            return c;
+        }
+    }
 
     /// <summary>Places the rect at x, y (its bottom-left corner) with the given size, in its parent's space.</summary>
     public abstract void SetRect(float x, float y, float width, float height);

@@ -102,16 +102,6 @@ public partial class UIWidget : UIRect
         }
     }
 
-    public override Vector3[] worldCorners
-    {
-        get
-        {
-            Vector3[] c = localCorners;
-            for (int i = 0; i < 4; i++) c[i] = transform.TransformPoint(c[i]);
-            return c;
-        }
-    }
-
     public Vector2 localSize { get { Vector3[] c = localCorners; return new Vector2(c[2].x - c[0].x, c[2].y - c[0].y); } }
     public Vector3 localCenter { get { Vector3[] c = localCorners; return (c[0] + c[2]) * 0.5f; } }
     public Vector3 worldCenter { get { return transform.TransformPoint(localCenter); } }
