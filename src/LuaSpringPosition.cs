@@ -50,7 +50,7 @@ namespace LuaInterface
 
             // Argument 1 is the bound SpringPosition. Anything that is not a live SpringPosition
             // raises a Lua error carrying a traceback.
-            UnityEngine.Object arg0 = Funcs.GetObj(L, 1);
+            UnityEngine.Object arg0 = Funcs.GetObj(L, 1) as UnityEngine.Object;
             SpringPosition res = arg0 as SpringPosition;
 
             if (res == null)
@@ -71,7 +71,7 @@ namespace LuaInterface
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         public static int set_target(IntPtr L)
         {
-            UnityEngine.Object arg0 = Funcs.GetObj(L, 1);
+            UnityEngine.Object arg0 = Funcs.GetObj(L, 1) as UnityEngine.Object;
             SpringPosition res = arg0 as SpringPosition;
 
             if (res == null)
@@ -95,7 +95,7 @@ namespace LuaInterface
         public static int get_strength(IntPtr L)
         {
 
-            UnityEngine.Object arg0 = Funcs.GetObj(L, 1);
+            UnityEngine.Object arg0 = Funcs.GetObj(L, 1) as UnityEngine.Object;
             SpringPosition res = arg0 as SpringPosition;
 
             if (res == null)
@@ -114,7 +114,7 @@ namespace LuaInterface
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         public static int set_strength(IntPtr L)
         {
-            UnityEngine.Object arg0 = Funcs.GetObj(L, 1);
+            UnityEngine.Object arg0 = Funcs.GetObj(L, 1) as UnityEngine.Object;
             SpringPosition res = arg0 as SpringPosition;
 
             if (res == null)
@@ -139,7 +139,7 @@ namespace LuaInterface
         public static int get_worldSpace(IntPtr L)
         {
 
-            UnityEngine.Object arg0 = Funcs.GetObj(L, 1);
+            UnityEngine.Object arg0 = Funcs.GetObj(L, 1) as UnityEngine.Object;
             SpringPosition res = arg0 as SpringPosition;
 
             if (res == null)
@@ -158,7 +158,7 @@ namespace LuaInterface
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         public static int set_worldSpace(IntPtr L)
         {
-            UnityEngine.Object arg0 = Funcs.GetObj(L, 1);
+            UnityEngine.Object arg0 = Funcs.GetObj(L, 1) as UnityEngine.Object;
             SpringPosition res = arg0 as SpringPosition;
 
             if (res == null)
@@ -183,7 +183,7 @@ namespace LuaInterface
         public static int get_ignoreTimeScale(IntPtr L)
         {
 
-            UnityEngine.Object arg0 = Funcs.GetObj(L, 1);
+            UnityEngine.Object arg0 = Funcs.GetObj(L, 1) as UnityEngine.Object;
             SpringPosition res = arg0 as SpringPosition;
 
             if (res == null)
@@ -202,7 +202,7 @@ namespace LuaInterface
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         public static int set_ignoreTimeScale(IntPtr L)
         {
-            UnityEngine.Object arg0 = Funcs.GetObj(L, 1);
+            UnityEngine.Object arg0 = Funcs.GetObj(L, 1) as UnityEngine.Object;
             SpringPosition res = arg0 as SpringPosition;
 
             if (res == null)
@@ -227,7 +227,7 @@ namespace LuaInterface
         public static int get_updateScrollView(IntPtr L)
         {
 
-            UnityEngine.Object arg0 = Funcs.GetObj(L, 1);
+            UnityEngine.Object arg0 = Funcs.GetObj(L, 1) as UnityEngine.Object;
             SpringPosition res = arg0 as SpringPosition;
 
             if (res == null)
@@ -246,7 +246,7 @@ namespace LuaInterface
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         public static int set_updateScrollView(IntPtr L)
         {
-            UnityEngine.Object arg0 = Funcs.GetObj(L, 1);
+            UnityEngine.Object arg0 = Funcs.GetObj(L, 1) as UnityEngine.Object;
             SpringPosition res = arg0 as SpringPosition;
 
             if (res == null)

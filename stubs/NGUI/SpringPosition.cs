@@ -1,0 +1,42 @@
+// Stand-in for NGUI's SpringPosition (not NGUI's code): pulls its object's position (local, or
+// world with worldSpace) toward target each frame, closing the fraction 1 - e^(-strength * dt) of
+// the gap, and stops, exactly on target, once it is within a hundredth of a unit.
+using System;
+using UnityEngine;
+
+public partial class SpringPosition : MonoBehaviour
+{
+    /// <summary>Kept as it is set: the stand-in's springs run no finished handlers.</summary>
+    public static SpringPosition current;
+
+    public Vector3 target;
+    public float strength = 10f;
+    public bool worldSpace, ignoreTimeScale;
+    /// <summary>Kept as given (a scroll view above would be updated; scroll views are not in this stand-in).</summary>
+    public bool updateScrollView;
+
+    void Update()
+    {
+        float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+        Vector3 pos = worldSpace ? transform.position : transform.localPosition;
+        pos = pos + (target - pos) * (1f - (float)Math.Exp(-strength * delta));
+        if ((target - pos).sqrMagnitude < 1e-4f)
+        {
+            pos = target;
+            enabled = false;
+        }
+        if (worldSpace) transform.position = pos; else transform.localPosition = pos;
+    }
+
+    /// <summary>The spring of go (added if it has none) pulling it to pos with strength; null for no object.</summary>
+    public static SpringPosition Begin(GameObject go, Vector3 pos, float strength)
+    {
+        if (go == null) return null;
+        SpringPosition sp = go.GetComponent<SpringPosition>();
+        if (sp == null) sp = go.AddComponent<SpringPosition>();
+        sp.target = pos;
+        sp.strength = strength;
+        sp.enabled = true;
+        return sp;
+    }
+}
