@@ -50,7 +50,7 @@ namespace LuaInterface
 
             // Argument 1 is the bound panel. Anything that is not a live SpringPanel raises a Lua
             // error carrying a traceback instead of reading the target.
-            UnityEngine.Object arg0 = Funcs.GetObj(L, 1);
+            UnityEngine.Object arg0 = Funcs.GetObj(L, 1) as UnityEngine.Object;
             SpringPanel res = arg0 as SpringPanel;
 
             if (res == null)
@@ -71,7 +71,7 @@ namespace LuaInterface
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         public static int set_target(IntPtr L)
         {
-            UnityEngine.Object arg0 = Funcs.GetObj(L, 1);
+            UnityEngine.Object arg0 = Funcs.GetObj(L, 1) as UnityEngine.Object;
             SpringPanel res = arg0 as SpringPanel;
 
             if (res == null)
@@ -95,7 +95,7 @@ namespace LuaInterface
         public static int get_strength(IntPtr L)
         {
 
-            UnityEngine.Object arg0 = Funcs.GetObj(L, 1);
+            UnityEngine.Object arg0 = Funcs.GetObj(L, 1) as UnityEngine.Object;
             SpringPanel res = arg0 as SpringPanel;
 
             if (res == null)
@@ -114,7 +114,7 @@ namespace LuaInterface
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         public static int set_strength(IntPtr L)
         {
-            UnityEngine.Object arg0 = Funcs.GetObj(L, 1);
+            UnityEngine.Object arg0 = Funcs.GetObj(L, 1) as UnityEngine.Object;
             SpringPanel res = arg0 as SpringPanel;
 
             if (res == null)

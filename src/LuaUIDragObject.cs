@@ -1,6 +1,5 @@
 namespace LuaInterface {
     using System;
-    using LuaStatic = LuaInterface.Lua;
 
     public class LuaUIDragObject {
 	    /// <summary>

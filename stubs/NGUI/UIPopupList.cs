@@ -1,8 +1,6 @@
-// Stand-in for NGUI's UIPopupList (not NGUI's code): so far only what a label reads from the popup
-// list sending an event: which list that is, and the item selected in it.
+// Stand-in for NGUI's UIPopupList (not NGUI's code): which list is sending its event
+// (UIPopupList.current); the list itself is in UIPopupList.Part2.cs.
 public partial class UIPopupList : UIWidgetContainer
 {
     public static UIPopupList current;
-
-    public string value { get; set; }
 }
