@@ -948,7 +948,7 @@ namespace LuaInterface {
                 self = (ECSkill)(tempObj);
             }
             else {
-                string str = LuaInterface.LuaStatic.traceback(L, "Lua traceback:");
+                LuaInterface.LuaStatic.traceback(L, "Lua traceback:");
                 LuaDLL.lua_error(L);
                 return 1;
             }
@@ -979,7 +979,7 @@ namespace LuaInterface {
                 self = (ECSkill)(tempObj);
             }
             else {
-                string str = LuaInterface.LuaStatic.traceback(L, "Lua traceback:");
+                LuaInterface.LuaStatic.traceback(L, "Lua traceback:");
                 LuaDLL.lua_error(L);
                 return 1;
             }
@@ -1014,7 +1014,7 @@ namespace LuaInterface {
                 self = (ECSkill)(tempObj);
             }
             else {
-                string str = LuaInterface.LuaStatic.traceback(L, "Lua traceback:");
+                LuaInterface.LuaStatic.traceback(L, "Lua traceback:");
                 LuaDLL.lua_error(L);
                 return 1;
             }
@@ -1069,7 +1069,7 @@ namespace LuaInterface {
                 self = (ECSkill)(tempObj);
             }
             else {
-                string str = LuaInterface.LuaStatic.traceback(L, "Lua traceback:");
+                LuaInterface.LuaStatic.traceback(L, "Lua traceback:");
                 LuaDLL.lua_error(L);
                 return 1;
             }
@@ -1096,7 +1096,7 @@ namespace LuaInterface {
                 self = (ECSkill)(tempObj);
             }
             else {
-                string str = LuaInterface.LuaStatic.traceback(L, "Lua traceback:");
+                LuaInterface.LuaStatic.traceback(L, "Lua traceback:");
                 LuaDLL.lua_error(L);
                 return 1;
             }
@@ -1147,7 +1147,7 @@ namespace LuaInterface {
                 self = (ECSkill)(tempObj);
             }
             else {
-                string str = LuaInterface.LuaStatic.traceback(L, "Lua traceback:");
+                LuaInterface.LuaStatic.traceback(L, "Lua traceback:");
                 LuaDLL.lua_error(L);
                 return 1;
             }
