@@ -66,4 +66,31 @@ public class GameDramaTests
             "false", "true", "anim event\ttrue\tstep\t2",
             "false\ttrue\t0.50", "camera at\t1\t1\ttrue", "true", "true\tfalse\t3" }, lines);
     }
+
+    [Fact]
+    public void TweenRotation360TurnsTheWholeWayWhereTweenRotationTakesTheShortOne()
+    {
+        var lines = LuaRun.Script(@"
+            local function turn(kind)
+                local go = GameObject.GameObject('Turn' .. kind)
+                local tween = go:AddComponent(kind)
+                tween:set_from({x = 0, y = 0, z = 0})
+                tween:set_to({x = 0, y = 360, z = 0})
+                tween:set_duration(1)
+                tween:PlayForward()
+                return go
+            end
+            local whole, short = turn('TweenRotation360'), turn('TweenRotation')
+            local frames = 0
+            function tick()
+                frames = frames + 1
+                if frames == 30 then
+                    local w, s = whole:get_transform():get_localEulerAngles().y, short:get_transform():get_localEulerAngles().y
+                    print(w > 150 and w < 210, s < 0.01 or s > 359.99)
+                    Object.Destroy(whole)
+                    Object.Destroy(short)
+                end
+            end", 30);
+        Assert.Equal(new[] { "true\ttrue" }, lines);
+    }
 }

@@ -67,8 +67,8 @@ public class GameSkillTests
             "false\tNullReferenceException: Object reference not set to an instance of an object.",
             "false\tnullobj call", "false\tLua traceback:", "false\tnullobj call",
             "nil\tfalse\tInvalidCastException: Unable to cast object of type 'FxOne' to type 'SoundOne'.",
-            "false\tLuaInterface.LuaScriptException: SetMsgTable #2 must be a table",
-            "false\tLuaInterface.LuaScriptException: SetMsgTable #3 must be a table",
+            "false\tSetMsgTable #2 must be a table",
+            "false\tSetMsgTable #3 must be a table",
             "[Warning] CGCameraMove: no path SkillErrorsNoPath", "ended at once",
             "false\tnullobj call", "false\tInvalidCastException: Unable to cast object of type 'ECSkillManager' to type 'UnityEngine.GameObject'." }, lines);
     }

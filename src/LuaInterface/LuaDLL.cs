@@ -50,6 +50,9 @@ namespace LuaInterface
     public class LuaScriptException : Exception
     {
         public LuaScriptException(string message) : base(message) { }
+
+        /// <summary>The Lua error itself, for a binding's catch that reports exc.ToString().</summary>
+        public override string ToString() { return Message; }
     }
 
     /// <summary>
