@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>Small scene helpers that the game's UI components share.</summary>
+static class GameUITools
+{
+	/// <summary>The first T on go or on an object above it, or null.</summary>
+	internal static T FindInParents<T>(GameObject go) where T : Component
+	{
+		for (Transform t = go == null ? null : go.transform; t != null; t = t.parent)
+		{
+			T c = t.GetComponent<T>();
+			if (c != null) return c;
+		}
+		return null;
+	}
+
+	/// <summary>A world point in space's local space (world space if space is null).</summary>
+	internal static Vector3 ToSpace(Transform space, Vector3 world)
+	{
+		return space == null ? world : space.InverseTransformPoint(world);
+	}
+
+	/// <summary>The box round the widgets of t and below, in the space of t's parent.</summary>
+	internal static Bounds ParentBounds(Transform t)
+	{
+		Bounds b = NGUIMath.CalculateRelativeWidgetBounds(t, t.parent);
+		return b;
+	}
+
+	/// <summary>Moves t so that the point at of its parent's space goes to to.</summary>
+	internal static void Shift(Transform t, Vector3 at, Vector3 to)
+	{
+		t.localPosition += new Vector3(to.x - at.x, to.y - at.y, 0f);
+	}
+
+	/// <summary>Shows or hides every child of t.</summary>
+	internal static void SetChildrenActive(Transform t, bool state)
+	{
+		for (int i = 0; i < t.childCount; i++) t.GetChild(i).gameObject.SetActive(state);
+	}
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// The "press again to quit" hint: ShowQuitHint shows the object's children (the hint) for
+/// HintSeconds; asked again while they show, it quits the application.
+/// </summary>
+public class ShowQuitTips : MonoBehaviour
+{
+	const float HintSeconds = 2f;
+
+	float m_shownAt = -1f;
+
+	public void ShowQuitHint()
+	{
+		if (m_shownAt >= 0f)
+		{
+			Application.Quit();
+			return;
+		}
+		m_shownAt = Time.unscaledTime;
+		GameUITools.SetChildrenActive(transform, true);
+	}
+
+	void Start() { if (m_shownAt < 0f) GameUITools.SetChildrenActive(transform, false); }
+
+	void Update()
+	{
+		if (m_shownAt < 0f || Time.unscaledTime - m_shownAt < HintSeconds) return;
+		m_shownAt = -1f;
+		GameUITools.SetChildrenActive(transform, false);
+	}
+}
