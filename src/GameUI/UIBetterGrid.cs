@@ -4,18 +4,12 @@ using UnityEngine;
 
 /// <summary>
 /// A grid that keeps its own ordered list of items: items are added at the end or the top, inserted
-/// or removed (and destroyed), and Reposition puts them in cells of cellWidth by cellHeight (0: as
-/// large as the largest item) in lines of maxPerLine (0: one line), a column of rows going down
-/// (Vertical) or rows going right (Horizontal). With cullContent, items whose cell lies outside
-/// the clipped view of the grid's panel are switched off.
+/// or removed (and destroyed), and Reposition puts them in a column going down, in cells as large
+/// as the largest item. With cullContent, items whose cell lies outside the clipped view of the
+/// grid's panel are switched off.
 /// </summary>
 public class UIBetterGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal = 0, Vertical = 1 }
-
-	public Arrangement arrangement = Arrangement.Vertical;
-	public int maxPerLine;
-	public float cellWidth, cellHeight;
 	public bool cullContent;
 
 	readonly List<Transform> m_children = new List<Transform>();
@@ -74,25 +68,23 @@ public class UIBetterGrid : MonoBehaviour
 
 	public void Reposition()
 	{
-		float cw = cellWidth, ch = cellHeight;
+		float w = 0f, h = 0f;
 		foreach (Transform t in m_children)
 		{
 			if (t == null) continue;
 			Bounds b = NGUIMath.CalculateRelativeWidgetBounds(t, t);
-			if (cellWidth <= 0f) cw = Math.Max(cw, b.size.x);
-			if (cellHeight <= 0f) ch = Math.Max(ch, b.size.y);
+			w = Math.Max(w, b.size.x);
+			h = Math.Max(h, b.size.y);
 		}
 		UIPanel panel = cullContent ? UIPanel.Find(transform) : null;
 		for (int i = 0; i < m_children.Count; i++)
 		{
 			Transform t = m_children[i];
 			if (t == null) continue;
-			int along = maxPerLine > 0 ? i % maxPerLine : i, across = maxPerLine > 0 ? i / maxPerLine : 0;
-			int col = arrangement == Arrangement.Horizontal ? along : across, row = arrangement == Arrangement.Horizontal ? across : along;
-			t.localPosition = new Vector3(col * cw, -row * ch, t.localPosition.z);
+			t.localPosition = new Vector3(0f, -i * h, t.localPosition.z);
 			if (panel == null) continue;
-			Vector3 a = transform.TransformPoint(new Vector3(col * cw, -row * ch, 0f));
-			Vector3 c = transform.TransformPoint(new Vector3((col + 1) * cw, -(row + 1) * ch, 0f));
+			Vector3 a = transform.TransformPoint(new Vector3(0f, -i * h, 0f));
+			Vector3 c = transform.TransformPoint(new Vector3(w, -(i + 1) * h, 0f));
 			t.gameObject.SetActive(panel.IsVisible(a, new Vector3(c.x, a.y, a.z), c, new Vector3(a.x, c.y, a.z)));
 		}
 	}
