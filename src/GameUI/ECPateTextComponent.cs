@@ -26,14 +26,8 @@ public class ECPateTextComponent : MonoBehaviour
 	void LateUpdate()
 	{
 		if (m_character == null || gameCamera == null) return;
-		Vector3 vp = gameCamera.WorldToViewportPoint(m_character.position + delatPos);
-		bool visible = vp.z > 0f && vp.x >= 0f && vp.x <= 1f && vp.y >= 0f && vp.y <= 1f;
-		if (uiCamera != null)
-		{
-			transform.position = uiCamera.ViewportToWorldPoint(new Vector3(vp.x, vp.y, 0f));
-			Vector3 p = transform.localPosition;
-			transform.localPosition = new Vector3(p.x, p.y, 0f);
-		}
+		Vector3 vp = GameUITools.FollowOnScreen(transform, m_character.position + delatPos, gameCamera, uiCamera);
+		bool visible = GameUITools.OnScreen(vp);
 		if (visible != _isVisible) GameUITools.SetChildrenActive(transform, visible);
 		_isVisible = visible;
 	}

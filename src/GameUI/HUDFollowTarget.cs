@@ -31,16 +31,10 @@ public class HUDFollowTarget : MonoBehaviour
 	{
 		if (target == null || gameCamera == null) return;
 		Vector3 world = target.position + offset;
-		Vector3 vp = gameCamera.WorldToViewportPoint(world);
-		m_inSight = vp.z > 0f && vp.x >= 0f && vp.x <= 1f && vp.y >= 0f && vp.y <= 1f
+		Vector3 vp = GameUITools.FollowOnScreen(transform, world, gameCamera, uiCamera);
+		m_inSight = GameUITools.OnScreen(vp)
 			&& (cullDistance <= 0f || (world - gameCamera.transform.position).magnitude <= cullDistance)
 			&& (cullZDepth <= 0f || vp.z <= cullZDepth);
-		if (uiCamera != null)
-		{
-			transform.position = uiCamera.ViewportToWorldPoint(new Vector3(vp.x, vp.y, 0f));
-			Vector3 p = transform.localPosition;
-			transform.localPosition = new Vector3(p.x, p.y, 0f);
-		}
 		Apply();
 	}
 
