@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Text.Json;
+using System.Text.Json.Serialization;
 
 /// <summary>
 /// The files that ship with the game (streaming assets), read by name under a base folder: the
@@ -27,5 +29,25 @@ public static class StreamingAssetHelper
     {
         string path = MakePath(name);
         return File.Exists(path) ? File.ReadAllText(path) : null;
+    }
+
+    /// <summary>
+    /// The JSON file name under the base folder read as a T (its fields too; enums by name or
+    /// number); null if there is no such file or it is no T.
+    /// </summary>
+    internal static T ReadJson<T>(string name) where T : class
+    {
+        string text = ReadFileText(name);
+        if (text == null) return null;
+        JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
+        options.Converters.Add(new JsonStringEnumConverter());
+        try
+        {
+            return JsonSerializer.Deserialize<T>(text, options);
+        }
+        catch (JsonException)
+        {
+            return null;
+        }
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Text.Json;
 
 namespace GameEvent
 {
@@ -35,17 +34,7 @@ namespace GameEvent
         /// </summary>
         public bool LoadMallData()
         {
-            string text = StreamingAssetHelper.ReadFileText(DataFile);
-            if (text == null) return false;
-            MallData data;
-            try
-            {
-                data = JsonSerializer.Deserialize<MallData>(text, new JsonSerializerOptions { IncludeFields = true });
-            }
-            catch (JsonException)
-            {
-                return false;
-            }
+            MallData data = StreamingAssetHelper.ReadJson<MallData>(DataFile);
             if (data == null) return false;
             m_items = data.Items ?? new List<ECMallItem>();
             m_catalogs = data.Catalogs ?? new List<ECMallCatalog>();

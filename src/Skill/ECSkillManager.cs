@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 
 /// <summary>
 /// Hands out the skills, their performs and the skill effects by id, from the skill data file,
@@ -34,19 +32,7 @@ public class ECSkillManager
         m_subSkills.Clear();
         m_subPerforms.Clear();
         m_gfx.Clear();
-        string text = StreamingAssetHelper.ReadFileText(DataFile);
-        if (text == null) return false;
-        SkillData data;
-        try
-        {
-            JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
-            options.Converters.Add(new JsonStringEnumConverter());
-            data = JsonSerializer.Deserialize<SkillData>(text, options);
-        }
-        catch (JsonException)
-        {
-            return false;
-        }
+        SkillData data = StreamingAssetHelper.ReadJson<SkillData>(DataFile);
         if (data == null) return false;
         Index(data.Skills, m_skills, m_performs);
         Index(data.SubObjectSkills, m_subSkills, m_subPerforms);
