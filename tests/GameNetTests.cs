@@ -157,17 +157,15 @@ public class GameNetTests
             end
             TaskInterface.Init()
             TaskInterface.OnCmd_HostTaskData(nil)
-            print(pcall(TaskInterface.OnCmd_TaskData, Octets.Octets()))");
+            print(pcall(TaskInterface.OnCmd_TaskData, Octets.Octets()))
+            local reader = BinaryReader.CreateFromLuaString(string.char(9, 1, 2, 3))
+            reader:ReadByte()
+            TaskInterface.OnCmd_TaskData(reader)");
         Assert.Equal(new[] { "true\tline one\nline two", "nil\tfalse", "true", "0\t", "1024\tISPLAYERID",
             "2147483664\tISNPCID", "-2147483632\tISNPCID", "3221225477\tISMATTERID", "3758096384\tISSUBOBJECTID",
             "4026531841\tISDYNBLDID", "4160749569\tISMODELPROXYRENDERMODEL",
             "false\tInvalidCastException: Unable to cast object of type 'GNET.Common.Octets' to type 'System.IO.BinaryReader'." }, lines);
         Assert.Empty(TaskInterface.HostTaskData);
-        // Lua has no BinaryReader until the BinaryReader binding is in the build; the server's
-        // task data comes as one here.
-        BinaryReader reader = new BinaryReader(new MemoryStream(new byte[] { 9, 1, 2, 3 }));
-        reader.ReadByte();
-        TaskInterface.OnCmd_TaskData(reader);
         Assert.Equal(new byte[] { 1, 2, 3 }, TaskInterface.TaskData);
         Directory.Delete(dir, true);
     }
