@@ -28,7 +28,7 @@ public class ECPateTextComponent : MonoBehaviour
 		if (m_character == null || gameCamera == null) return;
 		Vector3 vp = GameUITools.FollowOnScreen(transform, m_character.position + delatPos, gameCamera, uiCamera);
 		bool visible = GameUITools.OnScreen(vp);
-		if (visible != _isVisible) GameUITools.SetChildrenActive(transform, visible);
+		if (visible != _isVisible) NGUITools.SetActiveChildren(gameObject, visible);
 		_isVisible = visible;
 	}
 }

@@ -53,10 +53,4 @@ static class GameUITools
 	{
 		return vp.z > 0f && vp.x >= 0f && vp.x <= 1f && vp.y >= 0f && vp.y <= 1f;
 	}
-
-	/// <summary>Shows or hides every child of t.</summary>
-	internal static void SetChildrenActive(Transform t, bool state)
-	{
-		for (int i = 0; i < t.childCount; i++) t.GetChild(i).gameObject.SetActive(state);
-	}
 }

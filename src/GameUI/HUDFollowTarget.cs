@@ -53,7 +53,7 @@ public class HUDFollowTarget : MonoBehaviour
 				child.SetActive(false);
 			}
 		}
-		else if (enableAll) GameUITools.SetChildrenActive(transform, true);
+		else if (enableAll) NGUITools.SetActiveChildren(gameObject, true);
 		else foreach (GameObject child in m_wereOn) if (child != null) child.SetActive(true);
 	}
 }

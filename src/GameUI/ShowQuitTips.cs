@@ -18,15 +18,15 @@ public class ShowQuitTips : MonoBehaviour
 			return;
 		}
 		m_shownAt = Time.unscaledTime;
-		GameUITools.SetChildrenActive(transform, true);
+		NGUITools.SetActiveChildren(gameObject, true);
 	}
 
-	void Start() { if (m_shownAt < 0f) GameUITools.SetChildrenActive(transform, false); }
+	void Start() { if (m_shownAt < 0f) NGUITools.SetActiveChildren(gameObject, false); }
 
 	void Update()
 	{
 		if (m_shownAt < 0f || Time.unscaledTime - m_shownAt < HintSeconds) return;
 		m_shownAt = -1f;
-		GameUITools.SetChildrenActive(transform, false);
+		NGUITools.SetActiveChildren(gameObject, false);
 	}
 }
