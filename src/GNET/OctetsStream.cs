@@ -132,20 +132,13 @@ namespace GNET.Common
         {
             Need(1, "compact_uint32");
             byte b = m_buffer[m_pos];
-            int start = m_pos;
-            try
-            {
-                if (b < 0x80) return (uint)Get(1, "compact_uint32");
-                if (b < 0xC0) return (uint)Get(2, "compact_uint32") & 0x3FFF;
-                if (b < 0xE0) return (uint)Get(4, "compact_uint32") & 0x1FFFFFFF;
-                if (b == 0xE0) { m_pos++; return (uint)Get(4, "compact_uint32"); }
-            }
-            catch (MarshalException)
-            {
-                m_pos = start;
-                throw;
-            }
-            throw new MarshalException("uncompact_uint32: 0x" + b.ToString("X2") + " starts no compact value");
+            if (b < 0x80) return (uint)Get(1, "compact_uint32");
+            if (b < 0xC0) return (uint)Get(2, "compact_uint32") & 0x3FFF;
+            if (b < 0xE0) return (uint)Get(4, "compact_uint32") & 0x1FFFFFFF;
+            if (b != 0xE0) throw new MarshalException("uncompact_uint32: 0x" + b.ToString("X2") + " starts no compact value");
+            Need(5, "compact_uint32");
+            m_pos++;
+            return (uint)Get(4, "compact_uint32");
         }
 
         /// <summary>v zigzagged (0, -1, 1, -2 ... to 0, 1, 2, 3 ...), then as compact_uint32.</summary>
