@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using LuaInterface;
 using UnityEngine;
 
 /// <summary>
@@ -58,13 +59,8 @@ public class FxCacheMan : MonoBehaviour
         set
         {
             m_renderHide = value;
-            foreach (FxOne fx in m_used) Hide(fx, value);
+            foreach (FxOne fx in m_used) LuaStatic.RenderHide(fx.gameObject, value);
         }
-    }
-
-    static void Hide(FxOne fx, bool hide)
-    {
-        foreach (Component r in fx.GetComponentsInChildren(typeof(Renderer), true)) ((Renderer)r).enabled = !hide;
     }
 
     void Awake() { Instance = this; }
@@ -104,7 +100,7 @@ public class FxCacheMan : MonoBehaviour
         fx.m_lod = lod;
         fx.m_dieAt = life > 0 ? Time.time + life / 1000f : float.PositiveInfinity;
         SetCurLodCostLevelCount(fx.costLevel, lod, GetCurLodCostLevelCount(fx.costLevel, lod) + 1);
-        Hide(fx, m_renderHide);
+        LuaStatic.RenderHide(fx.gameObject, m_renderHide);
         m_used.Add(fx);
         return fx;
     }
