@@ -1,3 +1,4 @@
+using LuaInterface;
 using UnityEngine;
 
 /// <summary>
@@ -18,12 +19,7 @@ public class UIParticle : UIWidget
 	{
 		Transform model = Model;
 		if (model == null) return;
-		bool shown = enabled && CalculateFinalAlpha(Time.frameCount) > 0.001f;
-		foreach (Transform t in model.GetComponentsInChildren<Transform>(true))
-		{
-			if (IsLayerChanglable) t.gameObject.layer = gameObject.layer;
-			Renderer r = t.GetComponent<Renderer>();
-			if (r != null) r.enabled = shown;
-		}
+		if (IsLayerChanglable) LuaStatic.SetLayer(model.gameObject, gameObject.layer, true);
+		LuaStatic.RenderHide(model.gameObject, !enabled || CalculateFinalAlpha(Time.frameCount) <= 0.001f);
 	}
 }
