@@ -22,6 +22,7 @@ public class StartTests
             local p = arm:get_transform():get_position()
             print(string.format('%.1f %.1f %.1f', p.x, p.y, p.z))
             print(GameObject.Find('SceneRoot/Arm'):get_name(), root:get_transform():get_childCount())
+            GameObject.Find('Main'):GetComponent('LuaMain')
             local frames = 0
             function tick(dt)
                 frames = frames + 1
@@ -30,6 +31,8 @@ public class StartTests
         Assert.Equal("8.0 0.0 0.0", lines[0]);
         Assert.Equal("Arm\t1", lines[1]);
         Assert.Equal("tick\t3\ttrue", lines[2]);
+        // Every handle, a behaviour's with no binding of its own too, left objs when the state closed.
+        Assert.Empty(LuaInterface.LuaStatic.objs);
         GameObject arm = GameObject.Find("SceneRoot/Arm");
         Assert.Equal(new Vector3(8, 0, 0), arm.transform.position);
         Object.Destroy(arm.transform.parent.gameObject);

@@ -71,6 +71,51 @@ namespace LuaInterface
             return GameObjectGC(L);
         }
 
+        /// <summary>
+        /// Register of a binding that adds no functions, a base type that the bindings of its
+        /// derived types link to: the empty function table mt{name} and the handle metatable
+        /// mtp{name}.
+        /// </summary>
+        public static void RegisterLink(IntPtr L, string name)
+        {
+            LuaDLL.lua_newtable(L);
+            LuaDLL.lua_pushvalue(L, -1);
+            LuaDLL.lua_setglobal(L, "mt" + name);
+            LuaDLL.lua_newtable(L);
+            LuaDLL.lua_pushvalue(L, -2);
+            LuaDLL.lua_setfield(L, -2, "__index");
+            LuaDLL.lua_setglobal(L, "mtp" + name);
+            LuaDLL.lua_pop(L, 1);
+        }
+
+        /// <summary>
+        /// SetMtLink of such a binding: mt{name} falls back to the functions of baseName (if not
+        /// null), its handles leave objs when collected, and the global name is published.
+        /// </summary>
+        public static void SetLink(IntPtr L, string name, string baseName)
+        {
+            LuaDLL.lua_getglobal(L, "mt" + name);
+            if (baseName != null)
+            {
+                LuaDLL.lua_getglobal(L, "mtp" + baseName);
+                LuaDLL.lua_setmetatable(L, -2);
+            }
+            LuaDLL.lua_newtable(L);
+            LuaDLL.lua_pushstring(L, name);
+            LuaDLL.lua_setfield(L, -2, "name");
+            LuaDLL.lua_pushstdcallcfunction(L, GameObjectGC);
+            LuaDLL.lua_setfield(L, -2, "__gc");
+            LuaDLL.lua_newtable(L);
+            LuaDLL.lua_getglobal(L, "createcstable");
+            LuaDLL.lua_pushvalue(L, -4);
+            LuaDLL.lua_pushvalue(L, -4);
+            LuaDLL.lua_pushvalue(L, -4);
+            LuaDLL.lua_pcall(L, 3, 0, 0);
+            LuaDLL.lua_setmetatable(L, -2);
+            LuaDLL.lua_setglobal(L, name);
+            LuaDLL.lua_pop(L, 1);
+        }
+
         /// <summary>Pushes msg followed by the Lua call stack, for lua_error to raise.</summary>
         public static void traceback(IntPtr L, string msg)
         {
