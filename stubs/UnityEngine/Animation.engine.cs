@@ -17,7 +17,6 @@ namespace UnityEngine
         static bool IsNull(TrackedReference r) { return ReferenceEquals(r, null) || r.m_gone; }
         public static bool operator ==(TrackedReference a, TrackedReference b) { return IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b); }
         public static bool operator !=(TrackedReference a, TrackedReference b) { return !(a == b); }
-        public static implicit operator bool(TrackedReference r) { return !IsNull(r); }
         public override bool Equals(object o) { return this == (o as TrackedReference); }
         public override int GetHashCode() { return base.GetHashCode(); }
     }

@@ -16,8 +16,6 @@ namespace UnityEngine
         internal readonly List<Component> m_components = new List<Component>();
         bool m_active = true;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -30,7 +28,6 @@ namespace UnityEngine
         public string tag { get; set; }
         public bool isStatic { get; set; }
         public Transform transform { get { return (Transform)m_components[0]; } }
-        public GameObject gameObject { get { return this; } }
 
         public bool activeSelf { get { return m_active; } }
         public bool activeInHierarchy { get { return m_active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
@@ -146,8 +143,6 @@ namespace UnityEngine
         }
 
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 
         /// <summary>
         /// The active object named name, or at the path name ("a/b/c"; a leading "/" starts at a

@@ -13,17 +13,7 @@ namespace UnityEngine
         public Matrix4x4 transform { get; set; }
     }
 
-    public partial struct BoneWeight
-    {
-        public int boneIndex0 { get; set; }
-        public int boneIndex1 { get; set; }
-        public int boneIndex2 { get; set; }
-        public int boneIndex3 { get; set; }
-        public float weight0 { get; set; }
-        public float weight1 { get; set; }
-        public float weight2 { get; set; }
-        public float weight3 { get; set; }
-    }
+    public partial struct BoneWeight { }
 
     public sealed partial class Mesh : Object
     {

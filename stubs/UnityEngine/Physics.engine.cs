@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public partial class PhysicMaterial : Object
     {
-        public PhysicMaterial() { }
         internal PhysicMaterial(PhysicMaterial source) { name = source.name + " (Instance)"; }
     }
 

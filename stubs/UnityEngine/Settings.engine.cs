@@ -13,11 +13,7 @@ using System.Runtime.InteropServices;
 namespace UnityEngine
 {
     /// <summary>An asynchronous load or request; here each one has finished when it is returned.</summary>
-    public partial class AsyncOperation
-    {
-        public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
-    }
+    public partial class AsyncOperation { }
 
     public static partial class Application
     {

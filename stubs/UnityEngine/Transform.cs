@@ -41,8 +41,6 @@ namespace UnityEngine
             hasChanged = true;
         }
 
-        public void SetParent(Transform parent) { SetParent(parent, true); }
-
         public void DetachChildren() { foreach (Transform c in m_children.ToArray()) c.SetParent(null, true); }
 
         public bool IsChildOf(Transform parent) { return this == parent || (m_parent != null && m_parent.IsChildOf(parent)); }
@@ -114,16 +112,12 @@ namespace UnityEngine
             position += relativeTo == Space.World ? translation : TransformDirection(translation);
         }
 
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-
         public void Rotate(Vector3 eulerAngles, Space relativeTo)
         {
             Quaternion q = Quaternion.Euler(eulerAngles);
             if (relativeTo == Space.Self) localRotation = m_localRotation * q;
             else rotation = q * rotation;
         }
-
-        public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
 
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
@@ -134,7 +128,6 @@ namespace UnityEngine
 
         public void LookAt(Vector3 worldPosition, Vector3 worldUp) { rotation = Quaternion.LookRotation(worldPosition - position, worldUp); }
         public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-        public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 
         internal void CopyLocal(Transform t)
         {
