@@ -2,7 +2,7 @@
 // AnimationEvent, AnimationCurve, AnimationInfo, Animator and TrackedReference (not Unity's code).
 // States play by name: their time, weight and fades follow game time (Time.time), worked out
 // whenever they are asked; queued states start when the others of their layer have finished.
-// Curves are kept, not evaluated, so nothing in the scene moves and no event fires.
+// Curves and events are not kept, as nothing evaluates or fires them: nothing in the scene moves.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -44,25 +44,15 @@ namespace UnityEngine
 
     public partial class AnimationClip
     {
-        internal readonly List<AnimationEvent> m_events = new List<AnimationEvent>();
-        readonly Dictionary<string, AnimationCurve> m_curves = new Dictionary<string, AnimationCurve>();
-
         public float frameRate { get; set; } = 60f;
         /// <summary>Seconds; a clip made here has the frames it was cut to (Animation.AddClip).</summary>
         public float length { get; internal set; }
         public WrapMode wrapMode { get; set; }
         public Bounds localBounds { get; set; }
 
-        public void AddEvent(AnimationEvent evt) { m_events.Add(evt); }
-
-        /// <summary>Keeps the curve for the property at the path; a null curve removes it.</summary>
-        public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
-        {
-            string key = relativePath + "|" + (type == null ? string.Empty : type.FullName) + "|" + propertyName;
-            if (curve == null) m_curves.Remove(key); else m_curves[key] = curve;
-        }
-
-        public void ClearCurves() { m_curves.Clear(); }
+        public void AddEvent(AnimationEvent evt) { }
+        public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve) { }
+        public void ClearCurves() { }
 
         /// <summary>Rotation curves are not evaluated here, so there is nothing to make continuous.</summary>
         public void EnsureQuaternionContinuity() { }
@@ -74,7 +64,6 @@ namespace UnityEngine
         internal bool m_enabled, m_waiting, m_stopAtFadeEnd;
         internal float m_time, m_weight, m_fadeFrom, m_fadeTo, m_fadeStart, m_fadeLength, m_queuedFade;
         internal string m_queuedFrom;
-        readonly List<Transform> m_mixing = new List<Transform>();
 
         internal AnimationState(Animation owner, AnimationClip clip, string name)
         {
@@ -98,13 +87,9 @@ namespace UnityEngine
         public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
         public float normalizedSpeed { get { return length > 0f ? speed / length : 0f; } set { speed = value * length; } }
 
-        public void AddMixingTransform(Transform mix, bool recursive)
-        {
-            m_mixing.Add(mix);
-            for (int i = 0; recursive && mix != null && i < mix.childCount; i++) AddMixingTransform(mix.GetChild(i), true);
-        }
-
-        public void RemoveMixingTransform(Transform mix) { m_mixing.Remove(mix); }
+        /// <summary>Mixing transforms choose the bones a state moves; no bone moves here.</summary>
+        public void AddMixingTransform(Transform mix, bool recursive) { }
+        public void RemoveMixingTransform(Transform mix) { }
 
         internal void Start(float time)
         {
@@ -406,11 +391,10 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>The newer animation component: it keeps its parameters and the state each layer was told to play.</summary>
+    /// <summary>The newer animation component: it keeps its parameters; no state machine runs, so Play changes nothing.</summary>
     public partial class Animator : Behaviour
     {
         Dictionary<string, object> m_parameters = new Dictionary<string, object>();
-        Dictionary<int, KeyValuePair<string, float>> m_playing = new Dictionary<int, KeyValuePair<string, float>>();
 
         public void SetBool(string name, bool value) { m_parameters[name] = value; }
         public void SetFloat(string name, float value) { m_parameters[name] = value; }
@@ -418,13 +402,12 @@ namespace UnityEngine
         public bool GetBool(string name) { object v; return m_parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
         public float GetFloat(string name) { object v; return m_parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
         public int GetInteger(string name) { object v; return m_parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
-        public void Play(string stateName, int layer, float normalizedTime) { m_playing[layer] = new KeyValuePair<string, float>(stateName, normalizedTime); }
+        public void Play(string stateName, int layer, float normalizedTime) { }
 
         internal override Component CloneFor(GameObject go)
         {
             Animator a = (Animator)base.CloneFor(go);
             a.m_parameters = new Dictionary<string, object>(m_parameters);
-            a.m_playing = new Dictionary<int, KeyValuePair<string, float>>(m_playing);
             return a;
         }
     }

@@ -34,7 +34,6 @@ namespace UnityEngine
         readonly Dictionary<string, Vector2> m_offsets = new Dictionary<string, Vector2>();
         readonly Dictionary<string, Vector2> m_scales = new Dictionary<string, Vector2>();
         readonly Dictionary<string, Matrix4x4> m_matrices = new Dictionary<string, Matrix4x4>();
-        readonly Dictionary<string, ComputeBuffer> m_buffers = new Dictionary<string, ComputeBuffer>();
         List<string> m_keywords = new List<string>();
         int m_renderQueue = -1;
 
@@ -85,7 +84,8 @@ namespace UnityEngine
         public Vector2 GetTextureOffset(string propertyName) { Vector2 v; return m_offsets.TryGetValue(propertyName, out v) ? v : new Vector2(0f, 0f); }
         public void SetTextureScale(string propertyName, Vector2 scale) { m_scales[propertyName] = scale; }
         public Vector2 GetTextureScale(string propertyName) { Vector2 v; return m_scales.TryGetValue(propertyName, out v) ? v : new Vector2(1f, 1f); }
-        public void SetBuffer(string propertyName, ComputeBuffer buffer) { m_buffers[propertyName] = buffer; }
+        /// <summary>No shader runs to read a buffer, so none is kept.</summary>
+        public void SetBuffer(string propertyName, ComputeBuffer buffer) { }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
@@ -100,7 +100,6 @@ namespace UnityEngine
             foreach (var p in mat.m_offsets) m_offsets[p.Key] = p.Value;
             foreach (var p in mat.m_scales) m_scales[p.Key] = p.Value;
             foreach (var p in mat.m_matrices) m_matrices[p.Key] = p.Value;
-            foreach (var p in mat.m_buffers) m_buffers[p.Key] = p.Value;
             m_keywords = new List<string>(mat.m_keywords);
             m_renderQueue = mat.m_renderQueue;
         }

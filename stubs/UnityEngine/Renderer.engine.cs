@@ -96,13 +96,13 @@ namespace UnityEngine
     {
         Vector3[] m_positions = new Vector3[2];
         public bool useWorldSpace { get; set; } = true;
-        internal float m_startWidth = 1f, m_endWidth = 1f;
-        internal Color m_startColor = Color.white, m_endColor = Color.white;
+        float m_startWidth = 1f, m_endWidth = 1f;
 
         public void SetVertexCount(int count) { Array.Resize(ref m_positions, Math.Max(0, count)); }
         public void SetPosition(int index, Vector3 position) { m_positions[index] = position; }
         public void SetWidth(float start, float end) { m_startWidth = start; m_endWidth = end; }
-        public void SetColors(Color start, Color end) { m_startColor = start; m_endColor = end; }
+        /// <summary>Nothing is drawn, so the colours are not kept.</summary>
+        public void SetColors(Color start, Color end) { }
 
         internal override Bounds LocalBounds()
         {
