@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's FontStyle (not Unity's code).
 namespace UnityEngine
 {
-    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
+    public enum FontStyle { Normal = 0 }
 }

@@ -1,12 +1,10 @@
 // Stand-in for the Unity engine's Object (not Unity's code): names, instance ids, and
 // destruction, after which the object compares equal to null as in Unity.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+    public enum HideFlags { }
 
     public partial class Object
     {
