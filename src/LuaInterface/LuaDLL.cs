@@ -26,22 +26,11 @@ namespace LuaInterface
     public static class LuaIndexes
     {
         public const int LUA_REGISTRYINDEX = -10000;
-        public const int LUA_ENVIRONINDEX = -10001;
         public const int LUA_GLOBALSINDEX = -10002;
     }
 
-    /// <summary>A name and a function, one entry of a function list (luaL_Reg).</summary>
-    public struct LuaL_Reg
-    {
-        public string name;
-        public LuaCSFunction func;
-
-        public LuaL_Reg(string name, LuaCSFunction func)
-        {
-            this.name = name;
-            this.func = func;
-        }
-    }
+    /// <summary>An entry of a function list (luaL_Reg); the bindings only name the type.</summary>
+    public struct LuaL_Reg { }
 
     /// <summary>
     /// Raised by LuaDLL.lua_error inside a C# function. The value on top of the stack is the
@@ -61,9 +50,7 @@ namespace LuaInterface
     public static class LuaDLL
     {
         const string LUADLL = "liblua5.1.so.0";
-        public const int LUA_MULTRET = -1;
-        public const int LUA_TNONE = -1, LUA_TNIL = 0, LUA_TBOOLEAN = 1, LUA_TLIGHTUSERDATA = 2,
-            LUA_TNUMBER = 3, LUA_TSTRING = 4, LUA_TTABLE = 5, LUA_TFUNCTION = 6, LUA_TUSERDATA = 7;
+        const int LUA_TNIL = 0, LUA_TBOOLEAN = 1, LUA_TTABLE = 5, LUA_TFUNCTION = 6;
 
         [DllImport(LUADLL)] public static extern IntPtr luaL_newstate();
         [DllImport(LUADLL)] public static extern void luaL_openlibs(IntPtr L);
@@ -92,11 +79,9 @@ namespace LuaInterface
         [DllImport(LUADLL)] static extern void lua_pushcclosure(IntPtr L, IntPtr fn, int n);
         [DllImport(LUADLL)] public static extern void lua_gettable(IntPtr L, int idx);
         [DllImport(LUADLL)] public static extern void lua_getfield(IntPtr L, int idx, string k);
-        [DllImport(LUADLL)] public static extern void lua_rawget(IntPtr L, int idx);
         [DllImport(LUADLL)] public static extern void lua_rawgeti(IntPtr L, int idx, int n);
         [DllImport(LUADLL)] public static extern void lua_createtable(IntPtr L, int narr, int nrec);
         [DllImport(LUADLL)] public static extern IntPtr lua_newuserdata(IntPtr L, UIntPtr size);
-        [DllImport(LUADLL)] public static extern int lua_getmetatable(IntPtr L, int idx);
         [DllImport(LUADLL)] public static extern void lua_settable(IntPtr L, int idx);
         [DllImport(LUADLL)] public static extern void lua_setfield(IntPtr L, int idx, string k);
         [DllImport(LUADLL)] public static extern void lua_rawset(IntPtr L, int idx);
