@@ -43,13 +43,16 @@ public class StartTests
     {
         var lines = LuaRun.Script(@"
             local go = GameObject.GameObject('Doomed')
+            local t = go:get_transform()
             Object.Destroy(go)
             local ok, err = pcall(go.get_name, go)
+            print(ok, string.match(err, 'nullobj call') ~= nil)
+            ok, err = pcall(t.get_position, t)
             print(ok, string.match(err, 'nullobj call') ~= nil)
             ok, err = pcall(GameObject.SetActive, nil, true)
             print(ok, string.match(err, 'nullobj call') ~= nil)
             print('goes on')");
-        Assert.Equal(new[] { "false\ttrue", "false\ttrue", "goes on" }, lines);
+        Assert.Equal(new[] { "false\ttrue", "false\ttrue", "false\ttrue", "goes on" }, lines);
     }
 
     class Target : MonoBehaviour

@@ -23,7 +23,8 @@ namespace UnityEngine
 
         internal override void OnDestroyed()
         {
-            if (this is Transform && !m_gameObject.m_destroyed) return;
+            // a Transform goes only with its GameObject, which marks it destroyed itself
+            if (this is Transform) return;
             Engine.Call(this, "OnDestroy");
             m_gameObject.m_components.Remove(this);
             base.OnDestroyed();

@@ -184,6 +184,7 @@ namespace UnityEngine
             transform.SetParent(null, false);
             s_all.Remove(this);
             m_destroyed = true;
+            transform.m_destroyed = true;
         }
 
         /// <summary>A copy of this object with copies of its components and children, under parent.</summary>
