@@ -76,6 +76,7 @@ public class EngineTests
             local tex = Texture2D.Texture2D(2, 2, 4, false, false)
             tex:Apply(false, true)
             fails(tex.GetPixel, tex, 0, 0)
+            fails(tex.PackTextures, tex, {tex, tex, tex, tex, tex}, 0, 2, false)
             local anim = GameObject.GameObject('ErrAnim'):AddComponent('Animation')
             anim:AddClip(AnimationClip.AnimationClip(), 'idle')
             local idle = anim:State('idle')
@@ -84,7 +85,7 @@ public class EngineTests
             print(anim:State('idle'), Resources.Load('no/such/asset'))
             Object.Destroy(anim:get_gameObject())");
         Assert.Equal(new[] { "false\tnullobj call", "false\tnullobj call", "false\tLua traceback", "false\tLua traceback",
-            "false\tRayCastByVec must be >= 4 params", "false\tEndOfStreamException", "false\tInvalidOperationException",
+            "false\tRayCastByVec must be >= 4 params", "false\tEndOfStreamException", "false\tInvalidOperationException", "false\tArgumentException",
             "false\tnullobj call", "nil\tnil" }, lines);
     }
 }
