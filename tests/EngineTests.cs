@@ -27,6 +27,10 @@ public class EngineTests
         Time.timeScale = 1f;
         Screen.SetResolution(1280, 720, false, 60);
         QualitySettings.SetQualityLevel(3);
+        Application.targetFrameRate = -1;
+        Application.LoadLevel(string.Empty);
+        RenderSettings.fogEndDistance = 300f;
+        Input.imeCompositionMode = default(IMECompositionMode);
         Assert.Equal("640\t480\ttrue\t25\tDock\tfalse", lines[0]);
         Assert.Equal("0\tFastest\t50", lines[1]);
         Assert.Equal(Environment.ProcessorCount + "\t" + Application.dataPath + "\t" + (int)Application.platform, lines[2]);
