@@ -36,6 +36,8 @@ public class RenderingTests
             local back = Texture2D.Texture2D(1, 1, 4, false, false)
             print(mid:get_r(), mid:get_g(), string.format('%.3f', tex:GetPixel(1, 1):get_a()),
                 back:LoadImage(tex:EncodeToPNG()), own:get_mainTexture():get_width(), back:GetPixel(0, 1):get_g())
+            local jpg = tex:EncodeToJPG():get_bytes()
+            print(jpg[1], jpg[2], jpg[95] * 256 + jpg[96], jpg[97] * 256 + jpg[98], jpg[#jpg - 1], jpg[#jpg])
 
             local mesh = Mesh.Mesh()
             mesh:set_vertices({{x = 0, y = 0, z = 0}, {x = 0, y = 0, z = 3}, {x = 4, y = 0, z = 0}})
@@ -48,6 +50,8 @@ public class RenderingTests
         Assert.Equal("1000.00 360.00 5.00\t0.00 5.00 0.00\t1.7778", lines[0]);
         Assert.Equal("Stone (Instance)\t1\t0.5\ttrue\tDiffuse", lines[1]);
         Assert.Equal("0.5\t0.5\t0.200\ttrue\t2\t1", lines[2]);
-        Assert.Equal("0.00 1.00 0.00\t4.00 0.00 3.00\t3", lines[3]);
+        // a JPEG (start and end markers) whose frame header holds the texture's height and width
+        Assert.Equal("255\t216\t2\t2\t255\t217", lines[3]);
+        Assert.Equal("0.00 1.00 0.00\t4.00 0.00 3.00\t3", lines[4]);
     }
 }
