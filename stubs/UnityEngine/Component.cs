@@ -76,5 +76,13 @@ namespace UnityEngine
     public partial class MonoBehaviour : Behaviour
     {
         internal bool m_awake, m_started;
+
+        /// <summary>A copy wakes and starts on its own, as a new behaviour does.</summary>
+        internal override Component CloneFor(GameObject go)
+        {
+            MonoBehaviour b = (MonoBehaviour)base.CloneFor(go);
+            b.m_awake = b.m_started = false;
+            return b;
+        }
     }
 }
