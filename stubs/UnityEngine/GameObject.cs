@@ -187,8 +187,16 @@ namespace UnityEngine
             transform.m_destroyed = true;
         }
 
-        /// <summary>A copy of this object with copies of its components and children, under parent.</summary>
-        internal GameObject Clone(Transform parent)
+        /// <summary>A copy of this object with copies of its components and children; they wake once the whole copy is built.</summary>
+        internal GameObject Clone()
+        {
+            List<Component> copies = new List<Component>();
+            GameObject go = Clone(null, copies);
+            foreach (Component c in copies) Engine.Added(c);
+            return go;
+        }
+
+        GameObject Clone(Transform parent, List<Component> copies)
         {
             GameObject go = new GameObject(parent == null ? name + "(Clone)" : name);
             go.layer = layer;
@@ -201,9 +209,9 @@ namespace UnityEngine
                 if (c is Transform) continue;
                 Component copy = c.CloneFor(go);
                 go.m_components.Add(copy);
-                Engine.Added(copy);
+                copies.Add(copy);
             }
-            foreach (Transform child in transform.m_children) child.gameObject.Clone(go.transform);
+            foreach (Transform child in transform.m_children) child.gameObject.Clone(go.transform, copies);
             return go;
         }
 

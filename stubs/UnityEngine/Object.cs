@@ -50,7 +50,7 @@ namespace UnityEngine
         public static Object Instantiate(Object original)
         {
             GameObject go = original as GameObject;
-            if (go != null) return go.Clone(null);
+            if (go != null) return go.Clone();
             Component c = original as Component;
             if (c != null) return ((GameObject)Instantiate(c.gameObject)).GetComponent(c.GetType());
             Object o = (Object)original.MemberwiseClone();
