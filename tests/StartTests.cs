@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -9,6 +10,14 @@ using Object = UnityEngine.Object;
 
 public class StartTests
 {
+    class Woken : MonoBehaviour
+    {
+        public static readonly List<int> childCounts = new List<int>();
+        public static int starts;
+        void Awake() { childCounts.Add(transform.childCount); }
+        void Start() { starts++; }
+    }
+
     [Fact]
     public void ScriptBuildsAndQueriesAScene()
     {
@@ -19,6 +28,8 @@ public class StartTests
             root:get_transform():set_position({x = 10, y = 0, z = 0})
             root:get_transform():set_localEulerAngles({x = 0, y = 0, z = 90})
             arm:get_transform():set_localPosition({x = 0, y = 2, z = 0})
+            root:AddComponent('Woken')
+            Object.Instantiate(root)
             local p = arm:get_transform():get_position()
             print(string.format('%.1f %.1f %.1f', p.x, p.y, p.z))
             print(GameObject.Find('SceneRoot/Arm'):get_name(), root:get_transform():get_childCount())
@@ -35,7 +46,11 @@ public class StartTests
         Assert.Empty(LuaInterface.LuaStatic.objs);
         GameObject arm = GameObject.Find("SceneRoot/Arm");
         Assert.Equal(new Vector3(8, 0, 0), arm.transform.position);
+        // the copy's behaviour woke with the copied child in place, and both started
+        Assert.Equal(new[] { 1, 1 }, Woken.childCounts);
+        Assert.Equal(2, Woken.starts);
         Object.Destroy(arm.transform.parent.gameObject);
+        Object.Destroy(GameObject.Find("SceneRoot(Clone)"));
     }
 
     [Fact]
