@@ -27,6 +27,10 @@ public class EngineTests
         Time.timeScale = 1f;
         Screen.SetResolution(1280, 720, false, 60);
         QualitySettings.SetQualityLevel(3);
+        Application.targetFrameRate = -1;
+        Application.LoadLevel(string.Empty);
+        RenderSettings.fogEndDistance = 300f;
+        Input.imeCompositionMode = default(IMECompositionMode);
         Assert.Equal("640\t480\ttrue\t25\tDock\tfalse", lines[0]);
         Assert.Equal("0\tFastest\t50", lines[1]);
         Assert.Equal(Environment.ProcessorCount + "\t" + Application.dataPath + "\t" + (int)Application.platform, lines[2]);
@@ -76,6 +80,7 @@ public class EngineTests
             local tex = Texture2D.Texture2D(2, 2, 4, false, false)
             tex:Apply(false, true)
             fails(tex.GetPixel, tex, 0, 0)
+            fails(tex.PackTextures, tex, {tex, tex, tex, tex, tex}, 0, 2, false)
             local anim = GameObject.GameObject('ErrAnim'):AddComponent('Animation')
             anim:AddClip(AnimationClip.AnimationClip(), 'idle')
             local idle = anim:State('idle')
@@ -84,7 +89,7 @@ public class EngineTests
             print(anim:State('idle'), Resources.Load('no/such/asset'))
             Object.Destroy(anim:get_gameObject())");
         Assert.Equal(new[] { "false\tnullobj call", "false\tnullobj call", "false\tLua traceback", "false\tLua traceback",
-            "false\tRayCastByVec must be >= 4 params", "false\tEndOfStreamException", "false\tInvalidOperationException",
+            "false\tRayCastByVec must be >= 4 params", "false\tEndOfStreamException", "false\tInvalidOperationException", "false\tArgumentException",
             "false\tnullobj call", "nil\tnil" }, lines);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -9,6 +10,14 @@ using Object = UnityEngine.Object;
 
 public class StartTests
 {
+    class Woken : MonoBehaviour
+    {
+        public static readonly List<int> childCounts = new List<int>();
+        public static int starts;
+        void Awake() { childCounts.Add(transform.childCount); }
+        void Start() { starts++; }
+    }
+
     [Fact]
     public void ScriptBuildsAndQueriesAScene()
     {
@@ -19,9 +28,12 @@ public class StartTests
             root:get_transform():set_position({x = 10, y = 0, z = 0})
             root:get_transform():set_localEulerAngles({x = 0, y = 0, z = 90})
             arm:get_transform():set_localPosition({x = 0, y = 2, z = 0})
+            root:AddComponent('Woken')
+            Object.Instantiate(root)
             local p = arm:get_transform():get_position()
             print(string.format('%.1f %.1f %.1f', p.x, p.y, p.z))
             print(GameObject.Find('SceneRoot/Arm'):get_name(), root:get_transform():get_childCount())
+            GameObject.Find('Main'):GetComponent('LuaMain')
             local frames = 0
             function tick(dt)
                 frames = frames + 1
@@ -30,9 +42,15 @@ public class StartTests
         Assert.Equal("8.0 0.0 0.0", lines[0]);
         Assert.Equal("Arm\t1", lines[1]);
         Assert.Equal("tick\t3\ttrue", lines[2]);
+        // Every handle, a behaviour's with no binding of its own too, left objs when the state closed.
+        Assert.Empty(LuaInterface.LuaStatic.objs);
         GameObject arm = GameObject.Find("SceneRoot/Arm");
         Assert.Equal(new Vector3(8, 0, 0), arm.transform.position);
+        // the copy's behaviour woke with the copied child in place, and both started
+        Assert.Equal(new[] { 1, 1 }, Woken.childCounts);
+        Assert.Equal(2, Woken.starts);
         Object.Destroy(arm.transform.parent.gameObject);
+        Object.Destroy(GameObject.Find("SceneRoot(Clone)"));
     }
 
     [Fact]
@@ -40,13 +58,16 @@ public class StartTests
     {
         var lines = LuaRun.Script(@"
             local go = GameObject.GameObject('Doomed')
+            local t = go:get_transform()
             Object.Destroy(go)
             local ok, err = pcall(go.get_name, go)
+            print(ok, string.match(err, 'nullobj call') ~= nil)
+            ok, err = pcall(t.get_position, t)
             print(ok, string.match(err, 'nullobj call') ~= nil)
             ok, err = pcall(GameObject.SetActive, nil, true)
             print(ok, string.match(err, 'nullobj call') ~= nil)
             print('goes on')");
-        Assert.Equal(new[] { "false\ttrue", "false\ttrue", "goes on" }, lines);
+        Assert.Equal(new[] { "false\ttrue", "false\ttrue", "false\ttrue", "goes on" }, lines);
     }
 
     class Target : MonoBehaviour

@@ -16,8 +16,6 @@ namespace UnityEngine
         internal readonly List<Component> m_components = new List<Component>();
         bool m_active = true;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -30,7 +28,6 @@ namespace UnityEngine
         public string tag { get; set; }
         public bool isStatic { get; set; }
         public Transform transform { get { return (Transform)m_components[0]; } }
-        public GameObject gameObject { get { return this; } }
 
         public bool activeSelf { get { return m_active; } }
         public bool activeInHierarchy { get { return m_active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
@@ -146,8 +143,6 @@ namespace UnityEngine
         }
 
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 
         /// <summary>
         /// The active object named name, or at the path name ("a/b/c"; a leading "/" starts at a
@@ -189,10 +184,19 @@ namespace UnityEngine
             transform.SetParent(null, false);
             s_all.Remove(this);
             m_destroyed = true;
+            transform.m_destroyed = true;
         }
 
-        /// <summary>A copy of this object with copies of its components and children, under parent.</summary>
-        internal GameObject Clone(Transform parent)
+        /// <summary>A copy of this object with copies of its components and children; they wake once the whole copy is built.</summary>
+        internal GameObject Clone()
+        {
+            List<Component> copies = new List<Component>();
+            GameObject go = Clone(null, copies);
+            foreach (Component c in copies) Engine.Added(c);
+            return go;
+        }
+
+        GameObject Clone(Transform parent, List<Component> copies)
         {
             GameObject go = new GameObject(parent == null ? name + "(Clone)" : name);
             go.layer = layer;
@@ -205,9 +209,9 @@ namespace UnityEngine
                 if (c is Transform) continue;
                 Component copy = c.CloneFor(go);
                 go.m_components.Add(copy);
-                Engine.Added(copy);
+                copies.Add(copy);
             }
-            foreach (Transform child in transform.m_children) child.gameObject.Clone(go.transform);
+            foreach (Transform child in transform.m_children) child.gameObject.Clone(go.transform, copies);
             return go;
         }
 

@@ -1,12 +1,10 @@
 // Stand-in for the Unity engine's Object (not Unity's code): names, instance ids, and
 // destruction, after which the object compares equal to null as in Unity.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+    public enum HideFlags { }
 
     public partial class Object
     {
@@ -52,7 +50,7 @@ namespace UnityEngine
         public static Object Instantiate(Object original)
         {
             GameObject go = original as GameObject;
-            if (go != null) return go.Clone(null);
+            if (go != null) return go.Clone();
             Component c = original as Component;
             if (c != null) return ((GameObject)Instantiate(c.gameObject)).GetComponent(c.GetType());
             Object o = (Object)original.MemberwiseClone();
