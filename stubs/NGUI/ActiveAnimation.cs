@@ -66,9 +66,7 @@ public partial class ActiveAnimation : MonoBehaviour
         if (!m_notify || isPlaying) return;
         m_notify = false;
         if (m_disableDirection != Direction.Toggle && m_lastDirection == m_disableDirection) NGUITools.SetActive(gameObject, false);
-        current = this;
-        EventDelegate.Execute(onFinished);
-        current = null;
+        EventDelegate.Execute(onFinished, ref current, this);
     }
 
     void Play(string clipName, Direction dir)

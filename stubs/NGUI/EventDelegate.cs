@@ -16,4 +16,13 @@ public partial class EventDelegate
         if (list == null) return;
         foreach (EventDelegate d in list.ToArray()) if (d.m_callback != null) d.m_callback();
     }
+
+    /// <summary>Runs list with the sender's class's current set to sender, then sets current back.</summary>
+    internal static void Execute<T>(List<EventDelegate> list, ref T current, T sender)
+    {
+        T before = current;
+        current = sender;
+        Execute(list);
+        current = before;
+    }
 }

@@ -139,10 +139,7 @@ public partial class UIInput : MonoBehaviour
     public void Submit()
     {
         SaveValue();
-        UIInput before = current;
-        current = this;
-        EventDelegate.Execute(onSubmit);
-        current = before;
+        EventDelegate.Execute(onSubmit, ref current, this);
     }
 
     public void RemoveFocus() { isSelected = false; }

@@ -46,8 +46,6 @@ public partial class UIPlayAnimation : MonoBehaviour
 
     void OnFinished()
     {
-        current = this;
-        EventDelegate.Execute(onFinished);
-        current = null;
+        EventDelegate.Execute(onFinished, ref current, this);
     }
 }

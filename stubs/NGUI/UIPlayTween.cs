@@ -63,8 +63,6 @@ public partial class UIPlayTween : MonoBehaviour
         if (this == null || m_active == 0 || --m_active > 0) return;
         if (disableWhenFinished != DisableCondition.DoNotDisable && (int)m_played == (int)disableWhenFinished)
             NGUITools.SetActive(m_target, false);
-        current = this;
-        EventDelegate.Execute(onFinished);
-        current = null;
+        EventDelegate.Execute(onFinished, ref current, this);
     }
 }

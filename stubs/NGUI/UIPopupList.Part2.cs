@@ -36,10 +36,7 @@ public partial class UIPopupList
         {
             if (m_selection == value) return;
             m_selection = value;
-            UIPopupList before = current;
-            current = this;
-            EventDelegate.Execute(onChange);
-            current = before;
+            EventDelegate.Execute(onChange, ref current, this);
         }
     }
 

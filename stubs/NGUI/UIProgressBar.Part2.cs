@@ -47,10 +47,7 @@ public partial class UIProgressBar
             if (v == m_value) return;
             m_value = v;
             ForceUpdate();
-            UIProgressBar before = current;
-            current = this;
-            EventDelegate.Execute(onChange);
-            current = before;
+            EventDelegate.Execute(onChange, ref current, this);
         }
     }
 

@@ -44,10 +44,7 @@ public partial class UIToggle : UIWidgetContainer
             foreach (UIToggle t in new List<UIToggle>(list))
                 if (t != null && t != this && t.group == group) t.Set(false);
         if (activeSprite != null) activeSprite.alpha = state ? 1f : 0f;
-        UIToggle before = current;
-        current = this;
-        EventDelegate.Execute(onChange);
-        current = before;
+        EventDelegate.Execute(onChange, ref current, this);
     }
 
     int OthersInGroupChecked()
