@@ -1,5 +1,6 @@
-// Stand-in for NGUI's NGUIMath (not NGUI's code), continued: the stand-in's own helper for the drag
-// controls, turning a drag on the screen into a move in the scene.
+// Stand-in for NGUI's NGUIMath (not NGUI's code), continued: the stand-in's own helpers for the drag
+// controls and springs, turning a drag on the screen into a move in the scene, and a spring's step.
+using System;
 using UnityEngine;
 
 public partial class NGUIMath
@@ -19,5 +20,16 @@ public partial class NGUIMath
         }
         if (t.parent == null) return world;
         return t.parent.InverseTransformPoint(t.position + world) - t.parent.InverseTransformPoint(t.position);
+    }
+
+    /// <summary>
+    /// One frame of a spring from `from` toward `to`: it closes the fraction 1 - e^(-strength * dt)
+    /// of the gap, and lands exactly on `to` (arrived) once within a hundredth of a unit.
+    /// </summary>
+    internal static Vector3 SpringStep(Vector3 from, Vector3 to, float strength, float dt, out bool arrived)
+    {
+        Vector3 p = from + (to - from) * (1f - (float)Math.Exp(-strength * dt));
+        arrived = (to - p).magnitude < 0.01f;
+        return arrived ? to : p;
     }
 }

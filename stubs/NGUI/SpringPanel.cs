@@ -26,9 +26,8 @@ public partial class SpringPanel : MonoBehaviour
     void Update()
     {
         Vector3 before = transform.localPosition;
-        Vector3 after = before + (target - before) * (1f - (float)System.Math.Exp(-strength * Time.deltaTime));
-        bool done = (after - target).magnitude < 0.01f;
-        if (done) after = target;
+        bool done;
+        Vector3 after = NGUIMath.SpringStep(before, target, strength, Time.deltaTime, out done);
         transform.localPosition = after;
         UIPanel panel = GetComponent<UIPanel>();
         if (panel != null) panel.clipOffset = new Vector2(panel.clipOffset.x - (after.x - before.x), panel.clipOffset.y - (after.y - before.y));

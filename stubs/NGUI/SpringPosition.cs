@@ -1,7 +1,6 @@
 // Stand-in for NGUI's SpringPosition (not NGUI's code): pulls its object's position (local, or
 // world with worldSpace) toward target each frame, closing the fraction 1 - e^(-strength * dt) of
 // the gap, and stops, exactly on target, once it is within a hundredth of a unit.
-using System;
 using UnityEngine;
 
 public partial class SpringPosition : MonoBehaviour
@@ -18,13 +17,9 @@ public partial class SpringPosition : MonoBehaviour
     void Update()
     {
         float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-        Vector3 pos = worldSpace ? transform.position : transform.localPosition;
-        pos = pos + (target - pos) * (1f - (float)Math.Exp(-strength * delta));
-        if ((target - pos).sqrMagnitude < 1e-4f)
-        {
-            pos = target;
-            enabled = false;
-        }
+        bool arrived;
+        Vector3 pos = NGUIMath.SpringStep(worldSpace ? transform.position : transform.localPosition, target, strength, delta, out arrived);
+        if (arrived) enabled = false;
         if (worldSpace) transform.position = pos; else transform.localPosition = pos;
     }
 

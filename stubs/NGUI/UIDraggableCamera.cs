@@ -91,8 +91,9 @@ public partial class UIDraggableCamera : MonoBehaviour
         float dt = Time.deltaTime;
         if (m_springing)
         {
-            transform.position += (m_springTo - transform.position) * (1f - (float)Math.Exp(-13f * dt));
-            if ((transform.position - m_springTo).magnitude < 0.01f) { transform.position = m_springTo; m_springing = false; }
+            bool arrived;
+            transform.position = NGUIMath.SpringStep(transform.position, m_springTo, 13f, dt, out arrived);
+            m_springing = !arrived;
         }
         if (m_pressed || (currentMomentum.x == 0f && currentMomentum.y == 0f)) return;
         transform.position += new Vector3(currentMomentum.x, currentMomentum.y, 0f) * dt;
