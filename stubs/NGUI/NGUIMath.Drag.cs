@@ -1,5 +1,6 @@
 // Stand-in for NGUI's NGUIMath (not NGUI's code), continued: the stand-in's own helpers for the drag
-// controls and springs, turning a drag on the screen into a move in the scene, and a spring's step.
+// controls and springs: a drag on the screen turned into a move in the scene, the momentum a drag
+// leaves and the coasting on it after the release, and a spring's step.
 using System;
 using UnityEngine;
 
@@ -20,6 +21,22 @@ public partial class NGUIMath
         }
         if (t.parent == null) return world;
         return t.parent.InverseTransformPoint(t.position + world) - t.parent.InverseTransformPoint(t.position);
+    }
+
+    /// <summary>The speed a drag of move in this frame leaves behind: momentumAmount percent of the drag's speed.</summary>
+    internal static Vector3 DragMomentum(Vector3 move, float momentumAmount)
+    {
+        return move * (momentumAmount * 0.01f / Math.Max(Time.deltaTime, 0.001f));
+    }
+
+    /// <summary>The move of one frame coasting at momentum, which then slows down, to zero below minSpeed.</summary>
+    internal static Vector3 Coast(ref Vector3 momentum, float minSpeed)
+    {
+        float dt = Time.deltaTime;
+        Vector3 move = momentum * dt;
+        momentum = momentum * (float)Math.Exp(-9f * dt);
+        if (momentum.magnitude < minSpeed) momentum = Vector3.zero;
+        return move;
     }
 
     /// <summary>

@@ -59,7 +59,7 @@ public partial class UIDragObject : MonoBehaviour
         if (!enabled || target == null) return;
         Vector3 move = Vector3.Scale(NGUIMath.ScreenDeltaToParent(target, delta), dragMovement);
         target.localPosition += move;
-        m_momentum = dragEffect == DragEffect.None ? Vector3.zero : move * (momentumAmount * 0.01f / System.Math.Max(Time.deltaTime, 0.001f));
+        m_momentum = dragEffect == DragEffect.None ? Vector3.zero : NGUIMath.DragMomentum(move, momentumAmount);
     }
 
     void OnScroll(float delta)
@@ -70,10 +70,7 @@ public partial class UIDragObject : MonoBehaviour
     void Update()
     {
         if (m_pressed || target == null || m_momentum == Vector3.zero) return;
-        target.localPosition += m_momentum * Time.deltaTime;
-        m_momentum = m_momentum * (float)System.Math.Exp(-9f * Time.deltaTime);
-        if (m_momentum.magnitude >= 1f) return;
-        m_momentum = Vector3.zero;
-        if (restrictWithinPanel) Restrict();
+        target.localPosition += NGUIMath.Coast(ref m_momentum, 1f);
+        if (m_momentum == Vector3.zero && restrictWithinPanel) Restrict();
     }
 }

@@ -3,7 +3,6 @@
 // scene follows the pointer; after the release it goes on with momentum, slowing down. With
 // rootForBounds, ConstrainToBounds keeps its view within the widgets under that root, at once or by
 // a spring over frames. The scroll wheel moves it up and down by scrollWheelFactor of its view.
-using System;
 using UnityEngine;
 
 public partial class UIDraggableCamera : MonoBehaviour
@@ -73,8 +72,8 @@ public partial class UIDraggableCamera : MonoBehaviour
         Vector3 w = WorldDelta(delta);
         Vector3 move = new Vector3(-w.x * scale.x, -w.y * scale.y, 0f);
         transform.position += move;
-        float k = dragEffect == UIDragObject.DragEffect.None ? 0f : momentumAmount * 0.01f / Math.Max(Time.deltaTime, 0.001f);
-        currentMomentum = new Vector2(move.x * k, move.y * k);
+        Vector3 m = dragEffect == UIDragObject.DragEffect.None ? Vector3.zero : NGUIMath.DragMomentum(move, momentumAmount);
+        currentMomentum = new Vector2(m.x, m.y);
     }
 
     public void Scroll(float delta)
@@ -88,19 +87,17 @@ public partial class UIDraggableCamera : MonoBehaviour
 
     void Update()
     {
-        float dt = Time.deltaTime;
         if (m_springing)
         {
             bool arrived;
-            transform.position = NGUIMath.SpringStep(transform.position, m_springTo, 13f, dt, out arrived);
+            transform.position = NGUIMath.SpringStep(transform.position, m_springTo, 13f, Time.deltaTime, out arrived);
             m_springing = !arrived;
         }
         if (m_pressed || (currentMomentum.x == 0f && currentMomentum.y == 0f)) return;
-        transform.position += new Vector3(currentMomentum.x, currentMomentum.y, 0f) * dt;
-        float decay = (float)Math.Exp(-9f * dt);
-        currentMomentum = new Vector2(currentMomentum.x * decay, currentMomentum.y * decay);
-        if (currentMomentum.x * currentMomentum.x + currentMomentum.y * currentMomentum.y >= 1e-4f) return;
-        currentMomentum = new Vector2(0f, 0f);
+        Vector3 m = new Vector3(currentMomentum.x, currentMomentum.y, 0f);
+        transform.position += NGUIMath.Coast(ref m, 0.01f);
+        currentMomentum = new Vector2(m.x, m.y);
+        if (m != Vector3.zero) return;
         ConstrainToBounds(dragEffect != UIDragObject.DragEffect.MomentumAndSpring);
     }
 }

@@ -6,7 +6,6 @@
 // content when they change; the tip objects show while content lies beyond that edge. A press,
 // drags and a release move it by the current touch, with momentum after and, if restricted, back
 // within the view. Nothing is drawn.
-using System;
 using UnityEngine;
 
 public partial class UIScrollView : MonoBehaviour
@@ -292,8 +291,7 @@ public partial class UIScrollView : MonoBehaviour
         if (move == Vector3.zero) return;
         isDragging = true;
         MoveRelative(move);
-        float dt = Math.Max(Time.deltaTime, 0.001f);
-        currentMomentum = dragEffect == DragEffect.None ? Vector3.zero : move * (momentumAmount * 0.01f / dt);
+        currentMomentum = dragEffect == DragEffect.None ? Vector3.zero : NGUIMath.DragMomentum(move, momentumAmount);
     }
 
     /// <summary>The scroll wheel: delta times scrollWheelFactor of the view's size, up and down if it can, else sideways.</summary>
@@ -310,11 +308,7 @@ public partial class UIScrollView : MonoBehaviour
     void Update()
     {
         if (m_pressed || currentMomentum == Vector3.zero) return;
-        float dt = Time.deltaTime;
-        MoveRelative(Allowed(currentMomentum * dt));
-        currentMomentum = currentMomentum * (float)Math.Exp(-9f * dt);
-        if (currentMomentum.magnitude >= 1f) return;
-        currentMomentum = Vector3.zero;
-        if (restrictWithinPanel) RestrictWithinBounds(false);
+        MoveRelative(Allowed(NGUIMath.Coast(ref currentMomentum, 1f)));
+        if (currentMomentum == Vector3.zero && restrictWithinPanel) RestrictWithinBounds(false);
     }
 }
