@@ -38,13 +38,13 @@ public partial class UIGrid : UIWidgetContainer
         return a == null || b == null ? NullFirst(a, b) : b.localPosition.y.CompareTo(a.localPosition.y);
     }
 
-    /// <summary>The children laid out (the active ones if hideInactive), in sorting's order.</summary>
-    public BetterList<Transform> GetChildList()
+    /// <summary>The children of parent (the active ones if hideInactive), in the order sorting gives (UITable's sorting has the same values).</summary>
+    internal static BetterList<Transform> ChildList(Transform parent, bool hideInactive, Sorting sorting)
     {
         BetterList<Transform> list = new BetterList<Transform>();
-        for (int i = 0; i < transform.childCount; i++)
+        for (int i = 0; i < parent.childCount; i++)
         {
-            Transform t = transform.GetChild(i);
+            Transform t = parent.GetChild(i);
             if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
         }
         if (sorting == Sorting.Alphabetic) list.Sort(SortByName);
@@ -52,6 +52,9 @@ public partial class UIGrid : UIWidgetContainer
         else if (sorting == Sorting.Vertical) list.Sort(SortVertical);
         return list;
     }
+
+    /// <summary>The children laid out (the active ones if hideInactive), in sorting's order.</summary>
+    public BetterList<Transform> GetChildList() { return ChildList(transform, hideInactive, sorting); }
 
     public int GetChildListCount() { return GetChildList().size; }
 

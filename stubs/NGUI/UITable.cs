@@ -20,24 +20,7 @@ public partial class UITable : UIWidgetContainer
     public Vector2 padding = new Vector2(0f, 0f);
 
     /// <summary>The children laid out (the active ones if hideInactive), in sorting's order.</summary>
-    public List<Transform> children
-    {
-        get
-        {
-            List<Transform> list = new List<Transform>();
-            for (int i = 0; i < transform.childCount; i++)
-            {
-                Transform t = transform.GetChild(i);
-                if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
-            }
-            Comparison<Transform> order = sorting == Sorting.Alphabetic ? UIGrid.SortByName : sorting == Sorting.Horizontal ? UIGrid.SortHorizontal : sorting == Sorting.Vertical ? (Comparison<Transform>)UIGrid.SortVertical : null;
-            if (order == null) return list;
-            BetterList<Transform> sorted = new BetterList<Transform>();
-            foreach (Transform t in list) sorted.Add(t);
-            sorted.Sort(order);
-            return new List<Transform>(sorted);
-        }
-    }
+    public List<Transform> children { get { return new List<Transform>(UIGrid.ChildList(transform, hideInactive, (UIGrid.Sorting)sorting)); } }
 
     public void Reposition()
     {

@@ -2,7 +2,6 @@
 // movement of the scroll view above, that stand for an endless list: a child that scrolls more than
 // half the row's length away from the centre of the view is moved to the other end. With
 // cullContent, children outside the view are made inactive. It wraps each frame.
-using System.Collections.Generic;
 using UnityEngine;
 
 public partial class UIWrapContent : MonoBehaviour
@@ -13,33 +12,14 @@ public partial class UIWrapContent : MonoBehaviour
     UIScrollView ScrollView { get { return NGUITools.FindInParents<UIScrollView>(gameObject); } }
     bool Horizontal { get { UIScrollView sv = ScrollView; return sv == null || sv.movement != UIScrollView.Movement.Vertical; } }
 
-    List<Transform> Children
-    {
-        get
-        {
-            List<Transform> list = new List<Transform>();
-            for (int i = 0; i < transform.childCount; i++) list.Add(transform.GetChild(i));
-            return list;
-        }
-    }
-
     /// <summary>Orders the children by where they are along the movement (left to right, top to bottom) and lines them up.</summary>
     public void SortBasedOnScrollMovement()
     {
-        BetterList<Transform> list = new BetterList<Transform>();
-        foreach (Transform t in Children) list.Add(t);
-        list.Sort(Horizontal ? (System.Comparison<Transform>)UIGrid.SortHorizontal : UIGrid.SortVertical);
-        LineUp(list);
+        LineUp(UIGrid.ChildList(transform, false, Horizontal ? UIGrid.Sorting.Horizontal : UIGrid.Sorting.Vertical));
     }
 
     /// <summary>Orders the children by name and lines them up.</summary>
-    public void SortAlphabetically()
-    {
-        BetterList<Transform> list = new BetterList<Transform>();
-        foreach (Transform t in Children) list.Add(t);
-        list.Sort(UIGrid.SortByName);
-        LineUp(list);
-    }
+    public void SortAlphabetically() { LineUp(UIGrid.ChildList(transform, false, UIGrid.Sorting.Alphabetic)); }
 
     void LineUp(BetterList<Transform> list)
     {
@@ -56,12 +36,12 @@ public partial class UIWrapContent : MonoBehaviour
     {
         UIScrollView sv = ScrollView;
         UIPanel panel = sv != null ? sv.panel : null;
-        List<Transform> list = Children;
-        if (panel == null || list.Count == 0 || itemSize <= 0) return;
+        BetterList<Transform> list = UIGrid.ChildList(transform, false, UIGrid.Sorting.None);
+        if (panel == null || list.size == 0 || itemSize <= 0) return;
         Vector3[] c = panel.worldCorners;
         for (int i = 0; i < 4; i++) c[i] = transform.InverseTransformPoint(c[i]);
         Vector3 centre = (c[0] + c[2]) * 0.5f;
-        float extent = itemSize * list.Count * 0.5f, halfView = (Horizontal ? c[2].x - c[0].x : c[2].y - c[0].y) * 0.5f;
+        float extent = itemSize * list.size * 0.5f, halfView = (Horizontal ? c[2].x - c[0].x : c[2].y - c[0].y) * 0.5f;
         foreach (Transform t in list)
         {
             Vector3 p = t.localPosition;
