@@ -110,7 +110,7 @@ public partial class UICamera : MonoBehaviour
             {
                 if ((mask & (1 << box.gameObject.layer)) == 0) continue;
                 float distance;
-                if (!WorldBounds(box).IntersectRay(ray, out distance) || distance < 0f || distance > range || distance >= best) continue;
+                if (!box.bounds.IntersectRay(ray, out distance) || distance < 0f || distance > range || distance >= best) continue;
                 best = distance;
                 hit = box.gameObject;
                 lastWorldPosition = ray.origin + ray.direction * distance;
@@ -119,15 +119,6 @@ public partial class UICamera : MonoBehaviour
         }
         hoveredObject = hit;
         return hit != null;
-    }
-
-    static Bounds WorldBounds(BoxCollider box)
-    {
-        Vector3 h = box.size * 0.5f;
-        Bounds b = new Bounds(box.transform.TransformPoint(box.center), Vector3.zero);
-        for (int i = 0; i < 8; i++)
-            b.Encapsulate(box.transform.TransformPoint(box.center + new Vector3((i & 1) == 0 ? -h.x : h.x, (i & 2) == 0 ? -h.y : h.y, (i & 4) == 0 ? -h.z : h.z)));
-        return b;
     }
 
     /// <summary>The event camera that sees layer, or null.</summary>
