@@ -69,8 +69,9 @@ public partial class NGUITools
     }
 
     /// <summary>
-    /// Returns the AudioSource a UI sound of clip would play on (an object of its own, made once),
-    /// or null when there is no clip, the sounds are off or the volume is too low to hear.
+    /// Plays clip once at volume (times soundVolume) and pitch on the UI's AudioSource (an object of
+    /// its own, made once) and returns it; null when there is no clip, the sounds are off or the
+    /// volume is too low to hear.
     /// </summary>
     public static AudioSource PlaySound(AudioClip clip, float volume, float pitch)
     {
@@ -78,7 +79,10 @@ public partial class NGUITools
         if (clip == null || !mGlobalSoundToggle || volume <= 0.01f) return null;
         if (s_soundObject == null) s_soundObject = new GameObject("NGUI Sound");
         AudioSource source = s_soundObject.GetComponent<AudioSource>();
-        return source != null ? source : s_soundObject.AddComponent<AudioSource>();
+        if (source == null) source = s_soundObject.AddComponent<AudioSource>();
+        source.pitch = pitch;
+        source.PlayOneShot(clip, volume);
+        return source;
     }
 
     public static AudioSource PlaySound(AudioClip clip) { return PlaySound(clip, 1f, 1f); }

@@ -13,11 +13,5 @@ public partial class UIPlaySound : MonoBehaviour
 
     void OnClick() { if (trigger == Trigger.OnClick) Play(); }
 
-    public void Play()
-    {
-        AudioSource source = NGUITools.PlaySound(audioClip, volume, pitch);
-        if (source == null) return;
-        source.pitch = pitch;
-        source.PlayOneShot(audioClip, volume * NGUITools.soundVolume);
-    }
+    public void Play() { NGUITools.PlaySound(audioClip, volume, pitch); }
 }
