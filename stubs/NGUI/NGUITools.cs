@@ -416,8 +416,7 @@ public partial class NGUITools
     /// <summary>The middles of the left, top, right and bottom edges of what cam sees at depth.</summary>
     public static Vector3[] GetSides(Camera cam, float depth, Transform relativeTo)
     {
-        Vector3[] c = GetWorldCorners(cam, depth, relativeTo);
-        return new[] { (c[0] + c[1]) * 0.5f, (c[1] + c[2]) * 0.5f, (c[2] + c[3]) * 0.5f, (c[3] + c[0]) * 0.5f };
+        return NGUIMath.GetSides(GetWorldCorners(cam, depth, relativeTo));
     }
 
     /// <summary>"Type.method" for a method of obj, for messages about it.</summary>

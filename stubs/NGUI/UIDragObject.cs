@@ -34,14 +34,7 @@ public partial class UIDragObject : MonoBehaviour
         UIPanel panel = target == null ? null : UIPanel.Find(target);
         if (panel == null) return;
         Transform pt = panel.transform;
-        Bounds b;
-        if (contentRect != null)
-        {
-            Vector3[] c = contentRect.worldCorners;
-            b = new Bounds(pt.InverseTransformPoint(c[0]), Vector3.zero);
-            for (int i = 1; i < 4; i++) b.Encapsulate(pt.InverseTransformPoint(c[i]));
-        }
-        else b = NGUIMath.CalculateRelativeWidgetBounds(target, pt);
+        Bounds b = contentRect != null ? NGUIMath.CalculateBounds(contentRect.worldCorners, pt) : NGUIMath.CalculateRelativeWidgetBounds(target, pt);
         Vector3[] r = panel.localCorners;
         Vector3 offset = new Vector3(UIScrollView.Keep(b.min.x, b.max.x, r[0].x, r[2].x), UIScrollView.Keep(b.min.y, b.max.y, r[0].y, r[2].y), 0f);
         if (offset.sqrMagnitude > 0f) target.position += pt.TransformPoint(offset) - pt.TransformPoint(Vector3.zero);

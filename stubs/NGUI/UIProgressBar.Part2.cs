@@ -87,11 +87,9 @@ public partial class UIProgressBar
         }
         UIWidget along = backgroundWidget != null ? backgroundWidget : foregroundWidget;
         if (thumb == null || along == null) return;
-        Vector3[] c = along.worldCorners;
-        float at = Inverted ? start : end;
-        Vector3 from = Horizontal ? (c[0] + c[1]) * 0.5f : (c[0] + c[3]) * 0.5f;
-        Vector3 to = Horizontal ? (c[2] + c[3]) * 0.5f : (c[1] + c[2]) * 0.5f;
-        thumb.position = from + (to - from) * at;
+        Vector3[] sides = along.GetSides(null);
+        Vector3 from = Horizontal ? sides[0] : sides[3], to = Horizontal ? sides[2] : sides[1];
+        thumb.position = from + (to - from) * (Inverted ? start : end);
     }
 
     /// <summary>The widgets show the value now.</summary>

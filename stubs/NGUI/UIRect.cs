@@ -85,8 +85,7 @@ public abstract partial class UIRect : MonoBehaviour
     /// <summary>The middles of the four edges, in relativeTo's space (world space if null).</summary>
     public Vector3[] GetSides(Transform relativeTo)
     {
-        Vector3[] c = worldCorners;
-        Vector3[] sides = { (c[0] + c[1]) * 0.5f, (c[1] + c[2]) * 0.5f, (c[2] + c[3]) * 0.5f, (c[3] + c[0]) * 0.5f };
+        Vector3[] sides = NGUIMath.GetSides(worldCorners);
         if (relativeTo != null)
             for (int i = 0; i < 4; i++) sides[i] = relativeTo.InverseTransformPoint(sides[i]);
         return sides;

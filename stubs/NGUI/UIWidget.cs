@@ -190,11 +190,7 @@ public partial class UIWidget : UIRect
     /// <summary>The box round the widget's corners, in relativeTo's space (its own if null).</summary>
     public Bounds CalculateBounds(Transform relativeTo)
     {
-        Vector3[] c = relativeTo == null ? localCorners : worldCorners;
-        if (relativeTo != null) for (int i = 0; i < 4; i++) c[i] = relativeTo.InverseTransformPoint(c[i]);
-        Bounds b = new Bounds(c[0], Vector3.zero);
-        for (int i = 1; i < 4; i++) b.Encapsulate(c[i]);
-        return b;
+        return NGUIMath.CalculateBounds(relativeTo == null ? localCorners : worldCorners, relativeTo);
     }
 
     /// <summary>Marks the widget as changed, as MarkAsChanged does.</summary>
