@@ -34,9 +34,8 @@ public partial class BMSymbol
         m_width = sd.width;
         m_height = sd.height;
         m_advance = sd.width + sd.paddingLeft + sd.paddingRight;
-        Texture tex = atlas.texture;
-        if (tex != null && tex.width > 0 && tex.height > 0)
-            m_uvRect = new Rect((float)sd.x / tex.width, 1f - (float)(sd.y + sd.height) / tex.height, (float)sd.width / tex.width, (float)sd.height / tex.height);
+        Rect? uv = sd.TexCoords(atlas.texture);
+        if (uv != null) m_uvRect = uv.Value;
         m_validated = true;
         return true;
     }

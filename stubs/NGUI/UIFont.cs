@@ -70,10 +70,9 @@ public partial class UIFont : MonoBehaviour
     /// <summary>uvRect becomes the sprite's part of the atlas texture, when the font's glyphs are in an atlas sprite.</summary>
     public void UpdateUVRect()
     {
-        Texture tex = texture;
         UISpriteData sd = sprite;
-        if (tex == null || sd == null || tex.width <= 0 || tex.height <= 0) return;
-        uvRect = new Rect((float)sd.x / tex.width, 1f - (float)(sd.y + sd.height) / tex.height, (float)sd.width / tex.width, (float)sd.height / tex.height);
+        Rect? uv = sd == null ? null : sd.TexCoords(texture);
+        if (uv != null) uvRect = uv.Value;
     }
 
     BMSymbol GetSymbol(string sequence, bool createIfMissing)

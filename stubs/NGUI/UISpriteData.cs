@@ -1,5 +1,7 @@
 // Stand-in for NGUI's UISpriteData (not NGUI's code): one sprite of an atlas, its rectangle in
 // the atlas texture and its borders and padding in pixels.
+using UnityEngine;
+
 public partial class UISpriteData
 {
     public string name = "Sprite";
@@ -9,6 +11,13 @@ public partial class UISpriteData
 
     public bool hasBorder { get { return (borderLeft | borderRight | borderTop | borderBottom) != 0; } }
     public bool hasPadding { get { return (paddingLeft | paddingRight | paddingTop | paddingBottom) != 0; } }
+
+    /// <summary>The sprite's part of tex in texture coordinates (0 to 1 from its bottom left); null for a texture without size.</summary>
+    internal Rect? TexCoords(Texture tex)
+    {
+        if (tex == null || tex.width <= 0 || tex.height <= 0) return null;
+        return new Rect((float)x / tex.width, 1f - (float)(y + height) / tex.height, (float)width / tex.width, (float)height / tex.height);
+    }
 
     public void SetRect(int x, int y, int width, int height)
     {
