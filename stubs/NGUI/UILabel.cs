@@ -88,12 +88,14 @@ public partial class UILabel : UIWidget
     public override void MarkAsChanged() { base.MarkAsChanged(); m_shouldProcess = true; }
 
     /// <summary>Loads this label's settings into NGUIText, at the font size the text is printed at.</summary>
-    public void UpdateNGUIText()
+    public void UpdateNGUIText() { UpdateNGUIText(m_finalFontSize); }
+
+    void UpdateNGUIText(int size)
     {
         NGUIText.bitmapFont = m_font;
         NGUIText.dynamicFont = m_trueTypeFont;
-        NGUIText.fontSize = m_finalFontSize;
-        NGUIText.fontScale = m_trueTypeFont == null && m_font != null && !m_font.isDynamic && m_font.defaultSize > 0 ? (float)m_finalFontSize / m_font.defaultSize : 1f;
+        NGUIText.fontSize = size;
+        NGUIText.fontScale = m_trueTypeFont == null && m_font != null && !m_font.isDynamic && m_font.defaultSize > 0 ? (float)size / m_font.defaultSize : 1f;
         NGUIText.pixelDensity = 1f;
         NGUIText.fontStyle = m_fontStyle;
         NGUIText.alignment = m_alignment;
@@ -140,8 +142,7 @@ public partial class UILabel : UIWidget
     /// <summary>Sizes the widget to the text printed without breaking its lines.</summary>
     public void AssumeNaturalSize()
     {
-        m_finalFontSize = m_fontSize;
-        UpdateNGUIText();
+        UpdateNGUIText(m_fontSize);
         Vector2 size = NGUIText.CalculatePrintedSize(m_text);
         width = (int)Math.Ceiling(size.x);
         height = (int)Math.Ceiling(size.y);
@@ -258,11 +259,10 @@ public partial class UILabel : UIWidget
     /// <summary>Would draw the caret and selection between start and end into the geometries; nothing is drawn.</summary>
     public void PrintOverlay(int start, int end, UIGeometry caret, UIGeometry highlight, Color caretColor, Color highlightColor) { }
 
-    /// <summary>Where the end of text that fits on one line of this label begins.</summary>
+    /// <summary>Where the end of text that fits on one line of this label, at its font size, begins (the layout of its own text stays).</summary>
     public int CalculateOffsetToFit(string text)
     {
-        m_finalFontSize = m_fontSize;
-        UpdateNGUIText();
+        UpdateNGUIText(m_fontSize);
         return NGUIText.CalculateOffsetToFit(text);
     }
 
