@@ -155,7 +155,7 @@ public partial class UIWidget : UIRect
     /// <summary>The widget's own alpha times that of the widgets above it, stopping at its panel.</summary>
     public float CalculateCumulativeAlpha(int frameID)
     {
-        UIWidget above = transform.parent == null ? null : NGUITools.FindInParents<UIWidget>(transform.parent.gameObject);
+        UIWidget above = parent as UIWidget;
         return above == null ? alpha : above.CalculateCumulativeAlpha(frameID) * alpha;
     }
 
