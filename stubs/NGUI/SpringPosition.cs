@@ -11,7 +11,7 @@ public partial class SpringPosition : MonoBehaviour
     public Vector3 target;
     public float strength = 10f;
     public bool worldSpace, ignoreTimeScale;
-    /// <summary>Kept as given (a scroll view above would be updated; scroll views are not in this stand-in).</summary>
+    /// <summary>Kept as given: the stand-in's spring does not update a scroll view above it.</summary>
     public bool updateScrollView;
 
     void Update()

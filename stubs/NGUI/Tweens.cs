@@ -129,7 +129,7 @@ public partial class TweenOrthoSize : UITweener
 public partial class TweenWidth : UITweener
 {
     public int from = 100, to = 100;
-    /// <summary>Kept as given (a table above would be laid out again; tables are not in this stand-in).</summary>
+    /// <summary>Kept as given: the stand-in's tween does not lay out a table above it again.</summary>
     public bool updateTable;
     int m_value = 100;
 
@@ -160,7 +160,7 @@ public partial class TweenWidth : UITweener
 public partial class TweenHeight : UITweener
 {
     public int from = 100, to = 100;
-    /// <summary>Kept as given (a table above would be laid out again; tables are not in this stand-in).</summary>
+    /// <summary>Kept as given: the stand-in's tween does not lay out a table above it again.</summary>
     public bool updateTable;
     int m_value = 100;
 
