@@ -14,7 +14,6 @@ public abstract partial class UIRect : MonoBehaviour
         public float relative;
         public int absolute;
 
-        public AnchorPoint() { }
         public AnchorPoint(float relative) { this.relative = relative; }
     }
 
