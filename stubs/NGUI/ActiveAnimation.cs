@@ -98,8 +98,7 @@ public partial class ActiveAnimation : MonoBehaviour
             if (enableBeforePlay != EnableCondition.EnableThenPlay) return null;
             NGUITools.SetActive(go, true);
         }
-        ActiveAnimation aa = go.GetComponent<ActiveAnimation>();
-        if (aa == null) aa = go.AddComponent<ActiveAnimation>();
+        ActiveAnimation aa = NGUITools.AddMissingComponent<ActiveAnimation>(go);
         aa.m_disableDirection = (Direction)(int)disableCondition;
         aa.onFinished = new List<EventDelegate>();
         return aa;

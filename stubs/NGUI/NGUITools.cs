@@ -56,6 +56,13 @@ public partial class NGUITools
         return null;
     }
 
+    /// <summary>go's component of type T, added if it has none.</summary>
+    internal static T AddMissingComponent<T>(GameObject go) where T : Component
+    {
+        T c = go.GetComponent<T>();
+        return c != null ? c : go.AddComponent<T>();
+    }
+
     /// <summary>A new object under parent, on its layer, with its local place at the parent.</summary>
     internal static GameObject AddChild(GameObject parent, string name)
     {
@@ -78,8 +85,7 @@ public partial class NGUITools
         volume *= soundVolume;
         if (clip == null || !mGlobalSoundToggle || volume <= 0.01f) return null;
         if (s_soundObject == null) s_soundObject = new GameObject("NGUI Sound");
-        AudioSource source = s_soundObject.GetComponent<AudioSource>();
-        if (source == null) source = s_soundObject.AddComponent<AudioSource>();
+        AudioSource source = AddMissingComponent<AudioSource>(s_soundObject);
         source.pitch = pitch;
         source.PlayOneShot(clip, volume);
         return source;
@@ -120,8 +126,7 @@ public partial class NGUITools
     public static void AddWidgetCollider(GameObject go, bool considerInactive)
     {
         if (go == null) return;
-        BoxCollider box = go.GetComponent<BoxCollider>() ?? go.AddComponent<BoxCollider>();
-        UpdateWidgetCollider(box, considerInactive);
+        UpdateWidgetCollider(AddMissingComponent<BoxCollider>(go), considerInactive);
     }
 
     public static void UpdateWidgetCollider(GameObject go) { UpdateWidgetCollider(go, false); }

@@ -15,8 +15,7 @@ public partial class SpringPanel : MonoBehaviour
     public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
     {
         if (go == null) return null;
-        SpringPanel sp = go.GetComponent<SpringPanel>();
-        if (sp == null) sp = go.AddComponent<SpringPanel>();
+        SpringPanel sp = NGUITools.AddMissingComponent<SpringPanel>(go);
         sp.target = pos;
         sp.strength = strength;
         sp.enabled = true;

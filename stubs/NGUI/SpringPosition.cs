@@ -27,8 +27,7 @@ public partial class SpringPosition : MonoBehaviour
     public static SpringPosition Begin(GameObject go, Vector3 pos, float strength)
     {
         if (go == null) return null;
-        SpringPosition sp = go.GetComponent<SpringPosition>();
-        if (sp == null) sp = go.AddComponent<SpringPosition>();
+        SpringPosition sp = NGUITools.AddMissingComponent<SpringPosition>(go);
         sp.target = pos;
         sp.strength = strength;
         sp.enabled = true;

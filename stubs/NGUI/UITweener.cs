@@ -144,8 +144,7 @@ public abstract partial class UITweener : MonoBehaviour
     public static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
         if (go == null) return null;
-        T tween = go.GetComponent<T>();
-        if (tween == null) tween = go.AddComponent<T>();
+        T tween = NGUITools.AddMissingComponent<T>(go);
         tween.duration = duration;
         tween.m_started = false;
         tween.m_factor = 0f;
