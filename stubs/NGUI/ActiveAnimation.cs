@@ -90,9 +90,14 @@ public partial class ActiveAnimation : MonoBehaviour
         }
     }
 
-    /// <summary>The object's ActiveAnimation, or null when it is inactive and may not be activated.</summary>
-    static ActiveAnimation On(GameObject go, EnableCondition enableBeforePlay, DisableCondition disableCondition)
+    /// <summary>
+    /// Plays anim (an Animation or an Animator) through the ActiveAnimation of its object; null
+    /// when there is no anim, or its object is inactive and may not be activated.
+    /// </summary>
+    static ActiveAnimation Play(Component anim, string clipName, Direction playDirection, EnableCondition enableBeforePlay, DisableCondition disableCondition)
     {
+        if (anim == null) return null;
+        GameObject go = anim.gameObject;
         if (!go.activeInHierarchy)
         {
             if (enableBeforePlay != EnableCondition.EnableThenPlay) return null;
@@ -101,19 +106,16 @@ public partial class ActiveAnimation : MonoBehaviour
         ActiveAnimation aa = NGUITools.AddMissingComponent<ActiveAnimation>(go);
         aa.m_disableDirection = (Direction)(int)disableCondition;
         aa.onFinished = new List<EventDelegate>();
+        aa.m_anim = anim as Animation;
+        aa.m_animator = anim as Animator;
+        aa.Play(clipName, playDirection);
         return aa;
     }
 
     /// <summary>Plays the clip named clipName (the default clip if none) of anim in direction dir.</summary>
     public static ActiveAnimation Play(Animation anim, string clipName, Direction playDirection, EnableCondition enableBeforePlay, DisableCondition disableCondition)
     {
-        if (anim == null) return null;
-        ActiveAnimation aa = On(anim.gameObject, enableBeforePlay, disableCondition);
-        if (aa == null) return null;
-        aa.m_anim = anim;
-        aa.m_animator = null;
-        aa.Play(clipName, playDirection);
-        return aa;
+        return Play((Component)anim, clipName, playDirection, enableBeforePlay, disableCondition);
     }
 
     public static ActiveAnimation Play(Animation anim, string clipName, Direction playDirection)
@@ -129,12 +131,6 @@ public partial class ActiveAnimation : MonoBehaviour
     /// <summary>Tells anim to play the state named clipName from its start (forward) or end (reverse).</summary>
     public static ActiveAnimation Play(Animator anim, string clipName, Direction playDirection, EnableCondition enableBeforePlay, DisableCondition disableCondition)
     {
-        if (anim == null) return null;
-        ActiveAnimation aa = On(anim.gameObject, enableBeforePlay, disableCondition);
-        if (aa == null) return null;
-        aa.m_anim = null;
-        aa.m_animator = anim;
-        aa.Play(clipName, playDirection);
-        return aa;
+        return Play((Component)anim, clipName, playDirection, enableBeforePlay, disableCondition);
     }
 }
