@@ -46,9 +46,12 @@ public partial class NGUITools
     }
 
     /// <summary>The first T on go or the objects above it.</summary>
-    internal static T FindInParents<T>(GameObject go) where T : Component
+    internal static T FindInParents<T>(GameObject go) where T : Component { return FindInParents<T>(go == null ? null : go.transform); }
+
+    /// <summary>The first T on t or the objects above it.</summary>
+    internal static T FindInParents<T>(Transform t) where T : Component
     {
-        for (Transform t = go == null ? null : go.transform; t != null; t = t.parent)
+        for (; t != null; t = t.parent)
         {
             T c = t.GetComponent<T>();
             if (c != null) return c;
@@ -249,7 +252,7 @@ public partial class NGUITools
     public static UIPanel CreateUI(Transform trans, bool advanced3D, int layer)
     {
         if (layer < 0) layer = UILayer;
-        UIRoot root = trans == null ? null : FindInParents<UIRoot>(trans.gameObject);
+        UIRoot root = FindInParents<UIRoot>(trans);
         if (root == null)
         {
             GameObject rootObject = new GameObject(advanced3D ? "UI Root (3D)" : "UI Root");

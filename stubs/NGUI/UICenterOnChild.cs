@@ -13,7 +13,7 @@ public partial class UICenterOnChild : MonoBehaviour
     /// <summary>The child last centred on.</summary>
     public GameObject centeredObject { get; private set; }
 
-    UIPanel Panel { get { return transform.parent == null ? null : NGUITools.FindInParents<UIPanel>(transform.parent.gameObject); } }
+    UIPanel Panel { get { return NGUITools.FindInParents<UIPanel>(transform.parent); } }
 
     /// <summary>The centre of panel's view, in world space.</summary>
     internal static Vector3 ViewCentre(UIPanel panel)

@@ -8,7 +8,7 @@ public partial class UICenterOnClick : MonoBehaviour
     void OnClick()
     {
         if (transform.parent == null) return;
-        UICenterOnChild center = NGUITools.FindInParents<UICenterOnChild>(transform.parent.gameObject);
+        UICenterOnChild center = NGUITools.FindInParents<UICenterOnChild>(transform.parent);
         if (center != null) { center.CenterOn(transform); return; }
         UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
         if (panel != null) SpringPanel.Begin(panel.gameObject, UICenterOnChild.CentredPosition(panel, transform), 10f);

@@ -50,7 +50,7 @@ public partial class UIPanel
     /// <summary>True when the camera that draws the panel's layer is orthographic, as a UI camera is.</summary>
     public bool usedForUI { get { Camera c = anchorCamera; return c != null && c.orthographic; } }
 
-    public UIPanel parentPanel { get { return transform.parent == null ? null : NGUITools.FindInParents<UIPanel>(transform.parent.gameObject); } }
+    public UIPanel parentPanel { get { return NGUITools.FindInParents<UIPanel>(transform.parent); } }
 
     /// <summary>How many panels, this one and those above it, clip.</summary>
     public int clipCount
@@ -191,7 +191,7 @@ public partial class UIPanel
     /// <summary>The panel on trans or above it; if none and createIfMissing, a UI is made for trans on layer.</summary>
     public static UIPanel Find(Transform trans, bool createIfMissing, int layer)
     {
-        UIPanel panel = trans == null ? null : NGUITools.FindInParents<UIPanel>(trans.gameObject);
+        UIPanel panel = NGUITools.FindInParents<UIPanel>(trans);
         if (panel == null && createIfMissing) panel = NGUITools.CreateUI(trans, false, layer);
         return panel;
     }

@@ -44,7 +44,7 @@ public abstract partial class UIRect : MonoBehaviour
     public virtual bool canBeAnchored { get { return true; } }
 
     /// <summary>The nearest rect above this one in the hierarchy.</summary>
-    public UIRect parent { get { return transform.parent == null ? null : NGUITools.FindInParents<UIRect>(transform.parent.gameObject); } }
+    public UIRect parent { get { return NGUITools.FindInParents<UIRect>(transform.parent); } }
 
     /// <summary>The UI root this rect is under.</summary>
     public UIRoot root { get { return NGUITools.FindInParents<UIRoot>(gameObject); } }
