@@ -155,11 +155,10 @@ public partial class UILabel : UIWidget
         ProcessText();
     }
 
-    /// <summary>Where the first line of text starts, from the widget's left and top, as alignment and pivot place it.</summary>
-    float LineStart(string line, float printedHeight, out float top)
+    /// <summary>Where a line of text starts, from the widget's left, as alignment (or, automatic, the pivot) places it.</summary>
+    float LineStart(string line)
     {
-        int column = (int)rawPivot % 3, row = (int)rawPivot / 3;
-        top = row * 0.5f * (height - printedHeight);
+        int column = (int)rawPivot % 3;
         NGUIText.Alignment a = m_alignment;
         if (a == NGUIText.Alignment.Automatic) a = column == 0 ? NGUIText.Alignment.Left : column == 1 ? NGUIText.Alignment.Center : NGUIText.Alignment.Right;
         float free = width - NGUIText.LineWidth(line);
@@ -174,14 +173,13 @@ public partial class UILabel : UIWidget
         UpdateNGUIText();
         string[] lines = s.Split('\n');
         Vector3[] c = localCorners;
-        float top;
-        LineStart(string.Empty, m_printedSize.y, out top);
+        float top = (int)rawPivot / 3 * 0.5f * (height - m_printedSize.y); // the pivot's row places the text down the widget
         int li = (int)Math.Floor((c[1].y - top - localPos.y) / NGUIText.finalLineHeight);
         li = Math.Max(0, Math.Min(lines.Length - 1, li));
         int start = 0;
         for (int k = 0; k < li; k++) start += lines[k].Length + 1;
         float[] pen = NGUIText.PenPositions(lines[li]);
-        float x = localPos.x - c[0].x - LineStart(lines[li], m_printedSize.y, out top);
+        float x = localPos.x - c[0].x - LineStart(lines[li]);
         for (int i = 0; i < lines[li].Length; i++)
             if (x < (pen[i] + pen[i + 1]) * 0.5f) return start + i;
         return start + lines[li].Length;
