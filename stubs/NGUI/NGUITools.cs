@@ -46,14 +46,24 @@ public partial class NGUITools
     }
 
     /// <summary>The first T on go or the objects above it.</summary>
-    internal static T FindInParents<T>(GameObject go) where T : Component
+    internal static T FindInParents<T>(GameObject go) where T : Component { return FindInParents<T>(go == null ? null : go.transform); }
+
+    /// <summary>The first T on t or the objects above it.</summary>
+    internal static T FindInParents<T>(Transform t) where T : Component
     {
-        for (Transform t = go == null ? null : go.transform; t != null; t = t.parent)
+        for (; t != null; t = t.parent)
         {
             T c = t.GetComponent<T>();
             if (c != null) return c;
         }
         return null;
+    }
+
+    /// <summary>go's component of type T, added if it has none.</summary>
+    internal static T AddMissingComponent<T>(GameObject go) where T : Component
+    {
+        T c = go.GetComponent<T>();
+        return c != null ? c : go.AddComponent<T>();
     }
 
     /// <summary>A new object under parent, on its layer, with its local place at the parent.</summary>
@@ -69,16 +79,19 @@ public partial class NGUITools
     }
 
     /// <summary>
-    /// Returns the AudioSource a UI sound of clip would play on (an object of its own, made once),
-    /// or null when there is no clip, the sounds are off or the volume is too low to hear.
+    /// Plays clip once at volume (times soundVolume) and pitch on the UI's AudioSource (an object of
+    /// its own, made once) and returns it; null when there is no clip, the sounds are off or the
+    /// volume is too low to hear.
     /// </summary>
     public static AudioSource PlaySound(AudioClip clip, float volume, float pitch)
     {
         volume *= soundVolume;
         if (clip == null || !mGlobalSoundToggle || volume <= 0.01f) return null;
         if (s_soundObject == null) s_soundObject = new GameObject("NGUI Sound");
-        AudioSource source = s_soundObject.GetComponent<AudioSource>();
-        return source != null ? source : s_soundObject.AddComponent<AudioSource>();
+        AudioSource source = AddMissingComponent<AudioSource>(s_soundObject);
+        source.pitch = pitch;
+        source.PlayOneShot(clip, volume);
+        return source;
     }
 
     public static AudioSource PlaySound(AudioClip clip) { return PlaySound(clip, 1f, 1f); }
@@ -116,8 +129,7 @@ public partial class NGUITools
     public static void AddWidgetCollider(GameObject go, bool considerInactive)
     {
         if (go == null) return;
-        BoxCollider box = go.GetComponent<BoxCollider>() ?? go.AddComponent<BoxCollider>();
-        UpdateWidgetCollider(box, considerInactive);
+        UpdateWidgetCollider(AddMissingComponent<BoxCollider>(go), considerInactive);
     }
 
     public static void UpdateWidgetCollider(GameObject go) { UpdateWidgetCollider(go, false); }
@@ -240,7 +252,7 @@ public partial class NGUITools
     public static UIPanel CreateUI(Transform trans, bool advanced3D, int layer)
     {
         if (layer < 0) layer = UILayer;
-        UIRoot root = trans == null ? null : FindInParents<UIRoot>(trans.gameObject);
+        UIRoot root = FindInParents<UIRoot>(trans);
         if (root == null)
         {
             GameObject rootObject = new GameObject(advanced3D ? "UI Root (3D)" : "UI Root");
@@ -412,8 +424,7 @@ public partial class NGUITools
     /// <summary>The middles of the left, top, right and bottom edges of what cam sees at depth.</summary>
     public static Vector3[] GetSides(Camera cam, float depth, Transform relativeTo)
     {
-        Vector3[] c = GetWorldCorners(cam, depth, relativeTo);
-        return new[] { (c[0] + c[1]) * 0.5f, (c[1] + c[2]) * 0.5f, (c[2] + c[3]) * 0.5f, (c[3] + c[0]) * 0.5f };
+        return NGUIMath.GetSides(GetWorldCorners(cam, depth, relativeTo));
     }
 
     /// <summary>"Type.method" for a method of obj, for messages about it.</summary>

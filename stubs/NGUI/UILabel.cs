@@ -88,12 +88,14 @@ public partial class UILabel : UIWidget
     public override void MarkAsChanged() { base.MarkAsChanged(); m_shouldProcess = true; }
 
     /// <summary>Loads this label's settings into NGUIText, at the font size the text is printed at.</summary>
-    public void UpdateNGUIText()
+    public void UpdateNGUIText() { UpdateNGUIText(m_finalFontSize); }
+
+    void UpdateNGUIText(int size)
     {
         NGUIText.bitmapFont = m_font;
         NGUIText.dynamicFont = m_trueTypeFont;
-        NGUIText.fontSize = m_finalFontSize;
-        NGUIText.fontScale = m_trueTypeFont == null && m_font != null && !m_font.isDynamic && m_font.defaultSize > 0 ? (float)m_finalFontSize / m_font.defaultSize : 1f;
+        NGUIText.fontSize = size;
+        NGUIText.fontScale = m_trueTypeFont == null && m_font != null && !m_font.isDynamic && m_font.defaultSize > 0 ? (float)size / m_font.defaultSize : 1f;
         NGUIText.pixelDensity = 1f;
         NGUIText.fontStyle = m_fontStyle;
         NGUIText.alignment = m_alignment;
@@ -140,8 +142,7 @@ public partial class UILabel : UIWidget
     /// <summary>Sizes the widget to the text printed without breaking its lines.</summary>
     public void AssumeNaturalSize()
     {
-        m_finalFontSize = m_fontSize;
-        UpdateNGUIText();
+        UpdateNGUIText(m_fontSize);
         Vector2 size = NGUIText.CalculatePrintedSize(m_text);
         width = (int)Math.Ceiling(size.x);
         height = (int)Math.Ceiling(size.y);
@@ -154,11 +155,10 @@ public partial class UILabel : UIWidget
         ProcessText();
     }
 
-    /// <summary>Where the first line of text starts, from the widget's left and top, as alignment and pivot place it.</summary>
-    float LineStart(string line, float printedHeight, out float top)
+    /// <summary>Where a line of text starts, from the widget's left, as alignment (or, automatic, the pivot) places it.</summary>
+    float LineStart(string line)
     {
-        int column = (int)rawPivot % 3, row = (int)rawPivot / 3;
-        top = row * 0.5f * (height - printedHeight);
+        int column = (int)rawPivot % 3;
         NGUIText.Alignment a = m_alignment;
         if (a == NGUIText.Alignment.Automatic) a = column == 0 ? NGUIText.Alignment.Left : column == 1 ? NGUIText.Alignment.Center : NGUIText.Alignment.Right;
         float free = width - NGUIText.LineWidth(line);
@@ -173,14 +173,13 @@ public partial class UILabel : UIWidget
         UpdateNGUIText();
         string[] lines = s.Split('\n');
         Vector3[] c = localCorners;
-        float top;
-        LineStart(string.Empty, m_printedSize.y, out top);
+        float top = (int)rawPivot / 3 * 0.5f * (height - m_printedSize.y); // the pivot's row places the text down the widget
         int li = (int)Math.Floor((c[1].y - top - localPos.y) / NGUIText.finalLineHeight);
         li = Math.Max(0, Math.Min(lines.Length - 1, li));
         int start = 0;
         for (int k = 0; k < li; k++) start += lines[k].Length + 1;
         float[] pen = NGUIText.PenPositions(lines[li]);
-        float x = localPos.x - c[0].x - LineStart(lines[li], m_printedSize.y, out top);
+        float x = localPos.x - c[0].x - LineStart(lines[li]);
         for (int i = 0; i < lines[li].Length; i++)
             if (x < (pen[i] + pen[i + 1]) * 0.5f) return start + i;
         return start + lines[li].Length;
@@ -258,11 +257,10 @@ public partial class UILabel : UIWidget
     /// <summary>Would draw the caret and selection between start and end into the geometries; nothing is drawn.</summary>
     public void PrintOverlay(int start, int end, UIGeometry caret, UIGeometry highlight, Color caretColor, Color highlightColor) { }
 
-    /// <summary>Where the end of text that fits on one line of this label begins.</summary>
+    /// <summary>Where the end of text that fits on one line of this label, at its font size, begins (the layout of its own text stays).</summary>
     public int CalculateOffsetToFit(string text)
     {
-        m_finalFontSize = m_fontSize;
-        UpdateNGUIText();
+        UpdateNGUIText(m_fontSize);
         return NGUIText.CalculateOffsetToFit(text);
     }
 

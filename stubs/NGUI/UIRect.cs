@@ -14,7 +14,6 @@ public abstract partial class UIRect : MonoBehaviour
         public float relative;
         public int absolute;
 
-        public AnchorPoint() { }
         public AnchorPoint(float relative) { this.relative = relative; }
     }
 
@@ -45,7 +44,7 @@ public abstract partial class UIRect : MonoBehaviour
     public virtual bool canBeAnchored { get { return true; } }
 
     /// <summary>The nearest rect above this one in the hierarchy.</summary>
-    public UIRect parent { get { return transform.parent == null ? null : NGUITools.FindInParents<UIRect>(transform.parent.gameObject); } }
+    public UIRect parent { get { return NGUITools.FindInParents<UIRect>(transform.parent); } }
 
     /// <summary>The UI root this rect is under.</summary>
     public UIRoot root { get { return NGUITools.FindInParents<UIRoot>(gameObject); } }
@@ -85,8 +84,7 @@ public abstract partial class UIRect : MonoBehaviour
     /// <summary>The middles of the four edges, in relativeTo's space (world space if null).</summary>
     public Vector3[] GetSides(Transform relativeTo)
     {
-        Vector3[] c = worldCorners;
-        Vector3[] sides = { (c[0] + c[1]) * 0.5f, (c[1] + c[2]) * 0.5f, (c[2] + c[3]) * 0.5f, (c[3] + c[0]) * 0.5f };
+        Vector3[] sides = NGUIMath.GetSides(worldCorners);
         if (relativeTo != null)
             for (int i = 0; i < 4; i++) sides[i] = relativeTo.InverseTransformPoint(sides[i]);
         return sides;

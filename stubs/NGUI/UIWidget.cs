@@ -155,7 +155,7 @@ public partial class UIWidget : UIRect
     /// <summary>The widget's own alpha times that of the widgets above it, stopping at its panel.</summary>
     public float CalculateCumulativeAlpha(int frameID)
     {
-        UIWidget above = transform.parent == null ? null : NGUITools.FindInParents<UIWidget>(transform.parent.gameObject);
+        UIWidget above = parent as UIWidget;
         return above == null ? alpha : above.CalculateCumulativeAlpha(frameID) * alpha;
     }
 
@@ -190,11 +190,7 @@ public partial class UIWidget : UIRect
     /// <summary>The box round the widget's corners, in relativeTo's space (its own if null).</summary>
     public Bounds CalculateBounds(Transform relativeTo)
     {
-        Vector3[] c = relativeTo == null ? localCorners : worldCorners;
-        if (relativeTo != null) for (int i = 0; i < 4; i++) c[i] = relativeTo.InverseTransformPoint(c[i]);
-        Bounds b = new Bounds(c[0], Vector3.zero);
-        for (int i = 1; i < 4; i++) b.Encapsulate(c[i]);
-        return b;
+        return NGUIMath.CalculateBounds(relativeTo == null ? localCorners : worldCorners, relativeTo);
     }
 
     /// <summary>Marks the widget as changed, as MarkAsChanged does.</summary>
