@@ -825,6 +825,8 @@ namespace LuaInterface {
             LuaDLL.lua_setfield(L, -2, "GetPerform");
             LuaDLL.lua_pushstdcallcfunction(L, new LuaCSFunction(GetLifeTime));
             LuaDLL.lua_setfield(L, -2, "GetLifeTime");
+            LuaDLL.lua_pushstdcallcfunction(L, new LuaCSFunction(GetPerformCount));
+            LuaDLL.lua_setfield(L, -2, "GetPerformCount");
             LuaDLL.lua_pushstdcallcfunction(L, new LuaCSFunction(GetNextPerform));
             LuaDLL.lua_setfield(L, -2, "GetNextPerform");
             LuaDLL.lua_pushstdcallcfunction(L, new LuaCSFunction(GetDistanceRange));

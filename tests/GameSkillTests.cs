@@ -12,7 +12,7 @@ public class GameSkillTests
             local sm = ECSkillManager.Create()
             print(sm:Init(), sm:GetSkill(42), sm:HasSkillGfx(2001), sm:HasSkillGfx(42))
             local s = sm:GetSkill(1001)
-            print(s:GetName(), s:GetSkillType(), #s:get_PerformList(), f('%.1f', s:GetLifeTime()), s:ContainsPerform(100102), s:ContainsPerform(100201))
+            print(s:GetName(), s:GetSkillType(), s:GetPerformCount(), f('%.1f', s:GetLifeTime()), s:ContainsPerform(100102), s:ContainsPerform(100201))
             print(f('%.1f %.1f %.1f', s:GetGfxAddonDelayTime(0), s:GetGfxAddonDelayTime(1), s:GetGfxAddonDelayTime(2)),
                 s:GetNextPerform(100101):get_id(), s:GetNextPerform(100103), s:GetPerform(2):get_CtrlType())
             local leap = sm:GetSkill(1002)
