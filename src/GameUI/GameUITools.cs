@@ -3,17 +3,6 @@ using UnityEngine;
 /// <summary>Small scene helpers that the game's UI components share.</summary>
 static class GameUITools
 {
-	/// <summary>The first T on go or on an object above it, or null.</summary>
-	internal static T FindInParents<T>(GameObject go) where T : Component
-	{
-		for (Transform t = go == null ? null : go.transform; t != null; t = t.parent)
-		{
-			T c = t.GetComponent<T>();
-			if (c != null) return c;
-		}
-		return null;
-	}
-
 	/// <summary>A world point in space's local space (world space if space is null).</summary>
 	internal static Vector3 ToSpace(Transform space, Vector3 world)
 	{

@@ -93,7 +93,7 @@ public class NGUIHTML : MonoBehaviour
 		width = engine.CompiledWidth;
 		height = engine.CompiledHeight;
 
-		currentRoot = GameUITools.FindInParents<UIRoot>(gameObject);
+		currentRoot = NGUITools.FindInParents<UIRoot>(gameObject);
 		currentDepth = depth;
 		currentLabelOverflow = labelOverflow;
 		currentLabelCrispness = labelCrispness;
@@ -103,7 +103,7 @@ public class NGUIHTML : MonoBehaviour
 		foreach (KeyValuePair<string, GameObject> link in gameobjs)
 			if (link.Value != null) link.Value.SetActive(gameobjinuse.ContainsKey(link.Key));
 
-		UIScrollView sv = autoScroll == AutoScrollType.None ? null : GameUITools.FindInParents<UIScrollView>(gameObject);
+		UIScrollView sv = autoScroll == AutoScrollType.None ? null : NGUITools.FindInParents<UIScrollView>(gameObject);
 		if (sv != null) sv.SetDragAmount(0f, autoScroll == AutoScrollType.Bottom ? 1f : 0f, false);
 	}
 

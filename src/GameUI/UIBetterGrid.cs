@@ -92,7 +92,7 @@ public class UIBetterGrid : MonoBehaviour
 	/// <summary>Scrolls the scroll view the grid is in until the item at childIndex, with padding, is in view.</summary>
 	public void DragToMakeVisible(int childIndex, float padding)
 	{
-		UIScrollView sv = GameUITools.FindInParents<UIScrollView>(gameObject);
+		UIScrollView sv = NGUITools.FindInParents<UIScrollView>(gameObject);
 		Transform child = GetChild(childIndex);
 		if (sv != null && child != null) sv.DragToMakeVisible(child, padding);
 	}

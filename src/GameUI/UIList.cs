@@ -82,7 +82,7 @@ public class UIList : UILayout
 	public void DragToMakeVisible(int index, float pad)
 	{
 		List<GameObject> items = children;
-		UIScrollView sv = GameUITools.FindInParents<UIScrollView>(gameObject);
+		UIScrollView sv = NGUITools.FindInParents<UIScrollView>(gameObject);
 		if (sv != null && index >= 0 && index < items.Count) sv.DragToMakeVisible(items[index].transform, pad);
 	}
 }

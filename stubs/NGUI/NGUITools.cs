@@ -46,10 +46,10 @@ public partial class NGUITools
     }
 
     /// <summary>The first T on go or the objects above it.</summary>
-    internal static T FindInParents<T>(GameObject go) where T : Component { return FindInParents<T>(go == null ? null : go.transform); }
+    public static T FindInParents<T>(GameObject go) where T : Component { return FindInParents<T>(go == null ? null : go.transform); }
 
     /// <summary>The first T on t or the objects above it.</summary>
-    internal static T FindInParents<T>(Transform t) where T : Component
+    public static T FindInParents<T>(Transform t) where T : Component
     {
         for (; t != null; t = t.parent)
         {
