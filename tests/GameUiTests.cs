@@ -4,18 +4,10 @@ using Xunit;
 /// <summary>The game's UI components and html text through the start.</summary>
 public class GameUiTests
 {
-    const string Child = @"
-            local function child(parent, name)
-                local go = GameObject.GameObject(name)
-                go:get_transform():set_parent(parent:get_transform())
-                return go
-            end
-            local function pos(go) local p = go:get_transform():get_localPosition() return p.x .. ',' .. p.y end";
-
     [Fact]
     public void ListAndGridPlaceTheirItems()
     {
-        var lines = LuaRun.Script(Child + @"
+        var lines = LuaRun.Script(LuaRun.Child + @"
             local ui = GameObject.GameObject('GuLists')
             local list = child(ui, 'GuList'):AddComponent('UIList')
             local item = child(list, 'GuItem')
@@ -45,7 +37,7 @@ public class GameUiTests
     [Fact]
     public void ToggleAndButtonExtensionsKeepTheirState()
     {
-        var lines = LuaRun.Script(Child + @"
+        var lines = LuaRun.Script(LuaRun.Child + @"
             local ui = GameObject.GameObject('GuToggles')
             local t = {}
             for i = 1, 2 do
@@ -74,7 +66,7 @@ public class GameUiTests
     [Fact]
     public void HtmlTextKeepsItsSizesAndMakesItsLinkObjects()
     {
-        var lines = LuaRun.Script(Child + @"
+        var lines = LuaRun.Script(LuaRun.Child + @"
             local ui = GameObject.GameObject('GuHtml')
             local html = ui:AddComponent('NGUIHTML')
             html:set_maxLineWidth(120)
@@ -92,7 +84,7 @@ public class GameUiTests
     [Fact]
     public void ScratchCardMasksRevealsAndReportsWhatWasRemoved()
     {
-        var lines = LuaRun.Script(Child + @"
+        var lines = LuaRun.Script(LuaRun.Child + @"
             local ui = GameObject.GameObject('GuCard')
             local cover = child(ui, 'GuCover'):AddComponent('UITexture')
             cover:SetDimensions(100, 50)

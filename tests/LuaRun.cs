@@ -8,6 +8,15 @@ using Xunit;
 /// <summary>Runs a Lua script through the start, as example/ does, and keeps what it logs.</summary>
 static class LuaRun
 {
+    /// <summary>Lua helpers for scene tests: child(parent, name) makes a child object; pos(go) gives its local "x,y".</summary>
+    public const string Child = @"
+            local function child(parent, name)
+                local go = GameObject.GameObject(name)
+                go:get_transform():set_parent(parent:get_transform())
+                return go
+            end
+            local function pos(go) local p = go:get_transform():get_localPosition() return p.x .. ',' .. p.y end";
+
     public static List<string> Script(string lua, int frames = 1)
     {
         string path = Path.GetTempFileName();

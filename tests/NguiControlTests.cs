@@ -3,18 +3,10 @@ using Xunit;
 /// <summary>NGUI part 2 through the start: buttons, toggles, input, lists, bars, scrolling, layout and drag.</summary>
 public class NguiControlTests
 {
-    const string Child = @"
-            local function child(parent, name)
-                local go = GameObject.GameObject(name)
-                go:get_transform():set_parent(parent:get_transform())
-                return go
-            end
-            local function pos(go) local p = go:get_transform():get_localPosition() return p.x .. ',' .. p.y end";
-
     [Fact]
     public void ButtonsReactToHoverAndClicksAndTogglesKeepTheirGroup()
     {
-        var lines = LuaRun.Script(Child + @"
+        var lines = LuaRun.Script(LuaRun.Child + @"
             local ui = GameObject.GameObject('NcButtons')
             NGUITools.CreateUIEx2(ui:get_transform(), false, 8)
             local button = child(ui, 'NcOk')
@@ -57,7 +49,7 @@ public class NguiControlTests
     [Fact]
     public void InputsValidateAndKeepTheirValueAndPopupListsSelectItems()
     {
-        var lines = LuaRun.Script(Child + @"
+        var lines = LuaRun.Script(LuaRun.Child + @"
             local go = GameObject.GameObject('NcInput')
             local label = child(go, 'NcText'):AddComponent('UILabel')
             local input = go:AddComponent('UIInput')
@@ -88,7 +80,7 @@ public class NguiControlTests
     [Fact]
     public void BarsClampAndStepAndScrollViewsMoveTheirPanel()
     {
-        var lines = LuaRun.Script(Child + @"
+        var lines = LuaRun.Script(LuaRun.Child + @"
             local root = GameObject.GameObject('NcBars')
             local fill = child(root, 'NcFill'):AddComponent('UISprite')
             local bar = root:AddComponent('UIProgressBar')
@@ -129,7 +121,7 @@ public class NguiControlTests
     [Fact]
     public void GridsAndTablesPlaceTheirChildrenAndTheViewCentresOnAChild()
     {
-        var lines = LuaRun.Script(Child + @"
+        var lines = LuaRun.Script(LuaRun.Child + @"
             local root = GameObject.GameObject('NcLayout')
             local viewGo = child(root, 'NcView')
             local panel = viewGo:AddComponent('UIPanel')
@@ -168,7 +160,7 @@ public class NguiControlTests
     [Fact]
     public void DraggedItemsDropIntoContainersAndCamerasStayInBounds()
     {
-        var lines = LuaRun.Script(Child + @"
+        var lines = LuaRun.Script(LuaRun.Child + @"
             local root = GameObject.GameObject('NcDrag')
             local bag = child(root, 'NcBag')
             bag:AddComponent('UIGrid'):set_cellWidth(50)
