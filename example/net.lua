@@ -1,6 +1,6 @@
 -- Protocol streams, the game session, the mall, tasks and ids.
 -- The session part talks to the stand-in game server; run the script under it:
---   dotnet run --project tools/GameNetServer -- dotnet run --project example -- example/net.lua
+--   dotnet run --project stubs/GameNetServer -- dotnet run --project example -- example/net.lua
 -- It listens on 127.0.0.1 at a free port and runs this script with NET_PORT set to that port.
 
 -- Streams: pack a few values, read them back from a copy of the bytes.
@@ -54,7 +54,7 @@ print("task data kept: none yet")
 -- The session: the handshake, then a Hello (100) with a name and numbers, answered by 101.
 local port = tonumber(os.getenv("NET_PORT") or "")
 if not port then
-    print("session: NET_PORT is not set; run this script under tools/GameNetServer (see the top)")
+    print("session: NET_PORT is not set; run this script under stubs/GameNetServer (see the top)")
     return
 end
 local S = ECGameSession.Instance()

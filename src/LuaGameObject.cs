@@ -1104,6 +1104,8 @@ namespace LuaInterface
             LuaDLL.lua_setfield(L, -2, "IsChildOf");
             LuaDLL.lua_pushstdcallcfunction(L, LookAt);
             LuaDLL.lua_setfield(L, -2, "LookAt");
+            LuaDLL.lua_pushstdcallcfunction(L, Rotate);
+            LuaDLL.lua_setfield(L, -2, "Rotate");
             LuaDLL.lua_pushstdcallcfunction(L, RotateAround);
             LuaDLL.lua_setfield(L, -2, "RotateAround");
             LuaDLL.lua_pushstdcallcfunction(L, TransformDirection);

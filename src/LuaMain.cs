@@ -75,6 +75,11 @@ end";
 
     void Start()
     {
+        if (!File.Exists(scriptPath))
+        {
+            Debug.LogError("no script at " + scriptPath);
+            return;
+        }
         if (LuaDLL.luaL_loadstring(L, File.ReadAllText(scriptPath), "@" + scriptPath) != 0)
         {
             Debug.LogError(LuaDLL.lua_tostring(L, -1));

@@ -31,7 +31,7 @@ public class AnimationAudioTests
             anim:AddClip_3(clip, 'run', 0, 4)
             anim:AddClip_3(clip, 'jump', 0, 2)
             anim:Play_4('run')
-            local jump = anim:PlayQueued('jump')
+            local jump, run = anim:PlayQueued('jump'), anim:State('run')
             local beep = Resources.Load('AnimationAudioTests')
             local source = go:AddComponent('AudioSource')
             source:set_clip(beep)
@@ -42,8 +42,8 @@ public class AnimationAudioTests
             function tick(dt)
                 frames = frames + 1
                 if frames == 6 then
-                    anim:State('run'):set_speed(2)
-                    print(string.format('%.3f %.3f', anim:State('run'):get_time(), source:get_time()))
+                    run:set_speed(2)
+                    print(string.format('%.3f %.3f', run:get_time(), source:get_time()))
                 elseif frames == 14 then
                     print(anim:IsPlaying('run'), anim:IsPlaying('jump'), string.format('%.2f', jump:get_normalizedTime()),
                         source:get_isPlaying(), source:get_timeSamples())
@@ -58,7 +58,7 @@ public class AnimationAudioTests
         File.Delete(wav);
         // run: 4 frames at 16 fps (0.25 s); jump: 0.125 s; the clip: 1000 samples at 4000 Hz.
         Assert.Equal("2\t0.25\ttrue\tfalse\t1\t4000\t0.25", lines[0]);
-        // Five frames of 1/60 s have passed since both started.
+        // Five frames of 1/60 s have passed since both started, at run's old speed.
         Assert.Equal("0.083 0.083", lines[1]);
         // At twice the speed run ends 5 frames later, at frame 11; jump starts then; 13 frames of sound.
         Assert.Equal("false\ttrue\t0.40\ttrue\t866", lines[2]);

@@ -35,6 +35,16 @@ public class GameDramaTests
             local box = GameObject.GameObject('DramaTestsBox')
             follow:set_mTarget(box:get_transform())
             follow:set_mDriver(cam:get_transform())
+            -- a drama stopped before its first frame plays none of its events
+            local stopped, stopBox = GameObject.GameObject('DramaTestsStopped'), GameObject.GameObject('DramaTestsStopBox')
+            for i = 1, 2 do
+                local move = GameObject.GameObject('move' .. i)
+                move:get_transform():set_parent(stopped:get_transform())
+                move = move:AddComponent('WEventMove')
+                move:set_mTarget(stopBox:get_transform())
+                move:set_mDriver(cam:get_transform())
+            end
+            stopped:AddComponent('CGLuaDrama'):Stop()
             local hero = {}
             local events = cam:AddComponent('AnimEvent')
             events:SetMsgTable(hero, {step = function(self, e) print('anim event', self == hero, e:get_stringParameter(), e:get_intParameter()) end})
@@ -53,18 +63,18 @@ public class GameDramaTests
                     cam:SendMessage('OnAnimEvent', e)
                 elseif frames == 20 then
                     local b, c = box:get_transform():get_position(), cam:get_transform():get_position()
-                    print(anim:get_isPlaying(), b.x == c.x and b.z == c.z, string.format('%.2f', c.z))
+                    print(anim:get_isPlaying(), b.x == c.x and b.z == c.z, string.format('%.2f', c.z), stopBox:get_transform():get_position().z)
                     drama:Stop()
                 elseif frames == 30 then
                     print(box:get_transform():get_position().z < 1)
                     drama:ReleaseResource()
                     print(follow:get_isnil(), drama:get_isnil(), d:get_transform():get_childCount())
-                    for _, go in ipairs({path, cam, d, box}) do Object.Destroy(go) end
+                    for _, go in ipairs({path, cam, d, box, stopped, stopBox}) do Object.Destroy(go) end
                 end
             end", 30);
         Assert.Equal(new[] {
             "false", "true", "anim event\ttrue\tstep\t2",
-            "false\ttrue\t0.50", "camera at\t1\t1\ttrue", "true", "true\tfalse\t3" }, lines);
+            "false\ttrue\t0.50\t0", "camera at\t1\t1\ttrue", "true", "true\tfalse\t3" }, lines);
     }
 
     [Fact]

@@ -16,6 +16,7 @@ public class GameFxTests
             print(fx:RequestFx('fx/ring', 0), FxCacheMan.GetCurLodCostLevelCount(0, lod))
             FxCacheMan.SetMaxLodCostLevelCount(0, lod, -1)
             local c = fx:RequestFx('fx/ring', 0)
+            c:set_Stable(true)
             print(c:get_gameObject():get_name(), fx:RequestFx('fx/ring', 0), go:get_transform():get_childCount())
             a:Play(0.05)
             b:set_Stable(true)
@@ -40,9 +41,15 @@ public class GameFxTests
                     fx:GiveBack(b)
                     print(FxCacheMan.GetCurLodCostLevelCount(0, lod), c:get_isnil(), b:get_isnil(), go:get_transform():get_childCount())
                     s:Stop(0.04)
+                    -- c given out again starts as a new one: not Stable, so its life of 0.05 s ends it
+                    ring = fx:RequestFx('fx/ring', 50)
                 elseif frames == 15 then
+                    print(ring:GetInstanceID() == c:GetInstanceID(), ring:get_Stable(), ring:get_gameObject():get_activeSelf())
+                    s:set_volume(0.2)
+                    s:set_maxDistance(9)
                     snd:GiveBack(s)
-                    print(snd:RequestSound('engine/beep', 'voice', 0):GetInstanceID() == s:GetInstanceID())
+                    local again = snd:RequestSound('engine/beep', 'voice', 0)
+                    print(again:GetInstanceID() == s:GetInstanceID(), again:get_volume(), again:get_maxDistance())
                     Object.Destroy(go)
                     print(FxCacheMan.GetCurLodCostLevelCount(0, lod), FxCacheMan.get_Instance(), SoundCacheMan.get_Instance())
                 end
@@ -51,6 +58,6 @@ public class GameFxTests
             "nil\t2", "fx/ring\tnil\t3", "nil\tvoice", "true\tfalse",
             "false\ttrue", "true\t0.50\ttrue",
             "2\tfalse\ttrue\ttrue", "1\tfalse\ttrue\t3",
-            "sound ended\t12\tfalse\t0", "true", "0\tnil\tnil" }, lines);
+            "sound ended\t12\tfalse\t0", "true\tfalse\tfalse", "true\t1\t500", "0\tnil\tnil" }, lines);
     }
 }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using GameEvent;
+using GNET.Common;
 using Xunit;
 
 public class GameNetTests
@@ -89,6 +90,25 @@ public class GameNetTests
             var lines = LuaRun.Script(Dispatch + "S:ConnectToServer('127.0.0.1', " + server.Port + ", 'alice', 'secret') pump() S:Close()");
             Assert.Equal(new[] { "challenge\ttrue", "key exchange\ttrue", "Hello, Lua\t22" }, lines);
             Assert.Equal(server.SessionKey, ECGameSession.Instance().SessionKey);
+            // another connection that skips the handshake gets the Challenge, then its Hello ends it
+            using (TcpClient intruder = new TcpClient("127.0.0.1", server.Port))
+            {
+                Octets name = new Octets();
+                name.setStringUnicode("intruder");
+                OctetsStream hello = new OctetsStream(), frame = new OctetsStream();
+                hello.marshal_Octets(name);
+                hello.compact_uint32(1).marshal_int(5);
+                frame.compact_uint32(100).marshal_Octets(hello);
+                NetworkStream ns = intruder.GetStream();
+                ns.ReadTimeout = 5000;
+                ns.Write(frame.buffer(), 0, frame.size());
+                MemoryStream got = new MemoryStream();
+                ns.CopyTo(got);
+                OctetsStream reply = new OctetsStream(new Octets(got.ToArray()));
+                Assert.Equal(1u, reply.uncompact_uint32());
+                reply.unmarshal_Octets();
+                Assert.Equal(reply.size(), reply.position);
+            }
         }
     }
 

@@ -19,6 +19,7 @@ public class NguiControlTests
             scale:set_duration(0)
             local radios = {}
             for i = 1, 2 do radios[i] = child(ui, 'NcRadio' .. i):AddComponent('UIToggle'); radios[i]:set_group(7) end
+            radios[1]:set_onChange({7})
             radios[1]:set_value(true)
             local message = button:AddComponent('UIButtonMessage')
             message:set_target(radios[2]:get_gameObject())
@@ -33,6 +34,14 @@ public class NguiControlTests
             color:SetState(2, true)
             print(color:get_state(), sprite:get_color():get_r())
             color:SetState(0, true)
+            NGUITools.AddWidgetCollider(button)
+            button:set_layer(8)
+            -- a ray through the screen's centre meets the button in the UI's plane and in front of it
+            local centre = {x = 640, y = 360, z = 0}
+            local inPlane = UICamera.Raycast(centre)
+            button:get_transform():set_localPosition({x = 0, y = 0, z = 5})
+            print(sprite:get_color():get_r(), inPlane, UICamera.Raycast(centre), UICamera.get_hoveredObject():get_name())
+            button:get_transform():set_localPosition({x = 0, y = 0, z = 0})
             UICamera.set_hoveredObject(button)
             local frames = 0
             function tick()
@@ -43,7 +52,7 @@ public class NguiControlTests
                 UICamera.set_hoveredObject(nil)
                 Object.Destroy(NGUITools.GetRoot(ui))
             end", 3);
-        Assert.Equal(new[] { "false\ttrue\tNcRadio2\tfalse", "2\t0.72000002861023", "0.5\t2" }, lines);
+        Assert.Equal(new[] { "false\ttrue\tNcRadio2\tfalse", "2\t0.72000002861023", "1\ttrue\ttrue\tNcOk", "0.5\t2" }, lines);
     }
 
     [Fact]

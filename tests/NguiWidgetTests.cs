@@ -62,8 +62,10 @@ public class NguiWidgetTests
             label:set_text('Hi:)')
             local ps = label:get_printedSize()
             print(font:MatchSymbol('a:)', 1, 3):get_advance(), ps.x, ps.y, label:get_width())
+            label:set_text('Hi')
+            print(label:get_width())
             Object.Destroy(go)");
-        Assert.Equal(new[] { "true\t4\t3\t42\t22\tnil", "16\t74\t40\t74" }, lines);
+        Assert.Equal(new[] { "true\t4\t3\t42\t22\tnil", "16\t74\t40\t74", "42" }, lines);
     }
 
     [Fact]

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -30,8 +31,9 @@ public class StartTests
             arm:get_transform():set_localPosition({x = 0, y = 2, z = 0})
             root:AddComponent('Woken')
             Object.Instantiate(root)
+            arm:Rotate({x = 0, y = 0, z = 90})
             local p = arm:get_transform():get_position()
-            print(string.format('%.1f %.1f %.1f', p.x, p.y, p.z))
+            print(string.format('%.1f %.1f %.1f %.0f', p.x, p.y, p.z, arm:get_transform():get_eulerAngles().z))
             print(GameObject.Find('SceneRoot/Arm'):get_name(), root:get_transform():get_childCount())
             GameObject.Find('Main'):GetComponent('LuaMain')
             local frames = 0
@@ -39,7 +41,7 @@ public class StartTests
                 frames = frames + 1
                 if frames == 3 then print('tick', frames, Time.get_frameCount() > 0) end
             end", 3);
-        Assert.Equal("8.0 0.0 0.0", lines[0]);
+        Assert.Equal("8.0 0.0 0.0 180", lines[0]);
         Assert.Equal("Arm\t1", lines[1]);
         Assert.Equal("tick\t3\ttrue", lines[2]);
         // Every handle, a behaviour's with no binding of its own too, left objs when the state closed.
@@ -49,8 +51,23 @@ public class StartTests
         // the copy's behaviour woke with the copied child in place, and both started
         Assert.Equal(new[] { 1, 1 }, Woken.childCounts);
         Assert.Equal(2, Woken.starts);
+        Assert.NotEqual(arm.transform.parent.GetComponent<Woken>().GetInstanceID(), GameObject.Find("SceneRoot(Clone)").GetComponent<Woken>().GetInstanceID());
         Object.Destroy(arm.transform.parent.gameObject);
         Object.Destroy(GameObject.Find("SceneRoot(Clone)"));
+    }
+
+    [Fact]
+    public void MissingScriptIsLoggedAsAnErrorAndTheFramesGoOn()
+    {
+        List<string> lines = new List<string>();
+        Application.RegisterLogCallback((message, stack, type) => lines.Add(type + " " + message));
+        GameObject main = new GameObject("Main");
+        main.AddComponent<LuaMain>().scriptPath = "nothere.lua";
+        Engine.Frame(1f / 60f);
+        Engine.Frame(1f / 60f);
+        Object.Destroy(main);
+        Application.RegisterLogCallback(null);
+        Assert.Equal(new[] { "Error no script at nothere.lua" }, lines);
     }
 
     [Fact]
@@ -113,11 +130,16 @@ public class StartTests
         ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true };
         foreach (string a in new[] { example, script, "1", "-batchmode", "--consoleoutput", "127.0.0.1:" + port }) start.ArgumentList.Add(a);
         using (Process p = Process.Start(start))
-        using (TcpClient client = listener.AcceptTcpClient())
-        using (StreamReader reader = new StreamReader(client.GetStream()))
         {
-            Assert.Equal("[log] hello\t42", reader.ReadLine());
-            Assert.True(p.WaitForExit(30000));
+            // a program that dies before it connects fails the test instead of leaving it waiting
+            Task<TcpClient> accept = listener.AcceptTcpClientAsync();
+            Assert.True(accept.Wait(30000), "the program did not connect");
+            using (TcpClient client = accept.Result)
+            using (StreamReader reader = new StreamReader(client.GetStream()))
+            {
+                Assert.Equal("[log] hello\t42", reader.ReadLine());
+                Assert.True(p.WaitForExit(30000));
+            }
         }
         listener.Stop();
         File.Delete(script);

@@ -81,7 +81,13 @@ public class FxCacheMan : MonoBehaviour
         if (m_used.Count >= maxFxCount) return null;
         int lod = LodIndex;
         FxOne fx = m_unused.Find(f => f != null && f.m_path == resPath);
-        if (fx != null) m_unused.Remove(fx);
+        if (fx != null)
+        {
+            // given out again, it starts as a new one would
+            m_unused.Remove(fx);
+            fx.Stable = false;
+            fx.id = 0;
+        }
         else
         {
             Object prefab = Resources.Load(resPath);

@@ -39,8 +39,12 @@ public class SoundCacheMan : MonoBehaviour
         SoundOne sound = m_unused.Find(s => s != null && s.m_path == path);
         if (sound != null)
         {
+            // given out again, it starts as a new one would
             m_unused.Remove(sound);
             sound.gameObject.SetActive(true);
+            sound.volume = 1f;
+            sound.minDistance = 1f;
+            sound.maxDistance = 500f;
         }
         else
         {

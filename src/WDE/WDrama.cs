@@ -18,6 +18,7 @@ namespace WDE
 
         void Start()
         {
+            if (m_current >= 0) return; // stopped before its first frame
             m_events = new List<WEvent>(GetComponentsInChildren<WEvent>(true));
             Next();
         }

@@ -10,11 +10,11 @@ public partial class EventDelegate
 
     public EventDelegate(Callback call) { m_callback = call; }
 
-    /// <summary>Runs every delegate of list, in order; a null list runs nothing.</summary>
+    /// <summary>Runs every delegate of list, in order, past null entries; a null list runs nothing.</summary>
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null) return;
-        foreach (EventDelegate d in list.ToArray()) if (d.m_callback != null) d.m_callback();
+        foreach (EventDelegate d in list.ToArray()) if (d != null && d.m_callback != null) d.m_callback();
     }
 
     /// <summary>Runs list with the sender's class's current set to sender, then sets current back.</summary>

@@ -262,6 +262,8 @@ public partial class NGUITools
             GameObject camObject = AddChild(rootObject, "Camera");
             Camera cam = camObject.AddComponent<Camera>();
             cam.orthographic = !advanced3D;
+            // a flat UI's camera sees from behind the UI to in front of it, so a ray through a widget meets it
+            if (!advanced3D) { cam.nearClipPlane = -10f; cam.farClipPlane = 10f; }
             cam.cullingMask = 1 << layer;
             camObject.AddComponent<UICamera>().eventType = advanced3D ? UICamera.EventType.UI_3D : UICamera.EventType.UI_2D;
         }

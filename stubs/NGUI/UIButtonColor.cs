@@ -28,7 +28,7 @@ public partial class UIButtonColor : UIWidgetContainer
 
     UIWidget TargetWidget { get { return tweenTarget.GetComponent<UIWidget>(); } }
 
-    /// <summary>The normal colour: the target widget's colour when first asked, unless set.</summary>
+    /// <summary>The normal colour: the target widget's colour when the button starts (or first changes it), unless set.</summary>
     public Color defaultColor
     {
         get
@@ -59,6 +59,8 @@ public partial class UIButtonColor : UIWidgetContainer
         m_hasDefault = true;
     }
 
+    void Start() { if (!m_hasDefault) ResetDefaultColor(); }
+
     public void SetState(State state, bool instant)
     {
         this.state = state;
@@ -81,6 +83,7 @@ public partial class UIButtonColor : UIWidgetContainer
     {
         UIWidget w = TargetWidget;
         if (w == null) return;
+        if (!m_hasDefault) ResetDefaultColor();
         Color to = StateColor(state);
         if (instant || duration <= 0f)
         {

@@ -104,7 +104,7 @@ public partial class UICamera : MonoBehaviour
             Camera cam = uc.cachedCamera;
             if (cam == null) continue;
             Ray ray = cam.ScreenPointToRay(inPos);
-            float range = uc.rangeDistance > 0f ? uc.rangeDistance : cam.farClipPlane;
+            float range = uc.rangeDistance > 0f ? uc.rangeDistance : cam.farClipPlane - cam.nearClipPlane;
             int mask = cam.cullingMask & uc.eventReceiverMask;
             foreach (BoxCollider box in NGUITools.FindAll<BoxCollider>())
             {

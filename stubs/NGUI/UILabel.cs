@@ -19,7 +19,7 @@ public partial class UILabel : UIWidget
     FontStyle m_fontStyle = FontStyle.Normal;
     NGUIText.Alignment m_alignment = NGUIText.Alignment.Automatic;
     Overflow m_overflow = Overflow.ShrinkContent;
-    bool m_encoding = true, m_shouldProcess = true;
+    bool m_encoding = true, m_shouldProcess = true, m_processing;
     Vector2 m_printedSize;
 
     public bool applyGradient;
@@ -84,8 +84,13 @@ public partial class UILabel : UIWidget
     public string processedText { get { if (m_shouldProcess) ProcessText(); return m_processedText; } }
     public Vector2 printedSize { get { if (m_shouldProcess) ProcessText(); return m_printedSize; } }
 
-    /// <summary>The text is laid out again when next read.</summary>
-    public override void MarkAsChanged() { base.MarkAsChanged(); m_shouldProcess = true; }
+    /// <summary>The text is laid out again when next read; a label that resizes to its text (and has a font) takes its size at once.</summary>
+    public override void MarkAsChanged()
+    {
+        base.MarkAsChanged();
+        m_shouldProcess = true;
+        if (!m_processing && (m_overflow == Overflow.ResizeFreely || m_overflow == Overflow.ResizeHeight) && ambigiousFont != null) ProcessText();
+    }
 
     /// <summary>Loads this label's settings into NGUIText, at the font size the text is printed at.</summary>
     public void UpdateNGUIText() { UpdateNGUIText(m_finalFontSize); }
@@ -121,6 +126,7 @@ public partial class UILabel : UIWidget
     /// </summary>
     public void ProcessText()
     {
+        m_processing = true;
         m_finalFontSize = m_fontSize;
         string processed;
         for (;;)
@@ -136,7 +142,7 @@ public partial class UILabel : UIWidget
         m_printedSize = NGUIText.CalculatePrintedSize(processed);
         if (m_overflow == Overflow.ResizeFreely) width = (int)Math.Ceiling(m_printedSize.x);
         if (m_overflow == Overflow.ResizeFreely || m_overflow == Overflow.ResizeHeight) height = (int)Math.Ceiling(m_printedSize.y);
-        m_shouldProcess = false;
+        m_shouldProcess = m_processing = false;
     }
 
     /// <summary>Sizes the widget to the text printed without breaking its lines.</summary>

@@ -64,6 +64,9 @@ namespace UnityEngine
         internal bool m_enabled, m_waiting, m_stopAtFadeEnd;
         internal float m_time, m_weight, m_fadeFrom, m_fadeTo, m_fadeStart, m_fadeLength, m_queuedFade;
         internal string m_queuedFrom;
+        int m_layer;
+        float m_speed = 1f;
+        WrapMode m_wrapMode;
 
         internal AnimationState(Animation owner, AnimationClip clip, string name)
         {
@@ -75,9 +78,10 @@ namespace UnityEngine
 
         public AnimationClip clip { get; private set; }
         public string name { get; set; }
-        public int layer { get; set; }
-        public float speed { get; set; } = 1f;
-        public WrapMode wrapMode { get; set; }
+        // a change of these takes effect from the moment it is made: the state is brought up to date first
+        public int layer { get { return m_layer; } set { m_owner.Step(); m_layer = value; } }
+        public float speed { get { return m_speed; } set { m_owner.Step(); m_speed = value; } }
+        public WrapMode wrapMode { get { return m_wrapMode; } set { m_owner.Step(); m_wrapMode = value; } }
         public AnimationBlendMode blendMode { get; set; }
         public float length { get { return clip == null ? 0f : clip.length; } }
 

@@ -32,7 +32,7 @@ namespace UnityEngine
 
         internal virtual Component CloneFor(GameObject go)
         {
-            Component c = (Component)MemberwiseClone();
+            Component c = (Component)Copy();
             c.m_gameObject = go;
             return c;
         }

@@ -53,9 +53,16 @@ namespace UnityEngine
             if (go != null) return go.Clone();
             Component c = original as Component;
             if (c != null) return ((GameObject)Instantiate(c.gameObject)).GetComponent(c.GetType());
-            Object o = (Object)original.MemberwiseClone();
-            o.m_id = ++s_lastId;
+            Object o = original.Copy();
             o.m_name += "(Clone)";
+            return o;
+        }
+
+        /// <summary>A copy of this object's fields, with an instance id of its own.</summary>
+        internal Object Copy()
+        {
+            Object o = (Object)MemberwiseClone();
+            o.m_id = ++s_lastId;
             return o;
         }
 

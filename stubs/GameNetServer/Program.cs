@@ -1,6 +1,6 @@
 // Starts the stand-in game server (account "player1", password "secret") on 127.0.0.1 at a free
 // port, runs the command given with NET_PORT set to that port, and stops when the command ends.
-// Usage: dotnet run --project tools/GameNetServer -- <command> [arguments]
+// Usage: dotnet run --project stubs/GameNetServer -- <command> [arguments]
 using System;
 using System.Diagnostics;
 

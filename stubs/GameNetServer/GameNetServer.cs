@@ -3,7 +3,8 @@
 // Challenge, checks the Response against its one account, sends a KeyExchange and takes the
 // client's half; then it answers each Hello (100: a name as unicode Octets, a count, that many
 // ints) with a HelloRe (101: "Hello, " + name as unicode Octets, the ints' sum). A wrong Response
-// gets an ErrorInfo (4: a unicode text); it, or anything else, ends the connection.
+// gets an ErrorInfo (4: a unicode text); it, or anything else (a Hello before the connection's
+// own key exchange too), ends the connection.
 using System;
 using System.IO;
 using System.Net;
@@ -51,7 +52,7 @@ public sealed class GameNetServer : IDisposable
     void Serve(NetworkStream ns)
     {
         OctetsStream input = new OctetsStream();
-        byte[] nonce = RandomNumberGenerator.GetBytes(16), serverHalf = null;
+        byte[] nonce = RandomNumberGenerator.GetBytes(16), serverHalf = null, key = null;
         Send(ns, 1, Nonce(nonce));
         for (CommonData p; (p = Read(ns, input)) != null;)
         {
@@ -72,9 +73,9 @@ public sealed class GameNetServer : IDisposable
                 OctetsStream both = new OctetsStream(new Octets(serverHalf));
                 byte[] clientHalf = p.unmarshal_Octets().getBytes();
                 both.append(clientHalf, 0, clientHalf.Length);
-                SessionKey = HMACMD5.HashData(m_key, both.getBytes());
+                SessionKey = key = HMACMD5.HashData(m_key, both.getBytes());
             }
-            else if (type == 100 && SessionKey != null)
+            else if (type == 100 && key != null)
             {
                 string name = p.unmarshal_Octets().getStringUnicode();
                 int sum = 0;
