@@ -21,6 +21,14 @@ static class LuaRun
     {
         string path = Path.GetTempFileName();
         File.WriteAllText(path, lua);
+        List<string> lines = ScriptAt(path, frames);
+        File.Delete(path);
+        return lines;
+    }
+
+    /// <summary>Runs the script at path, which need not exist, and keeps what it logs.</summary>
+    public static List<string> ScriptAt(string path, int frames = 1)
+    {
         List<string> lines = new List<string>();
         Application.RegisterLogCallback((message, stack, type) => lines.Add(type == LogType.Log ? message : "[" + type + "] " + message));
         GameObject main = new GameObject("Main");
@@ -28,7 +36,6 @@ static class LuaRun
         for (int i = 0; i < frames; i++) Engine.Frame(1f / 60f);
         Object.Destroy(main);
         Application.RegisterLogCallback(null);
-        File.Delete(path);
         return lines;
     }
 }

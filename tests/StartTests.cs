@@ -59,15 +59,7 @@ public class StartTests
     [Fact]
     public void MissingScriptIsLoggedAsAnErrorAndTheFramesGoOn()
     {
-        List<string> lines = new List<string>();
-        Application.RegisterLogCallback((message, stack, type) => lines.Add(type + " " + message));
-        GameObject main = new GameObject("Main");
-        main.AddComponent<LuaMain>().scriptPath = "nothere.lua";
-        Engine.Frame(1f / 60f);
-        Engine.Frame(1f / 60f);
-        Object.Destroy(main);
-        Application.RegisterLogCallback(null);
-        Assert.Equal(new[] { "Error no script at nothere.lua" }, lines);
+        Assert.Equal(new[] { "[Error] no script at nothere.lua" }, LuaRun.ScriptAt("nothere.lua", 2));
     }
 
     [Fact]
