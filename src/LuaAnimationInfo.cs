@@ -12,10 +12,16 @@ namespace LuaInterface
 		[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 		static public int get_clip(System.IntPtr L)
 		{
-			// This uses a direct unboxing cast with no null check, unlike the other bindings, so a
-			// missing or wrong-typed object throws here instead of raising the Lua "nullobj call"
-			// error.
-			UnityEngine.AnimationInfo obj = (UnityEngine.AnimationInfo)Funcs.GetObj(L, 1);
+			// A missing or wrong-typed object raises the Lua "nullobj call" error, like the other
+			// bindings.
+			object o = Funcs.GetObj(L, 1);
+			if (!(o is UnityEngine.AnimationInfo))
+			{
+				LuaDLL.lua_pushstring(L, "nullobj call");
+				LuaDLL.lua_error(L);
+				return 0;
+			}
+			UnityEngine.AnimationInfo obj = (UnityEngine.AnimationInfo)o;
 			// A clip that is null or destroyed is pushed through the empty-name path.
 			if (obj.clip == null)
 			{
@@ -30,7 +36,14 @@ namespace LuaInterface
 		[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 		static public int get_weight(System.IntPtr L)
 		{
-			UnityEngine.AnimationInfo obj = (UnityEngine.AnimationInfo)Funcs.GetObj(L, 1);
+			object o = Funcs.GetObj(L, 1);
+			if (!(o is UnityEngine.AnimationInfo))
+			{
+				LuaDLL.lua_pushstring(L, "nullobj call");
+				LuaDLL.lua_error(L);
+				return 0;
+			}
+			UnityEngine.AnimationInfo obj = (UnityEngine.AnimationInfo)o;
 			// weight is the blend weight of this clip in the current state.
 			LuaInterface.LuaDLL.lua_pushnumber(L, obj.weight);
 			return 1;
