@@ -739,8 +739,15 @@ namespace LuaInterface
             int p3 = 0;
             // Argument 3 is the channel index, truncated to an integer.
             p3 = (int)LuaDLL.lua_tointeger(L, 3);
-            // The array handed to Unity is the copy built above, and nothing is returned to Lua.
+            // The array handed to Unity is the copy built above. Its values are written back into
+            // the Lua table afterwards.
             self.GetOutputData(p2, p3);
+            for (int p2_i = 0; p2_i < p2.Length; ++p2_i)
+            {
+                LuaDLL.lua_pushinteger(L, p2_i + 1);
+                LuaDLL.lua_pushnumber(L, p2[p2_i]);
+                LuaDLL.lua_settable(L, 2);
+            }
             return 0;
         }
     
@@ -776,6 +783,12 @@ namespace LuaInterface
             UnityEngine.FFTWindow p4 = (UnityEngine.FFTWindow)0;
             p4 = (UnityEngine.FFTWindow)LuaDLL.lua_tointeger(L, 4);
             self.GetSpectrumData(p2, p3, p4);
+            for (int p2_i = 0; p2_i < p2.Length; ++p2_i)
+            {
+                LuaDLL.lua_pushinteger(L, p2_i + 1);
+                LuaDLL.lua_pushnumber(L, p2[p2_i]);
+                LuaDLL.lua_settable(L, 2);
+            }
             return 0;
         }
     

@@ -43,7 +43,9 @@ public class AnimationAudioTests
                 frames = frames + 1
                 if frames == 6 then
                     run:set_speed(2)
-                    print(string.format('%.3f %.3f', run:get_time(), source:get_time()))
+                    local samples = {5, 5}
+                    source:GetOutputData(samples, 0)
+                    print(string.format('%.3f %.3f', run:get_time(), source:get_time()), samples[1], samples[2])
                 elseif frames == 14 then
                     print(anim:IsPlaying('run'), anim:IsPlaying('jump'), string.format('%.2f', jump:get_normalizedTime()),
                         source:get_isPlaying(), source:get_timeSamples())
@@ -58,8 +60,8 @@ public class AnimationAudioTests
         File.Delete(wav);
         // run: 4 frames at 16 fps (0.25 s); jump: 0.125 s; the clip: 1000 samples at 4000 Hz.
         Assert.Equal("2\t0.25\ttrue\tfalse\t1\t4000\t0.25", lines[0]);
-        // Five frames of 1/60 s have passed since both started, at run's old speed.
-        Assert.Equal("0.083 0.083", lines[1]);
+        // Five frames of 1/60 s have passed since both started, at run's old speed; the stand-in's output is silence.
+        Assert.Equal("0.083 0.083\t0\t0", lines[1]);
         // At twice the speed run ends 5 frames later, at frame 11; jump starts then; 13 frames of sound.
         Assert.Equal("false\ttrue\t0.40\ttrue\t866", lines[2]);
         // jump (7.5 frames) and the sound (15 frames) have ended; run fades in over 0.1 s.
