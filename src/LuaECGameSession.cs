@@ -229,9 +229,16 @@ namespace LuaInterface
         public static int GetProtocols(IntPtr L)
         {
             IntPtr bufferuserdata = LuaDLL.lua_touserdata(L, 1);
-            // The dictionary indexer throws KeyNotFoundException for an unregistered userdata; the
-            // null check only catches entries of another type.
-            GameEvent.ECGameSession obj = objs[bufferuserdata.ToInt64()] as GameEvent.ECGameSession;
+            // An unregistered userdata raises a Lua error; the null check only catches entries of
+            // another type.
+            object cached = null;
+            if (!objs.TryGetValue(bufferuserdata.ToInt64(), out cached))
+            {
+                LuaStatic.traceback(L, "Lua traceback:");
+                LuaDLL.lua_error(L);
+                return 1;
+            }
+            GameEvent.ECGameSession obj = cached as GameEvent.ECGameSession;
             if(obj == null)
             {
                 return 0;
