@@ -1161,7 +1161,7 @@ namespace LuaInterface {
 
             ECPerform perform = self.GetPerform(PerformCurIdx);
             //本招式有动画，附加特效不延迟
-            if (perform.AnmName != string.Empty) {
+            if (perform != null && perform.AnmName != string.Empty) {
                 LuaDLL.lua_pushnumber(L, 0);
                 return 1;
             }

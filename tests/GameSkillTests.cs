@@ -64,7 +64,9 @@ public class GameSkillTests
             Object.Destroy(go)");
         Assert.Equal(new[] {
             "false\tnil",
-            "false\tNullReferenceException: Object reference not set to an instance of an object.",
+            "[Warning] Can not find perform of index 6 in Skill 1001", "[Warning] Can not find perform of index 5 in Skill 1001",
+            "[Warning] Can not find perform of index 4 in Skill 1001", "[Warning] Can not find perform of index 3 in Skill 1001",
+            "true\t0.60000002384186",
             "false\tnullobj call", "false\tLua traceback:", "false\tnullobj call",
             "nil\tfalse\tInvalidCastException: Unable to cast object of type 'FxOne' to type 'SoundOne'.",
             "false\tSetMsgTable #2 must be a table",
