@@ -25,9 +25,15 @@ namespace LuaInterface
             UnityEngine.GameObject var_go = null;
             if(!lua.lua_isnil(L, 2))
             {
-                // Direct cast, so a non-GameObject argument throws, and nothing here turns that
-                // into a script error.
-                var_go = (UnityEngine.GameObject)Funcs.GetObj(L, 2);
+                // A bound object that is not a GameObject raises a script error.
+                object var_goobj = Funcs.GetObj(L, 2);
+                if(var_goobj != null && !(var_goobj is UnityEngine.GameObject))
+                {
+                    LuaStatic.traceback(L, "UnTouch #2 must be GameObject");
+                    lua.lua_error(L);
+                    return 1;
+                }
+                var_go = (UnityEngine.GameObject)var_goobj;
             }
             else
             {
