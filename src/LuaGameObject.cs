@@ -2186,9 +2186,9 @@ namespace LuaInterface
                     return 1;
                 }
 
-                UnityEngine.Quaternion value = default(UnityEngine.Quaternion);
-                // A nil argument leaves value as default(Quaternion), with every component zero,
-                // and that is what gets assigned.
+                UnityEngine.Quaternion value = UnityEngine.Quaternion.identity;
+                // A nil argument leaves value as the identity rotation, and that is what gets
+                // assigned.
                 if (!LuaDLL.lua_isnil(l, 2))
                 {
                     IntPtr pitem = LuaDLL.lua_touserdata(l, 2);
@@ -2709,12 +2709,12 @@ namespace LuaInterface
                     return 1;
                 }
 
-                UnityEngine.Quaternion value = default(UnityEngine.Quaternion);
+                UnityEngine.Quaternion value = UnityEngine.Quaternion.identity;
                 if (!LuaDLL.lua_isnil(l, 2))
                 {
                     IntPtr pitem = LuaDLL.lua_touserdata(l, 2);
 
-                    // The same rule as set_localRotation: nil gives default(Quaternion), and
+                    // The same rule as set_localRotation: nil gives the identity, and
                     // otherwise the handle must map to a boxed Quaternion.
                     value = (UnityEngine.Quaternion)objs[pitem.ToInt64()];
                 }

@@ -249,20 +249,20 @@ namespace LuaInterface
             Vector3 _temp3;
             _temp3=new Vector3();
 
-            // Position is read from argument 2 and rotation from argument 3; a nil rotation
-            // becomes new Quaternion(), which is all zeros, not Quaternion.identity.
+            // Position is read from argument 2 and rotation from argument 3; a nil or missing
+            // rotation becomes Quaternion.identity.
             _temp3= LuaStatic.ReadVector3FromLua(L, 2);
             position = new Vector3(_temp3.x, _temp3.y, _temp3.z);
 
             Quaternion rotation = new Quaternion();
 
-            if (!LuaDLL.lua_isnil(L, 3))
+            if (LuaDLL.lua_gettop(L) >= 3 && !LuaDLL.lua_isnil(L, 3))
             {
                 rotation = (Quaternion)Funcs.GetObj(L, 3);
             }
             else
             {
-                rotation = new Quaternion();
+                rotation = Quaternion.identity;
             }
 
 

@@ -221,7 +221,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            // A nil argument sets the all-zero Quaternion, not the identity rotation.
+            // A nil argument sets the identity rotation.
             if (!LuaDLL.lua_isnil( L, 2 ))
             {
                 // A direct cast, so a non-nil value that is not a Quaternion throws
@@ -229,7 +229,7 @@ namespace LuaInterface
                 obj.localRotation =(Quaternion) Funcs.GetObj(L,2);
             }
             else{
-                obj.localRotation = new Quaternion();
+                obj.localRotation = Quaternion.identity;
             }			
             return 0;
         }
@@ -450,7 +450,7 @@ namespace LuaInterface
                 obj.rotation =(Quaternion) Funcs.GetObj(L,2);
             }
             else{
-                obj.rotation = new Quaternion();
+                obj.rotation = Quaternion.identity;
             }			
             return 0;
         }

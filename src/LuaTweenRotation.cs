@@ -101,9 +101,8 @@ public class LuaTweenRotation
 		}
 		else
 		{
-			// Nil gives new Quaternion(), which is all zeros (0,0,0,0) and not Quaternion.identity
-			// (0,0,0,1).
-			obj.rotation = new UnityEngine.Quaternion();
+			// Nil gives Quaternion.identity (0,0,0,1).
+			obj.rotation = UnityEngine.Quaternion.identity;
 		}
         return 0;
     }
@@ -137,8 +136,8 @@ public class LuaTweenRotation
 		}
 		else
 		{
-			// As in set_rotation, nil stores the all-zero quaternion, not the identity.
-			obj.value = new UnityEngine.Quaternion();
+			// As in set_rotation, nil stores the identity.
+			obj.value = UnityEngine.Quaternion.identity;
 		}
         return 0;
     }
@@ -232,7 +231,7 @@ public class LuaTweenRotation
 		}
 		else
 		{
-            UnityEngine.Quaternion _tmp_rot = new UnityEngine.Quaternion();
+            UnityEngine.Quaternion _tmp_rot = UnityEngine.Quaternion.identity;
 			rot = _tmp_rot;
 		}
         TweenRotation tween = TweenRotation.Begin(go, (float)duration, rot);

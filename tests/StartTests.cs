@@ -35,6 +35,11 @@ public class StartTests
             local p = arm:get_transform():get_position()
             print(string.format('%.1f %.1f %.1f %.0f', p.x, p.y, p.z, arm:get_transform():get_eulerAngles().z))
             print(GameObject.Find('SceneRoot/Arm'):get_name(), root:get_transform():get_childCount())
+            local copy = Object.InstantiateEx(arm, {x = 1, y = 2, z = 3}):get_transform()
+            print(copy:get_rotation():get_w(), copy:get_position().y)
+            copy:set_rotation(nil)
+            print(copy:get_rotation():get_w())
+            Object.Destroy(copy:get_gameObject())
             GameObject.Find('Main'):GetComponent('LuaMain')
             local frames = 0
             function tick(dt)
@@ -43,7 +48,8 @@ public class StartTests
             end", 3);
         Assert.Equal("8.0 0.0 0.0 180", lines[0]);
         Assert.Equal("Arm\t1", lines[1]);
-        Assert.Equal("tick\t3\ttrue", lines[2]);
+        Assert.Equal(new[] { "1\t2", "1" }, lines.GetRange(2, 2));
+        Assert.Equal("tick\t3\ttrue", lines[4]);
         // Every handle, a behaviour's with no binding of its own too, left objs when the state closed.
         Assert.Empty(LuaInterface.LuaStatic.objs);
         GameObject arm = GameObject.Find("SceneRoot/Arm");
