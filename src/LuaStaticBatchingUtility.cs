@@ -44,9 +44,9 @@ namespace LuaInterface
             {
                 UnityEngine.GameObject argItem = null;
                 LuaDLL.lua_pushinteger(L, i + 1);
-                // Index -2 is the table only while the key just pushed is the sole value above it.
+                // The table is read at absolute index 1, whatever other arguments follow it.
                 // Each pass pops its value, so the stack depth stays the same on every iteration.
-                LuaDLL.lua_gettable(L, -2);
+                LuaDLL.lua_gettable(L, 1);
 
                 // A nil slot is kept as a null entry rather than skipped, so the array length
                 // always equals n. For example, {a, nil, c} with objlen 3 gives [a, null, c].

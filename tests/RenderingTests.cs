@@ -44,7 +44,8 @@ public class RenderingTests
             mesh:set_triangles({0, 1, 2})
             mesh:RecalculateNormals()
             mesh:RecalculateBounds()
-            print(f(mesh:get_normals()[2]), f(mesh:get_bounds():get_size()), #mesh:get_triangles())
+            StaticBatchingUtility.CombineEx({cube}, go)
+            print(f(mesh:get_normals()[2]), f(mesh:get_bounds():get_size()), #mesh:get_triangles(), cube:get_renderer():get_isPartOfStaticBatch())
             Object.Destroy(go)
             Object.Destroy(cube)");
         Assert.Equal("1000.00 360.00 5.00\t0.00 5.00 0.00\t1.7778", lines[0]);
@@ -52,6 +53,6 @@ public class RenderingTests
         Assert.Equal("0.5\t0.5\t0.200\ttrue\t2\t1", lines[2]);
         // a JPEG (start and end markers) whose frame header holds the texture's height and width
         Assert.Equal("255\t216\t2\t2\t255\t217", lines[3]);
-        Assert.Equal("0.00 1.00 0.00\t4.00 0.00 3.00\t3", lines[4]);
+        Assert.Equal("0.00 1.00 0.00\t4.00 0.00 3.00\t3\ttrue", lines[4]);
     }
 }
