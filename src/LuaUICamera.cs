@@ -1006,8 +1006,8 @@ namespace LuaInterface {
             // falls through to the MonoBehaviour bindings through that table's __index.
             LuaDLL.lua_getglobal(L, "mtpMonoBehaviour");
             LuaDLL.lua_setmetatable(L, -2);
-            // This new table becomes the metatable of the class table built below, so it holds the
-            // class name and the finalizer.
+            // This new table holds the class name and the finalizer. It is published as the global
+            // UICamera below, with the class table built next as its metatable.
             LuaDLL.lua_newtable(L);
             // init the name
             LuaDLL.lua_pushstring(L, "UICamera");
@@ -1030,8 +1030,8 @@ namespace LuaInterface {
             // afterwards. Any error raised inside createcstable is left on the stack, where it
             // would shift the indexes used below.
             LuaDLL.lua_pcall(L, 3, 0, 0);
-            // Pops the metatable and sets it on the class table, which leaves the class table on
-            // top for setglobal.
+            // Pops the class table and makes it the metatable of the name/finalizer table, which
+            // is left on top for setglobal.
             LuaDLL.lua_setmetatable(L, -2);
             LuaDLL.lua_setglobal(L, "UICamera");
             // Pops the mtUICamera that getglobal pushed first.
