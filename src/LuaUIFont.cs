@@ -953,7 +953,8 @@ namespace LuaInterface
 			LuaDLL.lua_setfield(L, -2, "name");
 			LuaDLL.lua_pushstdcallcfunction(L, new LuaCSFunction(LuaStatic.GameObjectGC));
 			LuaDLL.lua_setfield(L, -2, "__gc");
-			// The new class table is published as the global UIFont.
+			// The new class table becomes the metatable of the table above, which is published
+			// as the global UIFont.
 			LuaDLL.lua_newtable(L);
 			LuaDLL.lua_getglobal(L, "createcstable");
 			// Each pushvalue at -4 copies a different slot because the stack grows by one each
@@ -965,8 +966,8 @@ namespace LuaInterface
 			// With no results requested, a successful call leaves the stack as mtUIFont,
 			// metatable, class table.
 			LuaDLL.lua_pcall(L, 3, 0, 0);
-			// The metatable is applied to the class table at -2. lua_setmetatable pops the
-			// metatable.
+			// lua_setmetatable pops the class table and applies it to the metatable at -2, which
+			// setglobal then pops.
 			LuaDLL.lua_setmetatable(L, -2);
 			LuaDLL.lua_setglobal(L, "UIFont");
 			// This pop removes mtUIFont, which balances the getglobal at the start.
