@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>NGUI part 2 through the start: buttons, toggles, input, lists, bars, scrolling, layout and drag.</summary>
+/// <summary>NGUI controls through the start: buttons, toggles, input, lists, bars, scrolling, layout and drag.</summary>
 public class NguiControlTests
 {
     [Fact]

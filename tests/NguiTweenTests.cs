@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>NGUI part 3 through the start: tweens, springs, play tweens and animations, sprite animations, property bindings.</summary>
+/// <summary>NGUI tweens and animations through the start: tweens, springs, play tweens and animations, sprite animations, property bindings.</summary>
 public class NguiTweenTests
 {
     [Fact]

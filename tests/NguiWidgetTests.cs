@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-/// <summary>NGUI part 1 through the start: widgets, labels, atlases, fonts, sprites and the helpers.</summary>
+/// <summary>NGUI widgets through the start: widgets, labels, atlases, fonts, sprites and the helpers.</summary>
 public class NguiWidgetTests
 {
     [Fact]
