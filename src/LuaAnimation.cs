@@ -68,7 +68,7 @@ namespace LuaInterface
 			}
 			else
 			{
-				o.clip =(UnityEngine.AnimationClip) null;
+				o.clip = null;
 			}
                         return 0;
         }

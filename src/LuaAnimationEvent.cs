@@ -109,7 +109,7 @@ namespace LuaInterface
 				return 1;
 			}
 			// Narrowed to int, so integers beyond the int range wrap.
-			obj.intParameter = (int)LuaInterface.LuaDLL.lua_tointeger(L, 2);
+			obj.intParameter = LuaInterface.LuaDLL.lua_tointeger(L, 2);
 			return 0;
 		}
 		[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]

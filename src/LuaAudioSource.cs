@@ -501,7 +501,7 @@ namespace LuaInterface
             } 
             // lua_tointeger drops the fraction of the Lua number. For example, 2.9 sets priority
             // 2.
-            self.priority = (int)LuaDLL.lua_tointeger(L, 2);
+            self.priority = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
     
@@ -635,7 +635,7 @@ namespace LuaInterface
             } 
             // timeSamples is a position counted in samples, not seconds. For example, 44100 is one
             // second at 44100 Hz.
-            self.timeSamples = (int)LuaDLL.lua_tointeger(L, 2);
+            self.timeSamples = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
     
@@ -738,7 +738,7 @@ namespace LuaInterface
             p2 = p2_vararg.ToArray();
             int p3 = 0;
             // Argument 3 is the channel index, truncated to an integer.
-            p3 = (int)LuaDLL.lua_tointeger(L, 3);
+            p3 = LuaDLL.lua_tointeger(L, 3);
             // The array handed to Unity is the copy built above. Its values are written back into
             // the Lua table afterwards.
             self.GetOutputData(p2, p3);
@@ -778,9 +778,9 @@ namespace LuaInterface
             }
             p2 = p2_vararg.ToArray();
             int p3 = 0;
-            p3 = (int)LuaDLL.lua_tointeger(L, 3);
+            p3 = LuaDLL.lua_tointeger(L, 3);
             // Argument 4 is the FFT window as its integer enum value. A missing argument gives 0.
-            UnityEngine.FFTWindow p4 = (UnityEngine.FFTWindow)0;
+            UnityEngine.FFTWindow p4 = 0;
             p4 = (UnityEngine.FFTWindow)LuaDLL.lua_tointeger(L, 4);
             self.GetSpectrumData(p2, p3, p4);
             for (int p2_i = 0; p2_i < p2.Length; ++p2_i)

@@ -94,8 +94,8 @@ public class LuaBinaryWriter
 			return 1;
 		}
 		System.Int32 int32_res = 0; 
-		// The cast truncates silently, so 4294967296 becomes 0 and 2147483648 becomes -2147483648.
-		int32_res = (System.Int32)LuaDLL.lua_tointeger(L, 2);
+		// lua_tointeger truncates silently, so 4294967296 becomes 0 and 2147483648 becomes -2147483648.
+		int32_res = LuaDLL.lua_tointeger(L, 2);
 		luaobj.Write(int32_res);
 		
 		return 0;
@@ -297,7 +297,7 @@ public class LuaBinaryWriter
 
 		System.IO.BinaryWriter luaobj = null;
 		System.Object obj = null;
-        if (objs.TryGetValue((long)luaP1, out obj))
+        if (objs.TryGetValue(luaP1, out obj))
 		{
 			luaobj = (System.IO.BinaryWriter)obj;
 		}
@@ -326,7 +326,7 @@ public class LuaBinaryWriter
 
 		System.IO.BinaryWriter luaobj = null;
 		System.Object obj = null;
-        if (objs.TryGetValue((long)luaP1, out obj))
+        if (objs.TryGetValue(luaP1, out obj))
 		{
 			luaobj = (System.IO.BinaryWriter)obj;
 		}
@@ -358,7 +358,7 @@ public class LuaBinaryWriter
 
 		System.IO.BinaryWriter luaobj = null;
 		System.Object obj = null;
-        if (objs.TryGetValue((long)luaP1, out obj))
+        if (objs.TryGetValue(luaP1, out obj))
 		{
 			luaobj = (System.IO.BinaryWriter)obj;
 		}
@@ -397,7 +397,7 @@ public class LuaBinaryWriter
 
 		System.IO.BinaryWriter luaobj = null;
 		System.Object obj = null;
-        if (objs.TryGetValue((long)luaP1, out obj))
+        if (objs.TryGetValue(luaP1, out obj))
 		{
 			luaobj = (System.IO.BinaryWriter)obj;
 		}
@@ -411,7 +411,7 @@ public class LuaBinaryWriter
 		GNET.Common.Octets orcs = null;
 		IntPtr luaP2 = LuaDLL.lua_touserdata(L, 2);
 		System.Object objd = null;
-        if (objs.TryGetValue((long)luaP2, out objd))
+        if (objs.TryGetValue(luaP2, out objd))
 		{
 			orcs = (GNET.Common.Octets)objd;
 		}

@@ -32,7 +32,7 @@ public class LuaBounds
 		// The struct copy was changed, not the stored object. Writing it back under the same
 		// userdata address is what makes the change visible to Lua. Without this line, the setter
 		// would have no effect.
-		objs[rectuserdata.ToInt64()] = (System.Object)luaobj;
+		objs[rectuserdata.ToInt64()] = luaobj;
 		
 		return 0;
 	}
@@ -54,7 +54,7 @@ public class LuaBounds
 		// (-1,-2,-3) and max (1,2,3).
 		luaobj.size = base_lua_only_type;
 		rectuserdata = LuaDLL.lua_touserdata(L, 1);
-		objs[rectuserdata.ToInt64()] = (System.Object)luaobj;
+		objs[rectuserdata.ToInt64()] = luaobj;
 		
 		return 0;
 	}
@@ -75,7 +75,7 @@ public class LuaBounds
 		// extents is half of size, so setting extents to (1,1,1) gives a size of (2,2,2).
 		luaobj.extents = base_lua_only_type;
 		rectuserdata = LuaDLL.lua_touserdata(L, 1);
-		objs[rectuserdata.ToInt64()] = (System.Object)luaobj;
+		objs[rectuserdata.ToInt64()] = luaobj;
 		
 		return 0;
 	}
@@ -97,7 +97,7 @@ public class LuaBounds
 		// it is.
 		luaobj.min = base_lua_only_type;
 		rectuserdata = LuaDLL.lua_touserdata(L, 1);
-		objs[rectuserdata.ToInt64()] = (System.Object)luaobj;
+		objs[rectuserdata.ToInt64()] = luaobj;
 		
 		return 0;
 	}
@@ -117,7 +117,7 @@ public class LuaBounds
 		base_lua_only_type = LuaStatic.ReadVector3FromLua(L,2);
 		luaobj.max = base_lua_only_type;
 		rectuserdata = LuaDLL.lua_touserdata(L, 1);
-		objs[rectuserdata.ToInt64()] = (System.Object)luaobj;
+		objs[rectuserdata.ToInt64()] = luaobj;
 		
 		return 0;
 	}
@@ -139,7 +139,7 @@ public class LuaBounds
 		// that setting min and then max separately would pass through.
 		luaobj.SetMinMax(arg0,arg1);
 		rectuserdata = LuaDLL.lua_touserdata(L, 1);
-		objs[rectuserdata.ToInt64()] = (System.Object)luaobj;
+		objs[rectuserdata.ToInt64()] = luaobj;
 		
 		return 0;
 	}
@@ -155,7 +155,7 @@ public class LuaBounds
 		
 		luaobj.Encapsulate(arg0);
 		rectuserdata = LuaDLL.lua_touserdata(L, 1);
-		objs[rectuserdata.ToInt64()] = (System.Object)luaobj;
+		objs[rectuserdata.ToInt64()] = luaobj;
 		
 		return 0;
 	}
@@ -179,7 +179,7 @@ public class LuaBounds
 		
 		luaobj.Encapsulate(arg0);
 		rectuserdata = LuaDLL.lua_touserdata(L, 1);
-		objs[rectuserdata.ToInt64()] = (System.Object)luaobj;
+		objs[rectuserdata.ToInt64()] = luaobj;
 		
 		return 0;
 	}
@@ -195,7 +195,7 @@ public class LuaBounds
 		// it. For example, Expand(2) on size (1,1,1) gives size (3,3,3).
 		luaobj.Expand(arg0);
 		rectuserdata = LuaDLL.lua_touserdata(L, 1);
-		objs[rectuserdata.ToInt64()] = (System.Object)luaobj;
+		objs[rectuserdata.ToInt64()] = luaobj;
 		
 		return 0;
 	}
@@ -211,7 +211,7 @@ public class LuaBounds
 		
 		luaobj.Expand(arg0);
 		rectuserdata = LuaDLL.lua_touserdata(L, 1);
-		objs[rectuserdata.ToInt64()] = (System.Object)luaobj;
+		objs[rectuserdata.ToInt64()] = luaobj;
 		
 		return 0;
 	}
@@ -234,7 +234,7 @@ public class LuaBounds
 		System.IntPtr rectuserdata;
 		
 		rectuserdata = LuaDLL.lua_touserdata(L, 1);
-		objs[rectuserdata.ToInt64()] = (System.Object)luaobj;
+		objs[rectuserdata.ToInt64()] = luaobj;
 		
 		return 1;
 	}
@@ -251,7 +251,7 @@ public class LuaBounds
 		System.IntPtr rectuserdata;
 		
 		rectuserdata = LuaDLL.lua_touserdata(L, 1);
-		objs[rectuserdata.ToInt64()] = (System.Object)luaobj;
+		objs[rectuserdata.ToInt64()] = luaobj;
 		
 		return 1;
 	}
@@ -271,7 +271,7 @@ public class LuaBounds
 		System.IntPtr rectuserdata;
 		
 		rectuserdata = LuaDLL.lua_touserdata(L, 1);
-		objs[rectuserdata.ToInt64()] = (System.Object)luaobj;
+		objs[rectuserdata.ToInt64()] = luaobj;
 		
 		return 1;
 	}
@@ -294,7 +294,7 @@ public class LuaBounds
 		System.IntPtr rectuserdata;
 		
 		rectuserdata = LuaDLL.lua_touserdata(L, 1);
-		objs[rectuserdata.ToInt64()] = (System.Object)luaobj;
+		objs[rectuserdata.ToInt64()] = luaobj;
 		
 		return 1;
 	}

@@ -66,7 +66,7 @@ namespace LuaInterface
                 // A null value is still pushed, with an empty type name, so the script always gets
                 // exactly one result.
                 if(UIModel.root2attachCamera == null)
-                    LuaStatic.addGameObject2Lua(L, (UnityEngine.GameObject)null, string.Empty);
+                    LuaStatic.addGameObject2Lua(L, null, string.Empty);
                 else {
                     LuaStatic.addGameObject2Lua(L, UIModel.root2attachCamera, "GameObject");
                 }
@@ -312,7 +312,7 @@ namespace LuaInterface
             {
                 // A null value is pushed with an empty type name, so Lua always gets one result.
                 if(obj.fx == null)
-                    LuaStatic.addGameObject2Lua(L, (UnityEngine.GameObject)null, string.Empty);
+                    LuaStatic.addGameObject2Lua(L, null, string.Empty);
                 else {
                     LuaStatic.addGameObject2Lua(L, obj.fx, "GameObject");
                 }
@@ -355,7 +355,7 @@ namespace LuaInterface
 
             {
                 if(obj.modelCamera == null)
-                    LuaStatic.addGameObject2Lua(L, (UnityEngine.GameObject)null, string.Empty);
+                    LuaStatic.addGameObject2Lua(L, null, string.Empty);
                 else {
                     LuaStatic.addGameObject2Lua(L, obj.modelCamera, "Camera");
                 }
@@ -389,7 +389,7 @@ namespace LuaInterface
         {
             {
                 if(UIModel.uiCamera == null)
-                    LuaStatic.addGameObject2Lua(L, (UnityEngine.GameObject)null, string.Empty);
+                    LuaStatic.addGameObject2Lua(L, null, string.Empty);
                 else {
                     LuaStatic.addGameObject2Lua(L, UIModel.uiCamera, "Camera");
                 }

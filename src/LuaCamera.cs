@@ -254,7 +254,7 @@ namespace LuaInterface
 
             // The mask is a bit field of layers. For example, 1 | 4 = 5 renders layers 0 and 2. A
             // missing argument gives 0, which culls every layer.
-            v.cullingMask = (Int32)LuaDLL.lua_tointeger(L, 2);
+            v.cullingMask = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -343,7 +343,7 @@ namespace LuaInterface
             }
 
             // A missing argument becomes 0 through lua_tointeger.
-            v.eventMask = (Int32)LuaDLL.lua_tointeger(L, 2);
+            v.eventMask = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -1042,7 +1042,7 @@ namespace LuaInterface
             a = new Vector4();
             // The clip plane is read from argument 2. The new Vector4 on the line above is
             // overwritten and never used.
-            a = (Vector4)LuaStatic.ReadVector4FromLua(L, 2);
+            a = LuaStatic.ReadVector4FromLua(L, 2);
             ret_cs = v.CalculateObliqueMatrix(a);
             // Without the third argument the name is the struct's own type name, "Matrix4x4".
             ret_cs_type_name = ret_cs.GetType().Name;
@@ -1125,7 +1125,7 @@ namespace LuaInterface
             Int32 faceMask = 0;
             // A missing argument gives a mask of 0. Unity's face mask uses one bit per cubemap
             // face, so 63 selects all six faces.
-            faceMask = (Int32)LuaDLL.lua_tointeger(L, 3);
+            faceMask = LuaDLL.lua_tointeger(L, 3);
             bool ret;
             ret = v.RenderToCubemap(cubemap, faceMask);
 

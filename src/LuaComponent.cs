@@ -461,7 +461,7 @@ namespace LuaInterface
 			object value2 = null;
 			// An address with no entry means the binding was removed, so the script sees the
 			// object as nil.
-			if (objs.TryGetValue(((long)pointer), out value2))
+			if (objs.TryGetValue(pointer, out value2))
 			{
 				value = (Component)value2;
 				// The comparison uses Unity's equality on a Component, which also reports a

@@ -508,9 +508,8 @@ public class LuaUIScrollView {
         UnityEngine.Vector2 k;
 		k = new UnityEngine.Vector2();
         
-        // The cast suggests that ReadVector2FromLua does not return Vector2 directly. The default
-        // vector built above is discarded.
-        k = (UnityEngine.Vector2)LuaStatic.ReadVector2FromLua(L,2);
+        // The default vector built above is discarded.
+        k = LuaStatic.ReadVector2FromLua(L, 2);
         o.customMovement = k;
         return 0;
     }

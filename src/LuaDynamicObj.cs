@@ -19,7 +19,7 @@ namespace LuaInterface
 			DynamicObj value = null;
 			object value2 = null;
 			// With no entry for the address, the object counts as nil.
-			if (objs.TryGetValue((long)pointer, out value2))
+			if (objs.TryGetValue(pointer, out value2))
 			{
 				value = (DynamicObj)value2;
 				LuaDLL.lua_pushboolean(L, value == null);

@@ -34,7 +34,7 @@ namespace LuaInterface
             int arg1 = 0;
             // Lua numbers are truncated to int here, so a fractional port such as 8080.7 becomes
             // 8080.
-            arg1 = (int)LuaDLL.lua_tointeger(L, 3);
+            arg1 = LuaDLL.lua_tointeger(L, 3);
             string arg2 = null;
             arg2 = LuaDLL.lua_tostring(L, 4);
             string arg3 = null;
@@ -217,7 +217,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            int nType = (int)LuaDLL.lua_tointeger(L, 2);
+            int nType = LuaDLL.lua_tointeger(L, 2);
             // A non-stream argument 3 throws an InvalidCastException here; nil gives a null
             // stream.
             GNET.Common.OctetsStream os = (GNET.Common.OctetsStream)Funcs.GetObj(L, 3);

@@ -24,7 +24,7 @@ namespace LuaInterface
             ECMall obj = Funcs.GetObj(L, 1) as ECMall;
             if (obj == null) { LuaStatic.traceback(L, "nullobj call"); LuaDLL.lua_error(L); return 1;}
             int arg0 = 0;
-            arg0 = (int)LuaDLL.lua_tointeger(L, 2);
+            arg0 = LuaDLL.lua_tointeger(L, 2);
             GameEvent.ECMallItem ret = obj.GetItem(arg0);
             string clsname = ret == null ? string.Empty : ret.GetType().Name;
             // Optional argument 3 names the Lua class the returned item is bound under; otherwise
@@ -50,7 +50,7 @@ namespace LuaInterface
             ECMall obj = Funcs.GetObj(L, 1) as ECMall;
             if (obj == null) { LuaStatic.traceback(L, "nullobj call"); LuaDLL.lua_error(L); return 1;}
             int arg0 = 0;
-            arg0 = (int)LuaDLL.lua_tointeger(L, 2);
+            arg0 = LuaDLL.lua_tointeger(L, 2);
             // The Lua number is truncated to int before the lookup, so 12.9 searches for 12.
             GameEvent.ECMallItem ret = obj.FindItemByTid(arg0);
             string clsname = ret == null ? string.Empty : ret.GetType().Name;

@@ -32,7 +32,7 @@ namespace LuaInterface
             ECMallCatalogItem obj = Funcs.GetObj(L, 1) as ECMallCatalogItem;
             if (obj == null) { LuaStatic.traceback(L, "nullobj call"); LuaDLL.lua_error(L); return 1;}
             // Lua numbers are truncated to int, and a non-number sets 0.
-            obj.ID = (int)LuaDLL.lua_tointeger(L, 2);
+            obj.ID = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -49,7 +49,7 @@ namespace LuaInterface
             ECMallCatalogItem obj = Funcs.GetObj(L, 1) as ECMallCatalogItem;
             if (obj == null) { LuaStatic.traceback(L, "nullobj call"); LuaDLL.lua_error(L); return 1;}
             // As with ID, a non-numeric value quietly stores 0.
-            obj.ItemTID = (int)LuaDLL.lua_tointeger(L, 2);
+            obj.ItemTID = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
         [MonoPInvokeCallback(typeof(LuaCSFunction))]

@@ -97,7 +97,7 @@ namespace LuaInterface {
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            o.ID = ((int)LuaDLL.lua_tointeger(L, 2));
+            o.ID = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -146,7 +146,7 @@ namespace LuaInterface {
                 return 1;
             }
             // lua_tointeger drops any fraction: 2.7 from Lua is stored as 2.
-            o.Rank = ((int)LuaDLL.lua_tointeger(L, 2));
+            o.Rank = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -170,7 +170,7 @@ namespace LuaInterface {
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            o.CtrlRank = ((int)LuaDLL.lua_tointeger(L, 2));
+            o.CtrlRank = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -310,7 +310,7 @@ namespace LuaInterface {
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            o.PerformCount = ((int)LuaDLL.lua_tointeger(L, 2));
+            o.PerformCount = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -412,7 +412,7 @@ namespace LuaInterface {
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            o.ChangeSelfPosPerformIdx = ((int)LuaDLL.lua_tointeger(L, 2));
+            o.ChangeSelfPosPerformIdx = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -534,7 +534,7 @@ namespace LuaInterface {
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            o.CooldownID = ((int)LuaDLL.lua_tointeger(L, 2));
+            o.CooldownID = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 

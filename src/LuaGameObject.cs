@@ -17,11 +17,10 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            // There are two checks because there are two ways to fail. The first catches a plain
-            // C# null, from a failed "as" cast or an unknown argument. The second uses Unity's
-            // overloaded == and also catches a GameObject whose native side has been destroyed
-            // while the managed reference is still alive.
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            // Unity's overloaded == catches both a plain C# null, from a failed "as" cast or an
+            // unknown argument, and a GameObject whose native side has been destroyed while the
+            // managed reference is still alive.
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -40,7 +39,7 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -58,14 +57,14 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
                 return 1;
             }
             // get animation
-            if ((UnityEngine.Object)obj1.animation == (UnityEngine.Object)null)
+            if (obj1.animation == null)
             {
                 // A missing component is handed to Lua through the same path as a real one, but
                 // with null and an empty type name. This gives the script a "no object" value
@@ -87,14 +86,14 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
                 return 1;
             }
             // get audio
-            if ((UnityEngine.Object)obj1.audio == (UnityEngine.Object)null)
+            if (obj1.audio == null)
             {
                 // Same null path as get_animation: no AudioSource gives Lua an empty value instead
                 // of an error.
@@ -111,14 +110,14 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
                 return 1;
             }
             // get camera
-            if ((UnityEngine.Object)obj1.camera == (UnityEngine.Object)null)
+            if (obj1.camera == null)
             {
                 // Same null path: no Camera gives Lua an empty value.
                 LuaStatic.addGameObject2Lua(L, null, string.Empty);
@@ -134,14 +133,14 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
                 return 1;
             }
             // get collider
-            if ((UnityEngine.Object)obj1.collider == (UnityEngine.Object)null)
+            if (obj1.collider == null)
             {
                 // Same null path: no Collider gives Lua an empty value.
                 LuaStatic.addGameObject2Lua(L, null, string.Empty);
@@ -157,14 +156,14 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
                 return 1;
             }
             // get collider2D
-            if ((UnityEngine.Object)obj1.collider2D == (UnityEngine.Object)null)
+            if (obj1.collider2D == null)
             {
                 // Same null path: no Collider2D gives Lua an empty value.
                 LuaStatic.addGameObject2Lua(L, null, string.Empty);
@@ -180,14 +179,14 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
                 return 1;
             }
             // get constantForce
-            if ((UnityEngine.Object)obj1.constantForce == (UnityEngine.Object)null)
+            if (obj1.constantForce == null)
             {
                 // Same null path: no ConstantForce gives Lua an empty value.
                 LuaStatic.addGameObject2Lua(L, null, string.Empty);
@@ -203,14 +202,14 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
                 return 1;
             }
             // get guiText
-            if ((UnityEngine.Object)obj1.guiText == (UnityEngine.Object)null)
+            if (obj1.guiText == null)
             {
                 // Same null path: no GUIText gives Lua an empty value.
                 LuaStatic.addGameObject2Lua(L, null, string.Empty);
@@ -226,14 +225,14 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
                 return 1;
             }
             // get guiTexture
-            if ((UnityEngine.Object)obj1.guiTexture == (UnityEngine.Object)null)
+            if (obj1.guiTexture == null)
             {
                 // Same null path: no GUITexture gives Lua an empty value.
                 LuaStatic.addGameObject2Lua(L, null, string.Empty);
@@ -249,14 +248,14 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
                 return 1;
             }
             // get hingeJoint
-            if ((UnityEngine.Object)obj1.hingeJoint == (UnityEngine.Object)null)
+            if (obj1.hingeJoint == null)
             {
                 // Same null path: no HingeJoint gives Lua an empty value.
                 LuaStatic.addGameObject2Lua(L, null, string.Empty);
@@ -272,7 +271,7 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -287,7 +286,7 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -303,7 +302,7 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -318,7 +317,7 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -333,14 +332,14 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
                 return 1;
             }
             // get light
-            if ((UnityEngine.Object)obj1.light == (UnityEngine.Object)null)
+            if (obj1.light == null)
             {
                 // Same null path: no Light gives Lua an empty value.
                 LuaStatic.addGameObject2Lua(L, null, string.Empty);
@@ -356,14 +355,14 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
                 return 1;
             }
             // get particleEmitter
-            if ((UnityEngine.Object)obj1.particleEmitter == (UnityEngine.Object)null)
+            if (obj1.particleEmitter == null)
             {
                 // Same null path: no ParticleEmitter gives Lua an empty value.
                 LuaStatic.addGameObject2Lua(L, null, string.Empty);
@@ -379,14 +378,14 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
                 return 1;
             }
             // get particleSystem
-            if ((UnityEngine.Object)obj1.particleSystem == (UnityEngine.Object)null)
+            if (obj1.particleSystem == null)
             {
                 // Same null path: no ParticleSystem gives Lua an empty value.
                 LuaStatic.addGameObject2Lua(L, null, string.Empty);
@@ -402,14 +401,14 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
                 return 1;
             }
             // get renderer
-            if ((UnityEngine.Object)obj1.renderer == (UnityEngine.Object)null)
+            if (obj1.renderer == null)
             {
                 // Same null path: no Renderer gives Lua an empty value.
                 LuaStatic.addGameObject2Lua(L, null, string.Empty);
@@ -425,14 +424,14 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
                 return 1;
             }
             // get rigidbody
-            if ((UnityEngine.Object)obj1.rigidbody == (UnityEngine.Object)null)
+            if (obj1.rigidbody == null)
             {
                 // Same null path: no Rigidbody gives Lua an empty value.
                 LuaStatic.addGameObject2Lua(L, null, string.Empty);
@@ -448,14 +447,14 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
                 return 1;
             }
             // get rigidbody2D
-            if ((UnityEngine.Object)obj1.rigidbody2D == (UnityEngine.Object)null)
+            if (obj1.rigidbody2D == null)
             {
                 // Same null path: no Rigidbody2D gives Lua an empty value.
                 LuaStatic.addGameObject2Lua(L, null, string.Empty);
@@ -471,7 +470,7 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -486,7 +485,7 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -501,14 +500,14 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
                 return 1;
             }
             // get transform
-            if ((UnityEngine.Object)obj1.transform == (UnityEngine.Object)null)
+            if (obj1.transform == null)
             {
                 // A GameObject always has a Transform, so this branch is reached only if the
                 // engine reports otherwise. It is kept so the return shape matches the other
@@ -526,7 +525,7 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -543,7 +542,7 @@ namespace LuaInterface
             // of the component. For example, asking for "Collider" on an object with a BoxCollider
             // wraps it as "Collider".
             string strType = nameType;
-            if ((UnityEngine.Object)ret == (UnityEngine.Object)null)
+            if (ret == null)
             {
                 // If the name could not be resolved or the component could not be added, Lua
                 // receives an empty value instead of an error.
@@ -560,7 +559,7 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -581,7 +580,7 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -595,7 +594,7 @@ namespace LuaInterface
             // get ret
             UnityEngine.Component ret = obj1.GetComponent(nameType);
             string strType = nameType;
-            if ((UnityEngine.Object)ret == (UnityEngine.Object)null)
+            if (ret == null)
             {
                 // A missing component gives Lua an empty value, so scripts can test the result
                 // rather than catching an error.
@@ -612,7 +611,7 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -643,7 +642,7 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -664,7 +663,7 @@ namespace LuaInterface
                 value = null;
             }
             // get options
-            UnityEngine.SendMessageOptions options = (UnityEngine.SendMessageOptions)0;
+            UnityEngine.SendMessageOptions options = 0;
             // The options come from Lua as a raw integer and are cast straight to the enum. A
             // missing argument gives 0, which Unity's enum defines as RequireReceiver.
             options = (UnityEngine.SendMessageOptions)LuaDLL.lua_tointeger(L, 4);
@@ -676,7 +675,7 @@ namespace LuaInterface
         {
             // UnityEngine.GameObject
             UnityEngine.GameObject obj1 = Funcs.GetObj(L, 1) as UnityEngine.GameObject;
-            if (obj1 == null || (UnityEngine.Object)obj1 == (UnityEngine.Object)null)
+            if (obj1 == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -708,7 +707,7 @@ namespace LuaInterface
             {
                 strType = LuaDLL.lua_tostring(L, 2);
             }
-            if ((UnityEngine.Object)ret == (UnityEngine.Object)null)
+            if (ret == null)
             {
                 // If no object is found, Lua gets an empty value and not an error.
                 LuaStatic.addGameObject2Lua(L, null, string.Empty);
@@ -723,7 +722,7 @@ namespace LuaInterface
         public static int CreatePrimitive(IntPtr L)
         {
             // get type
-            UnityEngine.PrimitiveType type = (UnityEngine.PrimitiveType)0;
+            UnityEngine.PrimitiveType type = 0;
             // The primitive kind is passed as an integer and cast straight to PrimitiveType, with
             // no range check here.
             type = (UnityEngine.PrimitiveType)LuaDLL.lua_tointeger(L, 1);
@@ -736,7 +735,7 @@ namespace LuaInterface
             {
                 strType = LuaDLL.lua_tostring(L, 2);
             }
-            if ((UnityEngine.Object)ret == (UnityEngine.Object)null)
+            if (ret == null)
             {
                 LuaStatic.addGameObject2Lua(L, null, string.Empty);
             }
@@ -765,7 +764,7 @@ namespace LuaInterface
             LuaDLL.lua_newtable(L);
             foreach (var item in ret)
             {
-                if ((UnityEngine.Object)item == (UnityEngine.Object)null)
+                if (item == null)
                 {
                     LuaStatic.addGameObject2Lua(L, null, string.Empty);
                 }
@@ -804,7 +803,7 @@ namespace LuaInterface
             {
                 strType = LuaDLL.lua_tostring(L, 2);
             }
-            if ((UnityEngine.Object)ret == (UnityEngine.Object)null)
+            if (ret == null)
             {
                 LuaStatic.addGameObject2Lua(L, null, string.Empty);
             }
@@ -1708,7 +1707,7 @@ namespace LuaInterface
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
                     // Unity's == is true for an object that was destroyed after it was handed to
                     // Lua.
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -1744,7 +1743,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -1782,7 +1781,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -1803,7 +1802,7 @@ namespace LuaInterface
                 go.transform.eulerAngles = value;
                 // This stores back the same reference that was read. The entry is unchanged,
                 // because GameObject is a reference type and the transform was changed in place.
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 0;
             }
             catch (Exception exc)
@@ -1826,7 +1825,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -1862,7 +1861,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -1881,7 +1880,7 @@ namespace LuaInterface
                 // Unity turns the object so that its forward axis points along this vector. Only
                 // the direction matters.
                 go.transform.forward = value;
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 0;
             }
             catch (Exception exc)
@@ -1904,7 +1903,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -1940,7 +1939,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -1958,7 +1957,7 @@ namespace LuaInterface
                 // Setting hasChanged to false is how a script marks the current transform state as
                 // seen.
                 go.transform.hasChanged = value;
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 0;
             }
             catch (Exception exc)
@@ -1981,7 +1980,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2017,7 +2016,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2034,7 +2033,7 @@ namespace LuaInterface
                 UnityEngine.Vector3 value = default(UnityEngine.Vector3);
                 value = LuaStatic.ReadVector3FromLua(l, 2);
                 go.transform.localEulerAngles = value;
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 0;
             }
             catch (Exception exc)
@@ -2057,7 +2056,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2093,7 +2092,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2110,7 +2109,7 @@ namespace LuaInterface
                 UnityEngine.Vector3 value = default(UnityEngine.Vector3);
                 value = LuaStatic.ReadVector3FromLua(l, 2);
                 go.transform.localPosition = value;
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 0;
             }
             catch (Exception exc)
@@ -2133,7 +2132,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2172,7 +2171,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2198,7 +2197,7 @@ namespace LuaInterface
                     value = (UnityEngine.Quaternion)objs[pitem.ToInt64()];
                 }
                 go.transform.localRotation = value;
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 0;
             }
             catch (Exception exc)
@@ -2221,7 +2220,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2257,7 +2256,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2274,7 +2273,7 @@ namespace LuaInterface
                 UnityEngine.Vector3 value = default(UnityEngine.Vector3);
                 value = LuaStatic.ReadVector3FromLua(l, 2);
                 go.transform.localScale = value;
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 0;
             }
             catch (Exception exc)
@@ -2297,7 +2296,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2334,7 +2333,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2371,7 +2370,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2410,7 +2409,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2438,7 +2437,7 @@ namespace LuaInterface
                 // This assigns Transform.parent, so Unity keeps the world position and changes the
                 // local values to match.
                 go.transform.parent = value;
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 0;
             }
             catch (Exception exc)
@@ -2461,7 +2460,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2497,7 +2496,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2514,7 +2513,7 @@ namespace LuaInterface
                 UnityEngine.Vector3 value = default(UnityEngine.Vector3);
                 value = LuaStatic.ReadVector3FromLua(l, 2);
                 go.transform.position = value;
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 0;
             }
             catch (Exception exc)
@@ -2537,7 +2536,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2573,7 +2572,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2590,7 +2589,7 @@ namespace LuaInterface
                 UnityEngine.Vector3 value = default(UnityEngine.Vector3);
                 value = LuaStatic.ReadVector3FromLua(l, 2);
                 go.transform.right = value;
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 0;
             }
             catch (Exception exc)
@@ -2613,7 +2612,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2629,13 +2628,13 @@ namespace LuaInterface
                 // Transform.root is the top transform of the hierarchy, and for a root object it
                 // is the object itself. In practice it is always non-null, so this branch mirrors
                 // the null pattern used elsewhere.
-                if ((UnityEngine.Object)go.transform.root == (UnityEngine.Object)null)
+                if (go.transform.root == null)
                 {
                     LuaStatic.addGameObject2Lua(l, null, string.Empty);
                 }
                 else
                 {
-                    LuaStatic.addGameObject2Lua(l, (object)go.transform.root.gameObject, "GameObject");
+                    LuaStatic.addGameObject2Lua(l, go.transform.root.gameObject, "GameObject");
                 }
                 return 1;
             }
@@ -2659,7 +2658,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2695,7 +2694,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2719,7 +2718,7 @@ namespace LuaInterface
                     value = (UnityEngine.Quaternion)objs[pitem.ToInt64()];
                 }
                 go.transform.rotation = value;
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 0;
             }
             catch (Exception exc)
@@ -2742,7 +2741,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2778,7 +2777,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2795,7 +2794,7 @@ namespace LuaInterface
                 UnityEngine.Vector3 value = default(UnityEngine.Vector3);
                 value = LuaStatic.ReadVector3FromLua(l, 2);
                 go.transform.up = value;
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 0;
             }
             catch (Exception exc)
@@ -2818,7 +2817,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2854,7 +2853,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2870,7 +2869,7 @@ namespace LuaInterface
                 // Every child becomes a root object. The object itself stays where it is in the
                 // hierarchy.
                 go.transform.DetachChildren();
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 0;
             }
             catch (Exception exc)
@@ -2893,7 +2892,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2913,17 +2912,17 @@ namespace LuaInterface
                 // makes Unity throw, and the catch turns that into a Lua error.
                 index = LuaDLL.lua_tointeger(l, 2);
                 Transform transform = go.transform.GetChild(index);
-                if ((UnityEngine.Object)transform == (UnityEngine.Object)null)
+                if (transform == null)
                 {
                     LuaStatic.addGameObject2Lua(l, null, string.Empty);
                 }
                 else
                 {
-                    LuaStatic.addGameObject2Lua(l, (object)transform.gameObject, "GameObject");
+                    LuaStatic.addGameObject2Lua(l, transform.gameObject, "GameObject");
                 }
                 // Stores back the same reference, as in the setters. GetChild does not change the
                 // object.
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 1;
             }
             catch (Exception exc)
@@ -2946,7 +2945,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -2967,7 +2966,7 @@ namespace LuaInterface
                 // Rotation is applied but scale is not, so the length of the vector is kept.
                 UnityEngine.Vector3 result = go.transform.InverseTransformDirection(direction);
                 LuaStatic.WriteVector3ToLua(l, result);
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 1;
             }
             catch (Exception exc)
@@ -2990,7 +2989,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -3012,7 +3011,7 @@ namespace LuaInterface
                 // TransformPoint.
                 UnityEngine.Vector3 result = go.transform.InverseTransformPoint(position);
                 LuaStatic.WriteVector3ToLua(l, result);
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 1;
             }
             catch (Exception exc)
@@ -3035,7 +3034,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -3063,7 +3062,7 @@ namespace LuaInterface
                 // Unity's IsChildOf is also true when the two transforms are the same.
                 bool result = go.transform.IsChildOf(parent.transform);
                 LuaDLL.lua_pushboolean(l, result);
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 1;
             }
             catch (Exception exc)
@@ -3086,7 +3085,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -3112,7 +3111,7 @@ namespace LuaInterface
                 arg1 = LuaStatic.ReadVector3FromLua(l, 3);
                 worldUp = arg1;
                 go.transform.LookAt(worldPosition, worldUp);
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 0;
             }
             catch (Exception exc)
@@ -3135,7 +3134,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -3154,12 +3153,12 @@ namespace LuaInterface
                 arg0 = LuaStatic.ReadVector3FromLua(l, 2);
                 eulers = arg0;
 
-                UnityEngine.Space relativeTo = (UnityEngine.Space)0;
+                UnityEngine.Space relativeTo = 0;
                 // Space is read as a raw integer. A missing argument gives 0, which in Unity's
                 // enum is Space.World.
                 relativeTo = (UnityEngine.Space)LuaDLL.lua_tointeger(l, 3);
                 go.transform.Rotate(eulers, relativeTo);
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 0;
             }
             catch (Exception exc)
@@ -3182,7 +3181,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -3212,7 +3211,7 @@ namespace LuaInterface
                 // angle gives 0, which still runs the call but changes nothing.
                 angle = (float)LuaDLL.lua_tonumber(l, 4);
                 go.transform.RotateAround(point, axis, (float)angle);
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 0;
             }
             catch (Exception exc)
@@ -3235,7 +3234,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -3257,7 +3256,7 @@ namespace LuaInterface
                 // world-space direction of the same length.
                 UnityEngine.Vector3 result = go.transform.TransformDirection(direction);
                 LuaStatic.WriteVector3ToLua(l, result);
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 1;
             }
             catch (Exception exc)
@@ -3280,7 +3279,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -3302,7 +3301,7 @@ namespace LuaInterface
                 // space.
                 UnityEngine.Vector3 result = go.transform.TransformPoint(position);
                 LuaStatic.WriteVector3ToLua(l, result);
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 1;
             }
             catch (Exception exc)
@@ -3325,7 +3324,7 @@ namespace LuaInterface
                 if (objs.TryGetValue(self.ToInt64(), out obj))
                 {
                     go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                    if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                    if (go == null)
                     {
                         LuaStatic.traceback(l, "nullobj call");
                         LuaDLL.lua_error(l);
@@ -3344,12 +3343,12 @@ namespace LuaInterface
                 arg0 = LuaStatic.ReadVector3FromLua(l, 2);
                 translation = arg0;
 
-                UnityEngine.Space relativeTo = (UnityEngine.Space)0;
+                UnityEngine.Space relativeTo = 0;
                 // The same integer-to-Space cast as Rotate. Leaving argument 3 out gives
                 // Space.World (0), not Unity's own default of Space.Self.
                 relativeTo = (UnityEngine.Space)LuaDLL.lua_tointeger(l, 3);
                 go.transform.Translate(translation, relativeTo);
-                objs[self.ToInt64()] = (object)go;
+                objs[self.ToInt64()] = go;
                 return 0;
             }
             catch (Exception exc)
@@ -3376,7 +3375,7 @@ namespace LuaInterface
             if (objs.TryGetValue(self.ToInt64(), out obj))
             {
                 go = (UnityEngine.GameObject)objs[self.ToInt64()];
-                if ((UnityEngine.Object)go == (UnityEngine.Object)null)
+                if (go == null)
                 {
                     LuaStatic.traceback(l, "nullobj call");
                     LuaDLL.lua_error(l);
@@ -3396,7 +3395,7 @@ namespace LuaInterface
             // Transform.Find matches a direct child name, or a "/"-separated path such as "a/b".
             // It finds inactive children as well.
             UnityEngine.Transform ret = go.transform.Find(n);
-            if ((UnityEngine.Object)ret == (UnityEngine.Object)null)
+            if (ret == null)
             {
                 // When nothing matches, an empty wrapper is returned rather than zero results.
                 LuaStatic.addGameObject2Lua(l, null, string.Empty);

@@ -158,7 +158,7 @@ namespace LuaInterface
             }
             // The float is widened to double because Lua numbers are doubles; no precision is lost
             // on this direction.
-            LuaDLL.lua_pushnumber(L, (System.Double)obj.removedRate);
+            LuaDLL.lua_pushnumber(L, obj.removedRate);
             return 1;
         }
 
@@ -196,7 +196,7 @@ namespace LuaInterface
             arg0 = argTmp0;
             UnityEngine.Vector2 arg1 = default(UnityEngine.Vector2);
             UnityEngine.Vector2 argTmp1 = default(UnityEngine.Vector2);
-            argTmp1 = (UnityEngine.Vector2)LuaStatic.ReadVector2FromLua(L, 3);
+            argTmp1 = LuaStatic.ReadVector2FromLua(L, 3);
             arg1 = argTmp1;
             System.Boolean arg2 = false;
             // lua_toboolean treats only nil and false as false, so an omitted fourth argument

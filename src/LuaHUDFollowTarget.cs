@@ -126,7 +126,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            LuaDLL.lua_pushboolean(L, (System.Boolean)obj.disableIfInvisible);
+            LuaDLL.lua_pushboolean(L, obj.disableIfInvisible);
             return 1;
         }
 
@@ -140,7 +140,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            obj.disableIfInvisible = (System.Boolean)(LuaDLL.lua_toboolean(L, 2));
+            obj.disableIfInvisible = LuaDLL.lua_toboolean(L, 2);
             return 0;
         }
 
@@ -154,7 +154,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            LuaDLL.lua_pushboolean(L, (System.Boolean)obj.enableAll);
+            LuaDLL.lua_pushboolean(L, obj.enableAll);
             return 1;
         }
 
@@ -168,7 +168,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            obj.enableAll = (System.Boolean)(LuaDLL.lua_toboolean(L, 2));
+            obj.enableAll = LuaDLL.lua_toboolean(L, 2);
             return 0;
         }
 
@@ -176,7 +176,7 @@ namespace LuaInterface
         public static int get_cullDistance(System.IntPtr L)
         {
             // cullDistance is static; changing it through any instance affects every label.
-            LuaDLL.lua_pushnumber(L, (System.Double)HUDFollowTarget.cullDistance);
+            LuaDLL.lua_pushnumber(L, HUDFollowTarget.cullDistance);
             return 1;
         }
 
@@ -191,7 +191,7 @@ namespace LuaInterface
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         public static int get_cullZDepth(System.IntPtr L)
         {
-            LuaDLL.lua_pushnumber(L, (System.Double)HUDFollowTarget.cullZDepth);
+            LuaDLL.lua_pushnumber(L, HUDFollowTarget.cullZDepth);
             return 1;
         }
 
@@ -232,7 +232,7 @@ namespace LuaInterface
             argTmp0 = LuaStatic.ReadVector3FromLua(L, 2);
             // The vector is assigned as a value, so later changes to the Lua-side vector do not
             // move the label until set_offset is called again.
-            obj.offset = (UnityEngine.Vector3)(argTmp0);
+            obj.offset = argTmp0;
             return 0;
         }
 

@@ -249,7 +249,7 @@ namespace LuaInterface {
 
             // The default-constructed value above is always overwritten here. Only the value read
             // from argument 1 is assigned.
-            v_compositionCursorPos = (UnityEngine.Vector2)LuaStatic.ReadVector2FromLua(L, 1);
+            v_compositionCursorPos = LuaStatic.ReadVector2FromLua(L, 1);
             UnityEngine.Input.compositionCursorPos = v_compositionCursorPos;
 
             return 0;
@@ -335,7 +335,7 @@ namespace LuaInterface {
         /// </summary>
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         public static int GetKey_2(IntPtr L) {
-            UnityEngine.KeyCode key = (UnityEngine.KeyCode)0;
+            UnityEngine.KeyCode key = 0;
             key = (UnityEngine.KeyCode)LuaDLL.lua_tointeger(L, 1);
 
             bool cs_ret = UnityEngine.Input.GetKey(key);
@@ -358,7 +358,7 @@ namespace LuaInterface {
 
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         public static int GetKeyDown_2(IntPtr L) {
-            UnityEngine.KeyCode key = (UnityEngine.KeyCode)0;
+            UnityEngine.KeyCode key = 0;
             key = (UnityEngine.KeyCode)LuaDLL.lua_tointeger(L, 1);
 
             bool cs_ret = UnityEngine.Input.GetKeyDown(key);
@@ -381,7 +381,7 @@ namespace LuaInterface {
 
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         public static int GetKeyUp_2(IntPtr L) {
-            UnityEngine.KeyCode key = (UnityEngine.KeyCode)0;
+            UnityEngine.KeyCode key = 0;
             key = (UnityEngine.KeyCode)LuaDLL.lua_tointeger(L, 1);
 
             bool cs_ret = UnityEngine.Input.GetKeyUp(key);

@@ -127,7 +127,7 @@ public class LuaMaterial
     // The offset is read as a Vector2 at stack index 2 by ReadVector2FromLua. The first default
     // value is always overwritten.
     UnityEngine.Vector2 _Vector2 = new UnityEngine.Vector2();
-    _Vector2 = (UnityEngine.Vector2)LuaStatic.ReadVector2FromLua(L, 2);
+    _Vector2 = LuaStatic.ReadVector2FromLua(L, 2);
     _Material.mainTextureOffset = _Vector2;
     return 0;
   }
@@ -155,7 +155,7 @@ public class LuaMaterial
       return 1;
     }
     UnityEngine.Vector2 _Vector2 = new UnityEngine.Vector2();
-    _Vector2 = (UnityEngine.Vector2)LuaStatic.ReadVector2FromLua(L, 2);
+    _Vector2 = LuaStatic.ReadVector2FromLua(L, 2);
     _Material.mainTextureScale = _Vector2;
     return 0;
   }
@@ -198,7 +198,7 @@ public class LuaMaterial
     }
     // lua_tointeger yields 0 for a non-number argument, so a bad value sets the render queue to 0
     // rather than failing.
-    _Material.renderQueue = (int)LuaDLL.lua_tointeger(L, 2);
+    _Material.renderQueue = LuaDLL.lua_tointeger(L, 2);
     return 0;
   }
   [MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -688,8 +688,8 @@ public class LuaMaterial
     name = LuaDLL.lua_tostring(L, 2);
     int value = 0;
 
-    value = (int)LuaDLL.lua_tointeger(L, 3);
-    _Material.SetInt(name, (int)value);
+    value = LuaDLL.lua_tointeger(L, 3);
+    _Material.SetInt(name, value);
     return 0;
   }
   [MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -733,7 +733,7 @@ public class LuaMaterial
 
     // The pass index comes from argument 2. A non-number becomes pass 0. Unity's bool result is
     // pushed back to the script.
-    pass = (int)LuaDLL.lua_tointeger(L, 2);
+    pass = LuaDLL.lua_tointeger(L, 2);
     bool _Boolean23 = _Material.SetPass(pass);
     LuaDLL.lua_pushboolean(L, _Boolean23);
     return 1;
@@ -780,7 +780,7 @@ public class LuaMaterial
     UnityEngine.Vector2 value = new UnityEngine.Vector2();
     UnityEngine.Vector2 _Vector23 = new UnityEngine.Vector2();
     // The vector is read from argument 3, because argument 2 is the property name.
-    _Vector23 = (UnityEngine.Vector2)LuaStatic.ReadVector2FromLua(L, 3);
+    _Vector23 = LuaStatic.ReadVector2FromLua(L, 3);
     value = _Vector23;
 
     _Material.SetTextureOffset(name, value);
@@ -801,7 +801,7 @@ public class LuaMaterial
     name = LuaDLL.lua_tostring(L, 2);
     UnityEngine.Vector2 value = new UnityEngine.Vector2();
     UnityEngine.Vector2 _Vector23 = new UnityEngine.Vector2();
-    _Vector23 = (UnityEngine.Vector2)LuaStatic.ReadVector2FromLua(L, 3);
+    _Vector23 = LuaStatic.ReadVector2FromLua(L, 3);
     value = _Vector23;
 
     _Material.SetTextureScale(name, value);
@@ -822,7 +822,7 @@ public class LuaMaterial
     name = LuaDLL.lua_tostring(L, 2);
     UnityEngine.Vector4 value = new UnityEngine.Vector4();
     UnityEngine.Vector4 _Vector43 = new UnityEngine.Vector4();
-    _Vector43 = (UnityEngine.Vector4)LuaStatic.ReadVector4FromLua(L, 3);
+    _Vector43 = LuaStatic.ReadVector4FromLua(L, 3);
     value = _Vector43;
 
     _Material.SetVector(name, value);

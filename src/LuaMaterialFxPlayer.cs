@@ -10,10 +10,10 @@ namespace LuaInterface
 		[MonoPInvokeCallback(typeof(LuaCSFunction))]
 		public static int SetMaterialToOris(IntPtr L)
 		{
-			// The cast to UnityEngine.Object makes the comparison use Unity's equality, so a
-			// destroyed component counts as null as well as a missing one.
+			// Under Unity's overloaded ==, a destroyed component counts as null as well as a
+			// missing one.
 			MaterialFxPlayer obj = Funcs.GetObj(L, 1) as MaterialFxPlayer;
-			if((UnityEngine.Object)obj == (UnityEngine.Object)null)
+			if(obj == null)
 			{
 				LuaStatic.traceback(L, "nullobj call");LuaDLL.lua_error(L);
            return 1;
@@ -28,7 +28,7 @@ namespace LuaInterface
 		public static int Play(IntPtr L)
 		{
 			MaterialFxPlayer obj = Funcs.GetObj(L, 1) as MaterialFxPlayer;
-			if((UnityEngine.Object)obj == (UnityEngine.Object)null)
+			if(obj == null)
 			{
 				LuaStatic.traceback(L, "nullobj call");LuaDLL.lua_error(L);
            return 1;
@@ -52,7 +52,7 @@ namespace LuaInterface
 		public static int Stop(IntPtr L)
 		{
 			MaterialFxPlayer obj = Funcs.GetObj(L, 1) as MaterialFxPlayer;
-			if((UnityEngine.Object)obj == (UnityEngine.Object)null)
+			if(obj == null)
 			{
 				LuaStatic.traceback(L, "nullobj call");LuaDLL.lua_error(L);
            return 1;
@@ -75,7 +75,7 @@ namespace LuaInterface
 		public static int OnModelChanged(IntPtr L)
 		{
 			MaterialFxPlayer obj = Funcs.GetObj(L, 1) as MaterialFxPlayer;
-			if((UnityEngine.Object)obj == (UnityEngine.Object)null)
+			if(obj == null)
 			{
 				LuaStatic.traceback(L, "nullobj call");LuaDLL.lua_error(L);
            return 1;
@@ -93,7 +93,7 @@ namespace LuaInterface
 			// Userdata not found in objs is reported as nil, the same as a destroyed component.
 			if (objs.TryGetValue(tempIntPtr.ToInt64 (), out o)) {
 				result = (MaterialFxPlayer) o;
-				LuaDLL.lua_pushboolean(L, (UnityEngine.Object)result == (UnityEngine.Object)null);
+				LuaDLL.lua_pushboolean(L, result == null);
 			} else {
 				LuaDLL.lua_pushboolean(L, true);
 			}

@@ -202,7 +202,7 @@ namespace LuaInterface
                 num++;
                 // Keys run from 1 upward to match Lua sequence convention. Because num is
                 // incremented before the push, the first key is 1.
-                LuaDLL.lua_pushnumber(L, (double)num);
+                LuaDLL.lua_pushnumber(L, num);
                 LuaDLL.lua_insert(L, -2);
                 LuaDLL.lua_settable(L, -3);
             }
@@ -239,7 +239,7 @@ namespace LuaInterface
             {
                 LuaStatic.addGameObject2Lua(L, weight, "BoneWeight");
                 num++;
-                LuaDLL.lua_pushnumber(L, (double)num);
+                LuaDLL.lua_pushnumber(L, num);
                 LuaDLL.lua_insert(L, -2);
                 LuaDLL.lua_settable(L, -3);
             }
@@ -278,7 +278,7 @@ namespace LuaInterface
             {
                 LuaStatic.addGameObject2Lua(L, color, "Color");
                 num++;
-                LuaDLL.lua_pushnumber(L, (double)num);
+                LuaDLL.lua_pushnumber(L, num);
                 LuaDLL.lua_insert(L, -2);
                 LuaDLL.lua_settable(L, -3);
             }
@@ -301,7 +301,7 @@ namespace LuaInterface
             {
                 LuaStatic.addGameObject2Lua(L, local, "Color32");
                 num++;
-                LuaDLL.lua_pushnumber(L, (double)num);
+                LuaDLL.lua_pushnumber(L, num);
                 LuaDLL.lua_insert(L, -2);
                 LuaDLL.lua_settable(L, -3);
             }
@@ -400,7 +400,7 @@ namespace LuaInterface
             {
                 LuaDLL.lua_pushinteger(L, num3);
                 num++;
-                LuaDLL.lua_pushnumber(L, (double)num);
+                LuaDLL.lua_pushnumber(L, num);
                 LuaDLL.lua_insert(L, -2);
                 LuaDLL.lua_settable(L, -3);
             }
@@ -445,7 +445,7 @@ namespace LuaInterface
             {
                 LuaDLL.lua_pushinteger(L, num3);
                 num++;
-                LuaDLL.lua_pushnumber(L, (double)num);
+                LuaDLL.lua_pushnumber(L, num);
                 LuaDLL.lua_insert(L, -2);
                 LuaDLL.lua_settable(L, -3);
             }
@@ -471,7 +471,7 @@ namespace LuaInterface
             {
                 LuaDLL.lua_pushinteger(L, num3);
                 num++;
-                LuaDLL.lua_pushnumber(L, (double)num);
+                LuaDLL.lua_pushnumber(L, num);
                 LuaDLL.lua_insert(L, -2);
                 LuaDLL.lua_settable(L, -3);
             }
@@ -494,7 +494,7 @@ namespace LuaInterface
             {
                 LuaStatic.WriteVector3ToLua(L, vector);
                 num++;
-                LuaDLL.lua_pushnumber(L, (double)num);
+                LuaDLL.lua_pushnumber(L, num);
                 LuaDLL.lua_insert(L, -2);
                 LuaDLL.lua_settable(L, -3);
             }
@@ -531,7 +531,7 @@ namespace LuaInterface
             {
                 LuaStatic.WriteVector4ToLua(L, vector);
                 num++;
-                LuaDLL.lua_pushnumber(L, (double)num);
+                LuaDLL.lua_pushnumber(L, num);
                 LuaDLL.lua_insert(L, -2);
                 LuaDLL.lua_settable(L, -3);
             }
@@ -554,7 +554,7 @@ namespace LuaInterface
             {
                 LuaDLL.lua_pushinteger(L, num3);
                 num++;
-                LuaDLL.lua_pushnumber(L, (double)num);
+                LuaDLL.lua_pushnumber(L, num);
                 LuaDLL.lua_insert(L, -2);
                 LuaDLL.lua_settable(L, -3);
             }
@@ -577,7 +577,7 @@ namespace LuaInterface
             {
                 LuaStatic.WriteVector2ToLua(L, vector);
                 num++;
-                LuaDLL.lua_pushnumber(L, (double)num);
+                LuaDLL.lua_pushnumber(L, num);
                 LuaDLL.lua_insert(L, -2);
                 LuaDLL.lua_settable(L, -3);
             }
@@ -600,7 +600,7 @@ namespace LuaInterface
             {
                 LuaStatic.WriteVector2ToLua(L, vector);
                 num++;
-                LuaDLL.lua_pushnumber(L, (double)num);
+                LuaDLL.lua_pushnumber(L, num);
                 LuaDLL.lua_insert(L, -2);
                 LuaDLL.lua_settable(L, -3);
             }
@@ -623,7 +623,7 @@ namespace LuaInterface
             {
                 LuaStatic.WriteVector2ToLua(L, vector);
                 num++;
-                LuaDLL.lua_pushnumber(L, (double)num);
+                LuaDLL.lua_pushnumber(L, num);
                 LuaDLL.lua_insert(L, -2);
                 LuaDLL.lua_settable(L, -3);
             }
@@ -660,7 +660,7 @@ namespace LuaInterface
             {
                 LuaStatic.WriteVector3ToLua(L, vector);
                 num++;
-                LuaDLL.lua_pushnumber(L, (double)num);
+                LuaDLL.lua_pushnumber(L, num);
                 LuaDLL.lua_insert(L, -2);
                 LuaDLL.lua_settable(L, -3);
             }
@@ -1091,7 +1091,7 @@ namespace LuaInterface
                 LuaDLL.lua_pushinteger(L, i + 1);
                 LuaDLL.lua_gettable(L, -2);
                 Vector4 item = new Vector4();
-                item = (Vector4)LuaStatic.ReadVector4FromLua(L, -1);
+                item = LuaStatic.ReadVector4FromLua(L, -1);
                 vector = item;
                 LuaDLL.lua_pop(L, 1);
                 list.Add(vector);
@@ -1144,7 +1144,7 @@ namespace LuaInterface
                 LuaDLL.lua_pushinteger(L, i + 1);
                 LuaDLL.lua_gettable(L, -2);
                 Vector2 item = new Vector2();
-                item = (Vector2)LuaStatic.ReadVector2FromLua(L, -1);
+                item = LuaStatic.ReadVector2FromLua(L, -1);
                 vector = item;
                 LuaDLL.lua_pop(L, 1);
                 list.Add(vector);
@@ -1171,7 +1171,7 @@ namespace LuaInterface
                 LuaDLL.lua_pushinteger(L, i + 1);
                 LuaDLL.lua_gettable(L, -2);
                 Vector2 item = new Vector2();
-                item = (Vector2)LuaStatic.ReadVector2FromLua(L, -1);
+                item = LuaStatic.ReadVector2FromLua(L, -1);
                 vector = item;
                 LuaDLL.lua_pop(L, 1);
                 list.Add(vector);
@@ -1198,7 +1198,7 @@ namespace LuaInterface
                 LuaDLL.lua_pushinteger(L, i + 1);
                 LuaDLL.lua_gettable(L, -2);
                 Vector2 item = new Vector2();
-                item = (Vector2)LuaStatic.ReadVector2FromLua(L, -1);
+                item = LuaStatic.ReadVector2FromLua(L, -1);
                 vector = item;
                 LuaDLL.lua_pop(L, 1);
                 list.Add(vector);
@@ -1259,7 +1259,7 @@ namespace LuaInterface
                 list.Add(item);
             }
             indices = list.ToArray();
-            UnityEngine.MeshTopology topology = (UnityEngine.MeshTopology)0;
+            UnityEngine.MeshTopology topology = 0;
             topology = (UnityEngine.MeshTopology)LuaDLL.lua_tointeger(L, 3);
             int submesh = 0;
             submesh = LuaDLL.lua_tointeger(L, 4);

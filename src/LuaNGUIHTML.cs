@@ -20,7 +20,7 @@ public static int get_html(System.IntPtr L)
 {
 	// Index 1 is the receiver. A missing object or a non-NGUIHTML object gives null through the
 	// as-cast and takes the error path below.
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -36,7 +36,7 @@ public static int get_html(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int set_html(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -92,7 +92,7 @@ public static int get_currentDepth(System.IntPtr L)
 public static int set_currentDepth(System.IntPtr L)
 {
 	// lua_tointeger yields 0 for a non-number, so a bad argument silently sets depth 0.
-	NGUIHTML.currentDepth = (Int32)LuaDLL.lua_tointeger(L, 1);
+	NGUIHTML.currentDepth = LuaDLL.lua_tointeger(L, 1);
 	
 	return 0;
 }
@@ -163,7 +163,7 @@ public static int set_currentDefaultFont(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int get__html(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -177,7 +177,7 @@ public static int get__html(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int set__html(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -191,7 +191,7 @@ public static int set__html(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int get_maxLineWidth(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -205,7 +205,7 @@ public static int get_maxLineWidth(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int set_maxLineWidth(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -213,14 +213,14 @@ public static int set_maxLineWidth(System.IntPtr L)
 		return 1;
 	}
 	// Index 2 holds the value, after the receiver. A non-number gives 0.
-	self.maxLineWidth = (Int32)LuaDLL.lua_tointeger(L, 2);
+	self.maxLineWidth = LuaDLL.lua_tointeger(L, 2);
 	
 	return 0;
 }
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int get_autoScroll(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -234,7 +234,7 @@ public static int get_autoScroll(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int set_autoScroll(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -249,7 +249,7 @@ public static int set_autoScroll(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int get_depth(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -263,21 +263,21 @@ public static int get_depth(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int set_depth(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
 		LuaDLL.lua_error(L);
 		return 1;
 	}
-	self.depth = (Int32)LuaDLL.lua_tointeger(L, 2);
+	self.depth = LuaDLL.lua_tointeger(L, 2);
 	
 	return 0;
 }
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int get_labelOverflow(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -291,7 +291,7 @@ public static int get_labelOverflow(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int set_labelOverflow(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -305,7 +305,7 @@ public static int set_labelOverflow(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int get_labelCrispness(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -319,7 +319,7 @@ public static int get_labelCrispness(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int set_labelCrispness(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -333,7 +333,7 @@ public static int set_labelCrispness(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int get_defaultFont(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -354,7 +354,7 @@ public static int get_defaultFont(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int set_defaultFont(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -376,7 +376,7 @@ public static int set_defaultFont(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int get_height(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -390,21 +390,21 @@ public static int get_height(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int set_height(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
 		LuaDLL.lua_error(L);
 		return 1;
 	}
-	self.height = (Int32)LuaDLL.lua_tointeger(L, 2);
+	self.height = LuaDLL.lua_tointeger(L, 2);
 	
 	return 0;
 }
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int get_width(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -418,21 +418,21 @@ public static int get_width(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int set_width(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
 		LuaDLL.lua_error(L);
 		return 1;
 	}
-	self.width = (Int32)LuaDLL.lua_tointeger(L, 2);
+	self.width = LuaDLL.lua_tointeger(L, 2);
 	
 	return 0;
 }
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int get_target(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -453,7 +453,7 @@ public static int get_target(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int set_target(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -475,7 +475,7 @@ public static int set_target(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int get_forceUpdateNow(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -489,7 +489,7 @@ public static int get_forceUpdateNow(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int set_forceUpdateNow(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -504,7 +504,7 @@ public static int set_forceUpdateNow(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int ForceHtmlText(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -521,7 +521,7 @@ public static int ForceHtmlText(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int ForceUpdate(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -535,7 +535,7 @@ public static int ForceUpdate(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int TotlaHeight(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");
@@ -552,7 +552,7 @@ public static int TotlaHeight(System.IntPtr L)
 [MonoPInvokeCallback(typeof(LuaCSFunction))]
 public static int TotalWidth(System.IntPtr L)
 {
-	NGUIHTML self = (NGUIHTML)(Funcs.GetObj(L, 1) as NGUIHTML);
+	NGUIHTML self = Funcs.GetObj(L, 1) as NGUIHTML;
 	if (self == null)
 	{
 		LuaStatic.traceback(L, "nullobj call");

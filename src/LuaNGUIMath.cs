@@ -33,7 +33,7 @@ public static int CalculateRelativeWidgetBounds2t1b(System.IntPtr L)
 		relativeTo = null;
 	}
 	Boolean considerInactive = false;
-	considerInactive = (Boolean)LuaDLL.lua_toboolean(L, 3);
+	considerInactive = LuaDLL.lua_toboolean(L, 3);
 	// trans and relativeTo may each be nil and are passed on as null. A missing third argument
 	// reads as false.
 	Bounds o  = NGUIMath.CalculateRelativeWidgetBounds(trans, relativeTo, considerInactive);

@@ -169,7 +169,7 @@ namespace LuaInterface
 		{
 			// The Color struct is boxed, so the script receives a copy. Changing that copy does
 			// not change NGUIText.tint until set_tint is called.
-			LuaStatic.addGameObject2Lua( L ,(System.Object) NGUIText.tint,"Color");
+			LuaStatic.addGameObject2Lua( L , NGUIText.tint, "Color");
 			return 1;
 		}
 		[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -241,7 +241,7 @@ namespace LuaInterface
 		[MonoPInvokeCallback(typeof(LuaCSFunction))]
 		public static int get_gradientBottom(IntPtr L)
 		{
-			LuaStatic.addGameObject2Lua( L ,(System.Object) NGUIText.gradientBottom,"Color");
+			LuaStatic.addGameObject2Lua( L , NGUIText.gradientBottom, "Color");
 			return 1;
 		}
 		[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -262,7 +262,7 @@ namespace LuaInterface
 		[MonoPInvokeCallback(typeof(LuaCSFunction))]
 		public static int get_gradientTop(IntPtr L)
 		{
-			LuaStatic.addGameObject2Lua( L ,(System.Object) NGUIText.gradientTop,"Color");
+			LuaStatic.addGameObject2Lua( L , NGUIText.gradientTop, "Color");
 			return 1;
 		}
 		[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -447,7 +447,7 @@ namespace LuaInterface
 			}
 			else
 			{
-				LuaStatic.addGameObject2Lua( L ,(System.Object)ret, clsName );
+				LuaStatic.addGameObject2Lua( L , ret, clsName );
 			}
 			return 1;
 		}
@@ -483,7 +483,7 @@ namespace LuaInterface
 			}
 			else
 			{
-				LuaStatic.addGameObject2Lua( L ,(System.Object)ret, clsName );
+				LuaStatic.addGameObject2Lua( L , ret, clsName );
 			}
 			return 1;
 		}

@@ -390,7 +390,7 @@ namespace LuaInterface
 		        return 1;
             }
 			int arg0=0;
-			arg0=(int)LuaDLL.lua_tointeger(L,2);
+			arg0= LuaDLL.lua_tointeger(L, 2);
 			o.marshal_int(arg0);
 			return 0;
 		}
@@ -525,7 +525,7 @@ namespace LuaInterface
 		        return 1;
             }
 			int arg0=0;
-			arg0=(int)LuaDLL.lua_tointeger(L,2);
+			arg0= LuaDLL.lua_tointeger(L, 2);
 			GNET.Common.OctetsStream ret;
 			ret=o.compact_sint32(arg0);
 			string typename=ret==null?String.Empty:ret.GetType().Name;

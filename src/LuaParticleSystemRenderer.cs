@@ -246,7 +246,7 @@ namespace LuaInterface
 		    ParticleSystemRenderer obj = null;
 		    object o = null;
 		    // A userdata whose address is not in objs reports true.
-		    if (objs.TryGetValue((long)intptr, out o))
+		    if (objs.TryGetValue(intptr, out o))
 		    {
 		        obj = (ParticleSystemRenderer)o;
 		        // obj is typed ParticleSystemRenderer, so == uses Unity's overload and a destroyed

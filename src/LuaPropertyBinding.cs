@@ -249,7 +249,7 @@ namespace LuaInterface
             PropertyBinding obj = null;
             object o = null;
             // An address not found in objs reports true.
-            if (objs.TryGetValue((long)intptr, out o))
+            if (objs.TryGetValue(intptr, out o))
             {
                 obj = (PropertyBinding)o;
                 // PropertyBinding is a MonoBehaviour in NGUI, so == uses Unity's overload and a

@@ -284,7 +284,7 @@ namespace LuaInterface
 			
 			// Set_2 is the one-argument overload that assigns a value. Set with a component and a
 			// name is the other overload; Lua has no overloading, so the suffix tells them apart.
-			object property  = LuaDLL.lua_isnil(L, 2) ? null : (object)Funcs.GetObj(L, 2);
+			object property  = LuaDLL.lua_isnil(L, 2) ? null : Funcs.GetObj(L, 2);
 			
 			// The boolean result from PropertyReference.Set is handed back to Lua unchanged.
 			bool ret = obj.Set(property);
@@ -313,7 +313,7 @@ namespace LuaInterface
 		public static int Convert_2(IntPtr L)
 		{
 			// This overload takes a value instead of a Type as the source.
-			object from  = LuaDLL.lua_isnil(L, 1) ? null : (object)Funcs.GetObj(L, 1);
+			object from  = LuaDLL.lua_isnil(L, 1) ? null : Funcs.GetObj(L, 1);
 			Type to  = LuaDLL.lua_isnil(L, 2) ? null : (Type)Funcs.GetObj(L, 2);
 			
 			bool ret = PropertyReference.Convert(from, to);

@@ -18,7 +18,7 @@ namespace LuaInterface
         {
             // Color is a struct, so boxing passes a copy. Changing it in script has no effect
             // until it is passed back to set_ambientLight.
-            LuaStatic.addGameObject2Lua(L, (object)Cls.ambientLight, "Color");
+            LuaStatic.addGameObject2Lua(L, Cls.ambientLight, "Color");
 
             return 1;
         }
@@ -95,7 +95,7 @@ namespace LuaInterface
         public static int get_fogColor(IntPtr L)
         {
             // A boxed copy, as with ambientLight.
-            LuaStatic.addGameObject2Lua(L, (object)Cls.fogColor, "Color");
+            LuaStatic.addGameObject2Lua(L, Cls.fogColor, "Color");
 
             return 1;
         }

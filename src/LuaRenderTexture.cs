@@ -58,7 +58,7 @@ namespace LuaInterface
             // Setters read the new value from argument 2 and return 0 results. A non-number
             // converts through lua_tointeger to 0, so setting width to nil or a string asks for
             // width 0.
-            obj.width = (Int32)LuaDLL.lua_tointeger(L,2);
+            obj.width = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -82,7 +82,7 @@ namespace LuaInterface
             {   
                 LuaStatic.traceback( L, "nullobj call");LuaDLL.lua_error( L ); return 1; 
             }
-            obj.height = (Int32)LuaDLL.lua_tointeger(L,2);
+            obj.height = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -106,7 +106,7 @@ namespace LuaInterface
             {   
                 LuaStatic.traceback( L, "nullobj call");LuaDLL.lua_error( L ); return 1; 
             }
-            obj.depth = (Int32)LuaDLL.lua_tointeger(L,2);
+            obj.depth = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -132,7 +132,7 @@ namespace LuaInterface
             }
             // lua_toboolean is false only for nil and false. Any other value sets true, including
             // 0 and the empty string.
-            obj.isPowerOfTwo = (Boolean)LuaDLL.lua_toboolean(L,2);
+            obj.isPowerOfTwo = LuaDLL.lua_toboolean(L, 2);
             return 0;
         }
 
@@ -194,7 +194,7 @@ namespace LuaInterface
             {   
                 LuaStatic.traceback( L, "nullobj call");LuaDLL.lua_error( L ); return 1; 
             }
-            obj.useMipMap = (Boolean)LuaDLL.lua_toboolean(L,2);
+            obj.useMipMap = LuaDLL.lua_toboolean(L, 2);
             return 0;
         }
 
@@ -218,7 +218,7 @@ namespace LuaInterface
             {   
                 LuaStatic.traceback( L, "nullobj call");LuaDLL.lua_error( L ); return 1; 
             }
-            obj.generateMips = (Boolean)LuaDLL.lua_toboolean(L,2);
+            obj.generateMips = LuaDLL.lua_toboolean(L, 2);
             return 0;
         }
 
@@ -242,7 +242,7 @@ namespace LuaInterface
             {   
                 LuaStatic.traceback( L, "nullobj call");LuaDLL.lua_error( L ); return 1; 
             }
-            obj.isCubemap = (Boolean)LuaDLL.lua_toboolean(L,2);
+            obj.isCubemap = LuaDLL.lua_toboolean(L, 2);
             return 0;
         }
 
@@ -266,7 +266,7 @@ namespace LuaInterface
             {   
                 LuaStatic.traceback( L, "nullobj call");LuaDLL.lua_error( L ); return 1; 
             }
-            obj.isVolume = (Boolean)LuaDLL.lua_toboolean(L,2);
+            obj.isVolume = LuaDLL.lua_toboolean(L, 2);
             return 0;
         }
 
@@ -290,7 +290,7 @@ namespace LuaInterface
             {   
                 LuaStatic.traceback( L, "nullobj call");LuaDLL.lua_error( L ); return 1; 
             }
-            obj.volumeDepth = (Int32)LuaDLL.lua_tointeger(L,2);
+            obj.volumeDepth = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -314,7 +314,7 @@ namespace LuaInterface
             {   
                 LuaStatic.traceback( L, "nullobj call");LuaDLL.lua_error( L ); return 1; 
             }
-            obj.antiAliasing = (Int32)LuaDLL.lua_tointeger(L,2);
+            obj.antiAliasing = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -338,7 +338,7 @@ namespace LuaInterface
             {   
                 LuaStatic.traceback( L, "nullobj call");LuaDLL.lua_error( L ); return 1; 
             }
-            obj.enableRandomWrite = (Boolean)LuaDLL.lua_toboolean(L,2);
+            obj.enableRandomWrite = LuaDLL.lua_toboolean(L, 2);
             return 0;
         }
 
@@ -396,7 +396,7 @@ namespace LuaInterface
             }
             else
             {
-                UnityEngine.RenderTexture.active = (RenderTexture)null;
+                UnityEngine.RenderTexture.active = null;
             }
             return 0;
         }
@@ -413,7 +413,7 @@ namespace LuaInterface
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         public static int set_enabled(IntPtr L)
         {
-            UnityEngine.RenderTexture.enabled = (Boolean)LuaDLL.lua_toboolean(L,1);
+            UnityEngine.RenderTexture.enabled = LuaDLL.lua_toboolean(L, 1);
             return 0;
         }
 
@@ -423,22 +423,22 @@ namespace LuaInterface
         {
            
             int LuaTemp_0=0;
-            LuaTemp_0= (Int32)LuaDLL.lua_tointeger(L,1);
+            LuaTemp_0= LuaDLL.lua_tointeger(L, 1);
 
             int LuaTemp_1=0;
-            LuaTemp_1= (Int32)LuaDLL.lua_tointeger(L,2);
+            LuaTemp_1= LuaDLL.lua_tointeger(L, 2);
 
             int LuaTemp_2=0;
-            LuaTemp_2= (Int32)LuaDLL.lua_tointeger(L,3);
+            LuaTemp_2= LuaDLL.lua_tointeger(L, 3);
 
-            RenderTextureFormat LuaTemp_3=(RenderTextureFormat)0;
-            LuaTemp_3=(RenderTextureFormat)(Int32)LuaDLL.lua_tointeger(L,4);
+            RenderTextureFormat LuaTemp_3= 0;
+            LuaTemp_3=(RenderTextureFormat)LuaDLL.lua_tointeger(L, 4);
 
-            RenderTextureReadWrite LuaTemp_4=(RenderTextureReadWrite)0;
-            LuaTemp_4=(RenderTextureReadWrite)(Int32)LuaDLL.lua_tointeger(L,5);
+            RenderTextureReadWrite LuaTemp_4= 0;
+            LuaTemp_4=(RenderTextureReadWrite)LuaDLL.lua_tointeger(L, 5);
 
             int LuaTemp_5=0;
-            LuaTemp_5= (Int32)LuaDLL.lua_tointeger(L,6);
+            LuaTemp_5= LuaDLL.lua_tointeger(L, 6);
 
             UnityEngine.RenderTexture LuaTemp_Value=UnityEngine.RenderTexture.GetTemporary( LuaTemp_0, LuaTemp_1, LuaTemp_2, LuaTemp_3, LuaTemp_4, LuaTemp_5);
             
@@ -474,19 +474,19 @@ namespace LuaInterface
         {
            
             int LuaTemp_0=0;
-            LuaTemp_0= (Int32)LuaDLL.lua_tointeger(L,1);
+            LuaTemp_0= LuaDLL.lua_tointeger(L, 1);
 
             int LuaTemp_1=0;
-            LuaTemp_1= (Int32)LuaDLL.lua_tointeger(L,2);
+            LuaTemp_1= LuaDLL.lua_tointeger(L, 2);
 
             int LuaTemp_2=0;
-            LuaTemp_2= (Int32)LuaDLL.lua_tointeger(L,3);
+            LuaTemp_2= LuaDLL.lua_tointeger(L, 3);
 
-            RenderTextureFormat LuaTemp_3=(RenderTextureFormat)0;
-            LuaTemp_3=(RenderTextureFormat)(Int32)LuaDLL.lua_tointeger(L,4);
+            RenderTextureFormat LuaTemp_3= 0;
+            LuaTemp_3=(RenderTextureFormat)LuaDLL.lua_tointeger(L, 4);
 
-            RenderTextureReadWrite LuaTemp_4=(RenderTextureReadWrite)0;
-            LuaTemp_4=(RenderTextureReadWrite)(Int32)LuaDLL.lua_tointeger(L,5);
+            RenderTextureReadWrite LuaTemp_4= 0;
+            LuaTemp_4=(RenderTextureReadWrite)LuaDLL.lua_tointeger(L, 5);
 
             UnityEngine.RenderTexture LuaTemp_Value=UnityEngine.RenderTexture.GetTemporary( LuaTemp_0, LuaTemp_1, LuaTemp_2, LuaTemp_3, LuaTemp_4);
             
@@ -516,16 +516,16 @@ namespace LuaInterface
         {
            
             int LuaTemp_0=0;
-            LuaTemp_0= (Int32)LuaDLL.lua_tointeger(L,1);
+            LuaTemp_0= LuaDLL.lua_tointeger(L, 1);
 
             int LuaTemp_1=0;
-            LuaTemp_1= (Int32)LuaDLL.lua_tointeger(L,2);
+            LuaTemp_1= LuaDLL.lua_tointeger(L, 2);
 
             int LuaTemp_2=0;
-            LuaTemp_2= (Int32)LuaDLL.lua_tointeger(L,3);
+            LuaTemp_2= LuaDLL.lua_tointeger(L, 3);
 
-            RenderTextureFormat LuaTemp_3=(RenderTextureFormat)0;
-            LuaTemp_3=(RenderTextureFormat)(Int32)LuaDLL.lua_tointeger(L,4);
+            RenderTextureFormat LuaTemp_3= 0;
+            LuaTemp_3=(RenderTextureFormat)LuaDLL.lua_tointeger(L, 4);
 
             UnityEngine.RenderTexture LuaTemp_Value=UnityEngine.RenderTexture.GetTemporary( LuaTemp_0, LuaTemp_1, LuaTemp_2, LuaTemp_3);
             
@@ -555,13 +555,13 @@ namespace LuaInterface
         {
            
             int LuaTemp_0=0;
-            LuaTemp_0= (Int32)LuaDLL.lua_tointeger(L,1);
+            LuaTemp_0= LuaDLL.lua_tointeger(L, 1);
 
             int LuaTemp_1=0;
-            LuaTemp_1= (Int32)LuaDLL.lua_tointeger(L,2);
+            LuaTemp_1= LuaDLL.lua_tointeger(L, 2);
 
             int LuaTemp_2=0;
-            LuaTemp_2= (Int32)LuaDLL.lua_tointeger(L,3);
+            LuaTemp_2= LuaDLL.lua_tointeger(L, 3);
 
             UnityEngine.RenderTexture LuaTemp_Value=UnityEngine.RenderTexture.GetTemporary( LuaTemp_0, LuaTemp_1, LuaTemp_2);
             
@@ -592,10 +592,10 @@ namespace LuaInterface
         {
            
             int LuaTemp_0=0;
-            LuaTemp_0= (Int32)LuaDLL.lua_tointeger(L,1);
+            LuaTemp_0= LuaDLL.lua_tointeger(L, 1);
 
             int LuaTemp_1=0;
-            LuaTemp_1= (Int32)LuaDLL.lua_tointeger(L,2);
+            LuaTemp_1= LuaDLL.lua_tointeger(L, 2);
 
             UnityEngine.RenderTexture LuaTemp_Value=UnityEngine.RenderTexture.GetTemporary( LuaTemp_0, LuaTemp_1);
             
@@ -727,11 +727,11 @@ namespace LuaInterface
             }
 
            
-            Boolean LuaTemp_0=(bool)false;
-            LuaTemp_0=  (Boolean)LuaDLL.lua_toboolean(L,2);
+            Boolean LuaTemp_0= false;
+            LuaTemp_0= LuaDLL.lua_toboolean(L, 2);
 
-            Boolean LuaTemp_1=(bool)false;
-            LuaTemp_1=  (Boolean)LuaDLL.lua_toboolean(L,3);
+            Boolean LuaTemp_1= false;
+            LuaTemp_1= LuaDLL.lua_toboolean(L, 3);
 
             
             obj. DiscardContents( LuaTemp_0, LuaTemp_1);
@@ -767,10 +767,10 @@ namespace LuaInterface
             }
 
            
-            String LuaTemp_0=(string)null;
+            String LuaTemp_0= null;
             // A missing or non-string argument 2 is passed on as whatever lua_tostring yields for
             // it. No default name is substituted.
-            LuaTemp_0=  (String)LuaDLL.lua_tostring(L,2);
+            LuaTemp_0= LuaDLL.lua_tostring(L, 2);
 
             
             obj. SetGlobalShaderProperty( LuaTemp_0);
@@ -829,13 +829,13 @@ namespace LuaInterface
         {
             
             int LuaTemp_0=0;
-            LuaTemp_0= (Int32)LuaDLL.lua_tointeger(L,1);
+            LuaTemp_0= LuaDLL.lua_tointeger(L, 1);
 
             int LuaTemp_1=0;
-            LuaTemp_1= (Int32)LuaDLL.lua_tointeger(L,2);
+            LuaTemp_1= LuaDLL.lua_tointeger(L, 2);
 
             int LuaTemp_2=0;
-            LuaTemp_2= (Int32)LuaDLL.lua_tointeger(L,3);
+            LuaTemp_2= LuaDLL.lua_tointeger(L, 3);
 
             RenderTexture LuaTemp_Value = new UnityEngine.RenderTexture( LuaTemp_0, LuaTemp_1, LuaTemp_2);
             

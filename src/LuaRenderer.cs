@@ -169,7 +169,7 @@ namespace LuaInterface
 
 			// lua_tointeger gives 0 for a non-number argument, so a bad argument sets lightmap
 			// index 0 rather than raising an error.
-			go.lightmapIndex = (int)LuaDLL.lua_tointeger(L, 2);
+			go.lightmapIndex = LuaDLL.lua_tointeger(L, 2);
 			return 0;
 		}
 
@@ -202,9 +202,7 @@ namespace LuaInterface
 			}
 
 			Vector4 arg0 = new Vector4();
-			// The unboxing cast throws InvalidCastException if ReadVector4FromLua returns anything
-			// but a Vector4.
-			arg0 = (Vector4)LuaStatic.ReadVector4FromLua(L, 2);
+			arg0 = LuaStatic.ReadVector4FromLua(L, 2);
 			go.lightmapTilingOffset = arg0;
 			return 0;
 		}
@@ -608,7 +606,7 @@ namespace LuaInterface
 				return 1;
 			}
 
-			go.sortingLayerID = (int)LuaDLL.lua_tointeger(L, 2);
+			go.sortingLayerID = LuaDLL.lua_tointeger(L, 2);
 			return 0;
 		}
 
@@ -674,7 +672,7 @@ namespace LuaInterface
 				return 1;
 			}
 
-			go.sortingOrder = (int)LuaDLL.lua_tointeger(L, 2);
+			go.sortingOrder = LuaDLL.lua_tointeger(L, 2);
 			return 0;
 		}
 

@@ -26,7 +26,7 @@ namespace LuaInterface
             UnityEngine.Resolution o = (UnityEngine.Resolution)Funcs.GetObj(L, 1);
             // The Resolution struct is unboxed again on every call, so a get always reads the last
             // value written back by a setter.
-            LuaDLL.lua_pushinteger(L, (int)o.height);
+            LuaDLL.lua_pushinteger(L, o.height);
             return 1;
         }
 
@@ -37,7 +37,7 @@ namespace LuaInterface
             // Resolution is a struct, so o is a copy and changing it alone would not reach the Lua
             // side.
             UnityEngine.Resolution o = (UnityEngine.Resolution)Funcs.GetObj(L, 1);
-            o.height = (Int32)LuaDLL.lua_tointeger(L, 2);
+            o.height = LuaDLL.lua_tointeger(L, 2);
             IntPtr ptr6 = LuaDLL.lua_touserdata(L, 1);
             // Writing the modified copy back under the userdata's address is what makes the setter
             // stick; without it the change is lost.
@@ -50,7 +50,7 @@ namespace LuaInterface
         public static int get_width(IntPtr L)
         {
             UnityEngine.Resolution o = (UnityEngine.Resolution)Funcs.GetObj(L, 1);
-            LuaDLL.lua_pushinteger(L, (int)o.width);
+            LuaDLL.lua_pushinteger(L, o.width);
             return 1;
         }
 
@@ -59,7 +59,7 @@ namespace LuaInterface
         public static int set_width(IntPtr L)
         {
             UnityEngine.Resolution o = (UnityEngine.Resolution)Funcs.GetObj(L, 1);
-            o.width = (Int32)LuaDLL.lua_tointeger(L, 2);
+            o.width = LuaDLL.lua_tointeger(L, 2);
             IntPtr ptr6 = LuaDLL.lua_touserdata(L, 1);
             objs[ptr6.ToInt64()] = o;
             return 0;
@@ -70,7 +70,7 @@ namespace LuaInterface
         public static int get_refreshRate(IntPtr L)
         {
             UnityEngine.Resolution o = (UnityEngine.Resolution)Funcs.GetObj(L, 1);
-            LuaDLL.lua_pushinteger(L, (int)o.refreshRate);
+            LuaDLL.lua_pushinteger(L, o.refreshRate);
             return 1;
         }
 
@@ -79,7 +79,7 @@ namespace LuaInterface
         public static int set_refreshRate(IntPtr L)
         {
             UnityEngine.Resolution o = (UnityEngine.Resolution)Funcs.GetObj(L, 1);
-            o.refreshRate = (Int32)LuaDLL.lua_tointeger(L, 2);
+            o.refreshRate = LuaDLL.lua_tointeger(L, 2);
             IntPtr ptr6 = LuaDLL.lua_touserdata(L, 1);
             objs[ptr6.ToInt64()] = o;
             return 0;

@@ -210,7 +210,7 @@ namespace LuaInterface
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         public static int set_sleepTimeout(IntPtr L)
         {
-            UnityEngine.Screen.sleepTimeout = (int)LuaDLL.lua_tointeger(L, 1);
+            UnityEngine.Screen.sleepTimeout = LuaDLL.lua_tointeger(L, 1);
             return 0;
         }
 

@@ -172,7 +172,7 @@ namespace LuaInterface
             bool arg1;
             // Lua truthiness applies: only nil and false give false. The number 0 and the empty
             // string both give true.
-            arg1 = (System.Boolean)LuaDLL.lua_toboolean(L, 2);
+            arg1 = LuaDLL.lua_toboolean(L, 2);
             res.worldSpace = arg1;
             return 0;
            
@@ -216,7 +216,7 @@ namespace LuaInterface
             bool arg1;
             // Same Lua truthiness as worldSpace: only nil and false clear the flag, and a missing
             // argument reads as nil and clears it.
-            arg1 = (System.Boolean)LuaDLL.lua_toboolean(L, 2);
+            arg1 = LuaDLL.lua_toboolean(L, 2);
             res.ignoreTimeScale = arg1;
             return 0;
            
@@ -259,7 +259,7 @@ namespace LuaInterface
 
             bool arg1;
             // Same Lua truthiness: only nil and false clear updateScrollView.
-            arg1 = (System.Boolean)LuaDLL.lua_toboolean(L, 2);
+            arg1 = LuaDLL.lua_toboolean(L, 2);
             res.updateScrollView = arg1;
             return 0;
            

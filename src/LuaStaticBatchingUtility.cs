@@ -27,7 +27,7 @@ namespace LuaInterface
                 arg0 = null;
             }
 			
-			UnityEngine.StaticBatchingUtility.Combine( (UnityEngine.GameObject)arg0);
+			UnityEngine.StaticBatchingUtility.Combine(arg0);
 			
 			return 0;
 		}
@@ -76,7 +76,7 @@ namespace LuaInterface
                 arg1 = null;
             }
 			// The optional second argument is the static batch root, and nil passes null.
-			UnityEngine.StaticBatchingUtility.Combine( (UnityEngine.GameObject[])argArr0, (UnityEngine.GameObject)arg1);
+			UnityEngine.StaticBatchingUtility.Combine(argArr0, arg1);
 			
 			return 0;
 		}

@@ -71,9 +71,8 @@ namespace LuaInterface
             // An unregistered key counts as nil, so the check returns true.
             if ( objs.TryGetValue( ptr.ToInt64( ), out v )) {
                 val = (TextAsset)v;
-                // The cast to UnityEngine.Object selects Unity's overloaded ==, which also reports
-                // a destroyed asset as null.
-                LuaDLL.lua_pushboolean( L, ( Object )val == null );
+                // Unity's overloaded == also reports a destroyed asset as null.
+                LuaDLL.lua_pushboolean( L, val == null );
             } else {
                 LuaDLL.lua_pushboolean( L, true );
 

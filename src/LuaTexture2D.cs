@@ -386,7 +386,7 @@ namespace LuaInterface
             width = LuaDLL.lua_tointeger(L, 2);
             int height = 0;
             height = LuaDLL.lua_tointeger(L, 3);
-            TextureFormat format = (UnityEngine.TextureFormat)0;
+            TextureFormat format = 0;
             // The integer is cast to TextureFormat without a range check. Scripts must pass the
             // engine's numeric enum value, the same number get_format returns.
             format = (UnityEngine.TextureFormat)LuaDLL.lua_tointeger(L, 4);
@@ -490,7 +490,7 @@ namespace LuaInterface
             width = LuaDLL.lua_tointeger(L, 1);
             int height = 0;
             height = LuaDLL.lua_tointeger(L, 2);
-            UnityEngine.TextureFormat format = (UnityEngine.TextureFormat)0;
+            UnityEngine.TextureFormat format = 0;
             format = (UnityEngine.TextureFormat)LuaDLL.lua_tointeger(L, 3);
             bool mipmap = false;
             mipmap = LuaDLL.lua_toboolean(L, 4);

@@ -561,7 +561,7 @@ namespace LuaInterface
             int tmp = 0;
             // lua_tointeger gives 0 for a non-number, so a missing index reads child 0. GetChild
             // throws for an index outside 0 to childCount - 1 instead of returning null.
-            tmp = (int)LuaDLL.lua_tointeger( L, 2 );			
+            tmp = LuaDLL.lua_tointeger(L, 2);			
             Transform ret = obj.GetChild( tmp );
             string robjType=ret!=null?ret.GetType().Name:string.Empty;
             if(LuaDLL.lua_isstring(L,3))

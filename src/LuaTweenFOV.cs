@@ -40,12 +40,12 @@ namespace LuaInterface
             // receives a nil binding instead of a dead object.
             if (obj.cachedCamera == null)
             {
-                LuaStatic.addGameObject2Lua(L, ((object)null), string.Empty);
+                LuaStatic.addGameObject2Lua(L, null, string.Empty);
             }
             else
             {
                 // The "Camera" type name picks which Lua metatable the pushed camera is bound to.
-                LuaStatic.addGameObject2Lua(L, ((object)obj.cachedCamera), "Camera");
+                LuaStatic.addGameObject2Lua(L, obj.cachedCamera, "Camera");
             }
             return 1;
         }
@@ -200,11 +200,11 @@ namespace LuaInterface
             // Begin may return null, and then the script receives nil.
             if (ret == null)
             {
-                LuaStatic.addGameObject2Lua(L, ((object)null), string.Empty);
+                LuaStatic.addGameObject2Lua(L, null, string.Empty);
             }
             else
             {
-                LuaStatic.addGameObject2Lua(L, ((object)ret), gotType);
+                LuaStatic.addGameObject2Lua(L, ret, gotType);
             }
             return 1;
         }

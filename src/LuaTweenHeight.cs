@@ -39,12 +39,12 @@ namespace LuaInterface
             // nil.
             if (obj.cachedWidget == null)
             {
-                LuaStatic.addGameObject2Lua(L, ((object)null), string.Empty);
+                LuaStatic.addGameObject2Lua(L, null, string.Empty);
             }
             else
             {
                 // The "UIWidget" type name picks the Lua metatable for the pushed widget.
-                LuaStatic.addGameObject2Lua(L, ((object)obj.cachedWidget), "UIWidget");
+                LuaStatic.addGameObject2Lua(L, obj.cachedWidget, "UIWidget");
             }
             return 1;
         }
@@ -231,11 +231,11 @@ namespace LuaInterface
             // A null result from Begin reaches the script as nil.
             if (ret == null)
             {
-                LuaStatic.addGameObject2Lua(L, ((object)null), string.Empty);
+                LuaStatic.addGameObject2Lua(L, null, string.Empty);
             }
             else
             {
-                LuaStatic.addGameObject2Lua(L, ((object)ret), gotType);
+                LuaStatic.addGameObject2Lua(L, ret, gotType);
             }
             return 1;
         }

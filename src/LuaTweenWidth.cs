@@ -65,7 +65,7 @@ namespace LuaInterface{
             }
             // lua_tointeger drops any fractional part, so 10.7 from Lua is stored as 10; a
             // non-number becomes 0.
-            c1.width = (int) LuaDLL.lua_tointeger(L, 2);
+            c1.width = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -95,7 +95,7 @@ namespace LuaInterface{
             }
             // Same integer conversion as width; writes go straight to the component with no range
             // check.
-            c1.value = (int) LuaDLL.lua_tointeger(L, 2);
+            c1.value = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -123,7 +123,7 @@ namespace LuaInterface{
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            c1.from = (int) LuaDLL.lua_tointeger(L, 2);
+            c1.from = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -151,7 +151,7 @@ namespace LuaInterface{
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            c1.to = (int) LuaDLL.lua_tointeger(L, 2);
+            c1.to = LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -203,8 +203,8 @@ namespace LuaInterface{
             var c3 = 0;
             // The target width is read as an integer, so a fractional 120.5 becomes 120; the
             // duration in slot 2 keeps its fraction.
-            c3 = (int) LuaDLL.lua_tointeger(L, 3);
-            var c4 = TweenWidth.Begin(c1, (float) c2, (int) c3);
+            c3 = LuaDLL.lua_tointeger(L, 3);
+            var c4 = TweenWidth.Begin(c1, (float) c2, c3);
             // The bound type name is the class name unless slot 4 holds a string, which wins.
             string isNilOrEmptyThis = c4 == null ? string.Empty : c4.GetType().Name;
             if (LuaDLL.lua_isstring(L, 4))

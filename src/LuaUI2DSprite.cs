@@ -225,7 +225,7 @@ namespace LuaInterface{
             var c2 = default(UnityEngine.Vector4);
             // Slot 2 is read through ReadVector4FromLua, so the border must be in the same Vector4
             // form get_border returns.
-            c2 = (UnityEngine.Vector4) LuaStatic.ReadVector4FromLua(L, 2);
+            c2 = LuaStatic.ReadVector4FromLua(L, 2);
             c1.border = c2;
             return 0;
         }

@@ -201,7 +201,7 @@ namespace LuaInterface
             Vector2 v_c = new Vector2();
             // The new Vector2() above is overwritten at once. Only the value read from argument 2
             // reaches the field.
-            v_c = (Vector2)LuaStatic.ReadVector2FromLua(L, 2);
+            v_c = LuaStatic.ReadVector2FromLua(L, 2);
 
             o.relativeOffset = v_c;
             return 0;
@@ -234,7 +234,7 @@ namespace LuaInterface
             }
 
             Vector2 v_c = new Vector2();
-            v_c = (Vector2)LuaStatic.ReadVector2FromLua(L, 2);
+            v_c = LuaStatic.ReadVector2FromLua(L, 2);
 
             o.pixelOffset = v_c;
             return 0;

@@ -150,7 +150,7 @@ namespace LuaInterface
 			return 1;
 		}
 		// Read-only from scripts. No setter is registered for minWidth or minHeight.
-		LuaDLL.lua_pushinteger(L, (int)self.minWidth);
+		LuaDLL.lua_pushinteger(L, self.minWidth);
 		return 1;
 	}
 	
@@ -164,7 +164,7 @@ namespace LuaInterface
 			LuaDLL.lua_error(L);
 			return 1;
 		}
-		LuaDLL.lua_pushinteger(L, (int)self.minHeight);
+		LuaDLL.lua_pushinteger(L, self.minHeight);
 		return 1;
 	}
 	

@@ -371,9 +371,8 @@ namespace LuaInterface {
         }
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         public static int set_lastTouchPosition (IntPtr L) {
-            // A missing or non-vector argument depends on how ReadVector2FromLua handles it. The
-            // cast to Vector2 assumes it returns a Vector2-compatible value.
-            Vector2 v = (Vector2)LuaStatic.ReadVector2FromLua(L, 1);
+            // A missing or non-vector argument depends on how ReadVector2FromLua handles it.
+            Vector2 v = LuaStatic.ReadVector2FromLua(L, 1);
             UICamera.lastTouchPosition = v;
             return 0;
         }

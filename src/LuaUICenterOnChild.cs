@@ -33,9 +33,9 @@ namespace LuaInterface
 				LuaDLL.lua_error (L);
 				return 1;
 			}
-			// Casting to UnityEngine.Object uses Unity's equality, so a destroyed object also
+			// Under Unity's overloaded ==, a destroyed object also
 			// counts as null and Lua gets the null push instead of a dead reference.
-			if ((UnityEngine.Object)a.centeredObject == (UnityEngine.Object)null) {
+			if (a.centeredObject == null) {
 				LuaStatic.addGameObject2Lua(L, null, string.Empty);
 			} else {
 				LuaStatic.addGameObject2Lua(L, a.centeredObject, "GameObject");

@@ -26,7 +26,7 @@ namespace LuaInterface
 			}
 			// Unity's overloaded equality treats a destroyed camera as null, so Lua receives the
 			// null push rather than a dead reference.
-			if ((UnityEngine.Object)a.draggableCamera == (UnityEngine.Object)null) {
+			if (a.draggableCamera == null) {
 				LuaStatic.addGameObject2Lua(L, null, string.Empty);
 			} else {
 				LuaStatic.addGameObject2Lua(L, a.draggableCamera, "UIDraggableCamera");

@@ -26,7 +26,7 @@ namespace LuaInterface
 			}
 			// Unity's null check also catches a destroyed Transform, so scripts never see a dead
 			// reference.
-			if ((UnityEngine.Object)a.reparentTarget == (UnityEngine.Object)null) {
+			if (a.reparentTarget == null) {
 				LuaStatic.addGameObject2Lua(L, null, string.Empty);
 			} else {
 				LuaStatic.addGameObject2Lua(L, a.reparentTarget, "Transform");

@@ -21,7 +21,7 @@ namespace LuaInterface
         [MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 		public static int get_root(IntPtr L)
 		{
-			if ((UnityEngine.Object)UIDragDropRoot.root == (UnityEngine.Object)null) {
+			if (UIDragDropRoot.root == null) {
 				LuaStatic.addGameObject2Lua(L, null, string.Empty);
 			} else {
 				LuaStatic.addGameObject2Lua(L, UIDragDropRoot.root, "Transform");

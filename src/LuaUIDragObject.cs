@@ -178,7 +178,7 @@ namespace LuaInterface {
                 return 1;
             }
             // The integer is cast back without a range check. A non-number argument reads as 0.
-            obj_set.dragEffect=(UIDragObject.DragEffect)(int)LuaDLL.lua_tointeger(L, 2);
+            obj_set.dragEffect=(UIDragObject.DragEffect)LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 

@@ -63,7 +63,7 @@ namespace LuaInterface {
             }
             // The integer is cast to UIWidget.Pivot without a range check. A non-number argument
             // reads as 0.
-            obj_set.pivot=(UIWidget.Pivot)(int)LuaDLL.lua_tointeger(L, 2);
+            obj_set.pivot=(UIWidget.Pivot)LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -89,7 +89,7 @@ namespace LuaInterface {
                 return 1;
             }
             // Taken as-is. Nothing here keeps minWidth at or below maxWidth.
-            obj_set.minWidth=(int)LuaDLL.lua_tointeger(L, 2);
+            obj_set.minWidth= LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -114,7 +114,7 @@ namespace LuaInterface {
                 return 1;
             }
             // Taken as-is. Nothing here keeps minHeight at or below maxHeight.
-            obj_set.minHeight=(int)LuaDLL.lua_tointeger(L, 2);
+            obj_set.minHeight= LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -139,7 +139,7 @@ namespace LuaInterface {
                 return 1;
             }
             // The value is not compared with minWidth.
-            obj_set.maxWidth=(int)LuaDLL.lua_tointeger(L, 2);
+            obj_set.maxWidth= LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -164,7 +164,7 @@ namespace LuaInterface {
                 return 1;
             }
             // The value is not compared with minHeight.
-            obj_set.maxHeight=(int)LuaDLL.lua_tointeger(L, 2);
+            obj_set.maxHeight= LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 

@@ -41,7 +41,7 @@ namespace LuaInterface
             Vector2 currentMomentum = new Vector2();
             // The vector is read from stack slot 2. The zero value assigned just above is always
             // overwritten.
-            currentMomentum = (Vector2) LuaStatic.ReadVector2FromLua(L, 2);
+            currentMomentum = LuaStatic.ReadVector2FromLua(L, 2);
             obj.currentMomentum = currentMomentum;
             return 0;
         }
@@ -113,7 +113,7 @@ namespace LuaInterface
                 return 1;
             }
             Vector2 scale = new Vector2();
-            scale = (Vector2) LuaStatic.ReadVector2FromLua(L, 2);
+            scale = LuaStatic.ReadVector2FromLua(L, 2);
             obj.scale = scale;
             return 0;
         }
@@ -177,7 +177,7 @@ namespace LuaInterface
             }
             // The enum cast does not check the range, so an integer with no matching DragEffect
             // member is stored unchanged.
-            obj.dragEffect = (UIDragObject.DragEffect) ((int) LuaDLL.lua_tointeger(L, 2));
+            obj.dragEffect = (UIDragObject.DragEffect)LuaDLL.lua_tointeger(L, 2);
             return 0;
         }
 
@@ -290,7 +290,7 @@ namespace LuaInterface
             Vector2 delta = new Vector2();
             Vector2 value = new Vector2();
             // The delta comes from slot 2 as a Vector2 and is passed on unchanged.
-            value = (Vector2) LuaStatic.ReadVector2FromLua(L, 2);
+            value = LuaStatic.ReadVector2FromLua(L, 2);
             delta = value;
             obj.Drag(delta);
             return 0;

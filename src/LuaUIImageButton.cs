@@ -59,7 +59,7 @@ namespace LuaInterface {
             else {
                 // The sprite is pushed under the UISprite type name, so scripts see UISprite
                 // members on it.
-                LuaStatic.addGameObject2Lua(L, ((UISprite)(obj.target)), "UISprite");
+                LuaStatic.addGameObject2Lua(L, obj.target, "UISprite");
             }
             return 1;
         }

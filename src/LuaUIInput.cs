@@ -255,9 +255,9 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-			// A Lua integer wider than 32 bits is truncated by this cast, so a very large limit
+			// A Lua integer wider than 32 bits is truncated by lua_tointeger, so a very large limit
 			// can wrap to a different or negative number.
-			o.characterLimit = (int)LuaDLL.lua_tointeger(L, 2);
+			o.characterLimit = LuaDLL.lua_tointeger(L, 2);
 			return 0;
 		}
 
@@ -589,7 +589,7 @@ namespace LuaInterface
             }
 			// Positions are passed through unchecked, so clamping to the text length is left to
 			// UIInput.
-			o.cursorPosition = (int)LuaDLL.lua_tointeger(L, 2);
+			o.cursorPosition = LuaDLL.lua_tointeger(L, 2);
 			return 0;
 		}
 
@@ -618,7 +618,7 @@ namespace LuaInterface
                 return 1;
             }
 			// The selection start is truncated to 32 bits like the other integer setters.
-			o.selectionStart = (int)LuaDLL.lua_tointeger(L, 2);
+			o.selectionStart = LuaDLL.lua_tointeger(L, 2);
 			return 0;
 		}
 
@@ -646,7 +646,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-			o.selectionEnd = (int)LuaDLL.lua_tointeger(L, 2);
+			o.selectionEnd = LuaDLL.lua_tointeger(L, 2);
 			return 0;
 		}
 

@@ -13,7 +13,7 @@ namespace LuaInterface
             // Argument 1 is the wrapped component. A missing or destroyed component raises a Lua
             // error with a traceback.
             UIKeyBinding this_cs = Funcs.GetObj(L, 1) as UIKeyBinding;
-            if ((UnityEngine.Object)this_cs == (UnityEngine.Object)null)
+            if (this_cs == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -28,7 +28,7 @@ namespace LuaInterface
         public static int set_keyCode(System.IntPtr L)
         {
             UIKeyBinding this_cs = Funcs.GetObj(L, 1) as UIKeyBinding;
-            if ((UnityEngine.Object)this_cs == (UnityEngine.Object)null)
+            if (this_cs == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -45,7 +45,7 @@ namespace LuaInterface
         public static int get_modifier(System.IntPtr L)
         {
             UIKeyBinding this_cs = Funcs.GetObj(L, 1) as UIKeyBinding;
-            if ((UnityEngine.Object)this_cs == (UnityEngine.Object)null)
+            if (this_cs == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -60,7 +60,7 @@ namespace LuaInterface
         public static int set_modifier(System.IntPtr L)
         {
             UIKeyBinding this_cs = Funcs.GetObj(L, 1) as UIKeyBinding;
-            if ((UnityEngine.Object)this_cs == (UnityEngine.Object)null)
+            if (this_cs == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -76,7 +76,7 @@ namespace LuaInterface
         public static int get_action(System.IntPtr L)
         {
             UIKeyBinding this_cs = Funcs.GetObj(L, 1) as UIKeyBinding;
-            if ((UnityEngine.Object)this_cs == (UnityEngine.Object)null)
+            if (this_cs == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -91,7 +91,7 @@ namespace LuaInterface
         public static int set_action(System.IntPtr L)
         {
             UIKeyBinding this_cs = Funcs.GetObj(L, 1) as UIKeyBinding;
-            if ((UnityEngine.Object)this_cs == (UnityEngine.Object)null)
+            if (this_cs == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -114,9 +114,9 @@ namespace LuaInterface
             if (objs.TryGetValue(ptr.ToInt64(), out objLocal_cs))
             {
                 this_cs = (UIKeyBinding)objLocal_cs;
-                // Casting to UnityEngine.Object uses Unity's equality, which is also true for a
-                // component that has been destroyed but is still referenced.
-                LuaDLL.lua_pushboolean(L, (UnityEngine.Object)this_cs == (UnityEngine.Object)null);
+                // Unity's overloaded == is also true for a component that has been destroyed but is
+                // still referenced.
+                LuaDLL.lua_pushboolean(L, this_cs == null);
             }
             else
             {

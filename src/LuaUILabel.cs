@@ -1080,7 +1080,7 @@ namespace LuaInterface
 			UnityEngine.Vector2 arg0 = default(UnityEngine.Vector2);
 			// Slot 2 must hold a vector readable as Vector2. The default assigned just before is
 			// always overwritten.
-			arg0 = (UnityEngine.Vector2)LuaStatic.ReadVector2FromLua(L, 2);
+			arg0 = LuaStatic.ReadVector2FromLua(L, 2);
 			obj.effectDistance = arg0;
 			return 0;
 		}
@@ -1343,7 +1343,7 @@ namespace LuaInterface
 			UnityEngine.Vector2 arg0 = default(UnityEngine.Vector2);
 			// A two-component argument selects the local-position overload, so the two bindings
 			// differ only in vector size.
-			arg0 = (UnityEngine.Vector2)LuaStatic.ReadVector2FromLua(L, 2);
+			arg0 = LuaStatic.ReadVector2FromLua(L, 2);
 			int o1 = obj.GetCharacterIndexAtPosition(arg0);
 			LuaDLL.lua_pushinteger(L, o1);
 			return 1;
@@ -1384,7 +1384,7 @@ namespace LuaInterface
 			}
 			UnityEngine.Vector2 arg0 = default(UnityEngine.Vector2);
 			// A Vector2 picks the local-space overload.
-			arg0 = (UnityEngine.Vector2)LuaStatic.ReadVector2FromLua(L, 2);
+			arg0 = LuaStatic.ReadVector2FromLua(L, 2);
 			string o1 = obj.GetWordAtPosition(arg0);
 			LuaDLL.lua_pushstring(L, o1);
 			return 1;
@@ -1444,7 +1444,7 @@ namespace LuaInterface
 			}
 			UnityEngine.Vector2 arg0 = default(UnityEngine.Vector2);
 			// The local-space overload, chosen by the Vector2 type.
-			arg0 = (UnityEngine.Vector2)LuaStatic.ReadVector2FromLua(L, 2);
+			arg0 = LuaStatic.ReadVector2FromLua(L, 2);
 			string o1 = obj.GetUrlAtPosition(arg0);
 			LuaDLL.lua_pushstring(L, o1);
 			return 1;
@@ -1503,7 +1503,7 @@ namespace LuaInterface
 			}
 			UnityEngine.Vector2 arg0 = default(UnityEngine.Vector2);
 			// The local-space GetCharacterIndex overload, chosen by the Vector2 argument.
-			arg0 = (UnityEngine.Vector2)LuaStatic.ReadVector2FromLua(L, 2);
+			arg0 = LuaStatic.ReadVector2FromLua(L, 2);
 			int o1 = obj.GetCharacterIndex(arg0);
 			LuaDLL.lua_pushinteger(L, o1);
 			return 1;

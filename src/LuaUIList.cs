@@ -47,7 +47,7 @@ namespace LuaInterface
    GameObject obj;
    foreach (var item in self.children)
    {
-    obj = (GameObject)item;
+    obj = item;
     // A missing child still pushes a nil-style handle, so later children keep their positions.
     if (obj == null)
     {
@@ -289,7 +289,7 @@ namespace LuaInterface
    }
    Vector2 padding = default(Vector2);
    // Argument 2 must be readable as a Vector2. The default value above is replaced immediately.
-   padding = (Vector2)LuaStatic.ReadVector2FromLua(L, 2);
+   padding = LuaStatic.ReadVector2FromLua(L, 2);
    self.padding = padding;
    return 0;
   }

@@ -521,7 +521,7 @@ namespace LuaInterface
 			// earlier assignment has no effect on the result.
 			Vector2 v;
 		    v = new Vector2();
-			v = (Vector2)LuaStatic.ReadVector2FromLua(L, 2);
+			v = LuaStatic.ReadVector2FromLua(L, 2);
 			self.clipOffset = v;
 			return 0;
 		}
@@ -551,7 +551,7 @@ namespace LuaInterface
 			// The region is read as a Vector4, the same layout that get_baseClipRegion writes.
 			Vector4 v;
 		    v = new Vector4();
-			v = (Vector4)LuaStatic.ReadVector4FromLua(L, 2);
+			v = LuaStatic.ReadVector4FromLua(L, 2);
 			self.baseClipRegion = v;
 			return 0;
 		}
@@ -593,7 +593,7 @@ namespace LuaInterface
 			}
 			Vector2 v;
 		    v = new Vector2();
-			v = (Vector2)LuaStatic.ReadVector2FromLua(L, 2);
+			v = LuaStatic.ReadVector2FromLua(L, 2);
 			self.clipSoftness = v;
 			return 0;
 		}
@@ -1011,13 +1011,13 @@ namespace LuaInterface
 		    min = new Vector2();
 			Vector2 __param_1;
 		    __param_1 = new Vector2();
-			__param_1 = (Vector2)LuaStatic.ReadVector2FromLua(L, 2);
+			__param_1 = LuaStatic.ReadVector2FromLua(L, 2);
 			min = __param_1;
 			Vector2 max;
 		    max = new Vector2();
 			Vector2 __param_2;
 		    __param_2 = new Vector2();
-			__param_2 = (Vector2)LuaStatic.ReadVector2FromLua(L, 3);
+			__param_2 = LuaStatic.ReadVector2FromLua(L, 3);
 			max = __param_2;
 			Vector3 ret = self.CalculateConstrainOffset(min, max);
 			LuaStatic.WriteVector3ToLua(L, ret);

@@ -118,7 +118,7 @@ namespace LuaInterface
         {
             // The userdata address is the key into the shared object map. An address with no entry
             // counts as nil.
-            IntPtr p = (IntPtr)LuaDLL.lua_touserdata(L, 1);
+            IntPtr p = LuaDLL.lua_touserdata(L, 1);
             UIParticle o = null;
             object obj = null;
             if (objs.TryGetValue(p.ToInt64(), out obj))

@@ -439,7 +439,7 @@ namespace LuaInterface
             // The lookup follows the same rules as UIParticle.get_isnil. An unknown userdata
             // address reports true, and Unity's overloaded == reports a destroyed component as
             // nil.
-            IntPtr p = (IntPtr)LuaDLL.lua_touserdata(L, 1);
+            IntPtr p = LuaDLL.lua_touserdata(L, 1);
             UIPlayAnimation o = null;
             object obj = null;
             if (objs.TryGetValue(p.ToInt64(), out obj))

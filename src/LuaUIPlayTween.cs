@@ -116,7 +116,7 @@ namespace LuaInterface
 			}
 			
 			// No range check: any integer from Lua is stored as the group.
-			o.tweenGroup = (Int32)LuaDLL.lua_tointeger(L,2);
+			o.tweenGroup = LuaDLL.lua_tointeger(L, 2);
 			return 0;
 		}
 

@@ -528,7 +528,7 @@ namespace LuaInterface
                     // The key is pushed after the value. The lua_insert(-2) that follows swaps
                     // them to table, key, value so that settable(-3) stores table[key] = value and
                     // pops both.
-                    LuaDLL.lua_pushnumber(L, (double) num);
+                    LuaDLL.lua_pushnumber(L, num);
                     LuaDLL.lua_insert(L, -2);
                     LuaDLL.lua_settable(L, -3);
                 }
@@ -598,7 +598,7 @@ namespace LuaInterface
             Vector2 vector = new Vector2();
             // The value is read as a Lua vector at argument 2. The empty Vector2 above it is
             // overwritten immediately.
-            vector = (Vector2) LuaStatic.ReadVector2FromLua(L, 2);
+            vector = LuaStatic.ReadVector2FromLua(L, 2);
             list.padding = vector;
             return 0;
         }
@@ -802,7 +802,7 @@ namespace LuaInterface
                         LuaStatic.addGameObject2Lua(L, current, "EventDelegate");
                     }
                     num++;
-                    LuaDLL.lua_pushnumber(L, (double) num);
+                    LuaDLL.lua_pushnumber(L, num);
                     LuaDLL.lua_insert(L, -2);
                     LuaDLL.lua_settable(L, -3);
                 }

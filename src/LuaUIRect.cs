@@ -502,7 +502,7 @@ namespace LuaInterface
             int frame = 0;
             // The frame number comes from argument 2. A missing or non-numeric argument reads as
             // 0.
-            frame = (int)LuaDLL.lua_tointeger(L, 2);
+            frame = LuaDLL.lua_tointeger(L, 2);
             float ret = obj.CalculateFinalAlpha(frame);
             LuaDLL.lua_pushnumber(L, ret);
             return 1;
@@ -661,13 +661,13 @@ namespace LuaInterface
                 go = null;
             }
             int left = 0;
-            left = (int)LuaDLL.lua_tointeger(L, 3);
+            left = LuaDLL.lua_tointeger(L, 3);
             int bottom = 0;
-            bottom = (int)LuaDLL.lua_tointeger(L, 4);
+            bottom = LuaDLL.lua_tointeger(L, 4);
             int right = 0;
-            right = (int)LuaDLL.lua_tointeger(L, 5);
+            right = LuaDLL.lua_tointeger(L, 5);
             int top = 0;
-            top = (int)LuaDLL.lua_tointeger(L, 6);
+            top = LuaDLL.lua_tointeger(L, 6);
             obj.SetAnchor(go, left, bottom, right, top);
             return 0;
         }

@@ -16,9 +16,9 @@ namespace LuaInterface
         public static int get_scrollValue(IntPtr L)
         {
             UIScrollBar obj = Funcs.GetObj(L, 1) as UIScrollBar;
-            // The cast makes the test use UnityEngine.Object equality, so a destroyed widget
-            // counts as null, not only a missing one.
-            if ((UnityEngine.Object)(obj) == null)
+            // Under Unity's overloaded ==, a destroyed widget counts as null, not only a missing
+            // one.
+            if (obj == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 // lua_error does not return normally, so the return after it only satisfies the
@@ -33,7 +33,7 @@ namespace LuaInterface
         public static int set_scrollValue(IntPtr L)
         {
             UIScrollBar obj = Funcs.GetObj(L, 1) as UIScrollBar;
-            if ((UnityEngine.Object)(obj) == null)
+            if (obj == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -49,7 +49,7 @@ namespace LuaInterface
         public static int get_barSize(IntPtr L)
         {
             UIScrollBar obj = Funcs.GetObj(L, 1) as UIScrollBar;
-            if ((UnityEngine.Object)(obj) == null)
+            if (obj == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -62,7 +62,7 @@ namespace LuaInterface
         public static int set_barSize(IntPtr L)
         {
             UIScrollBar obj = Funcs.GetObj(L, 1) as UIScrollBar;
-            if ((UnityEngine.Object)(obj) == null)
+            if (obj == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -75,7 +75,7 @@ namespace LuaInterface
         public static int ForceUpdate(IntPtr L)
         {
             UIScrollBar obj = Funcs.GetObj(L, 1) as UIScrollBar;
-            if ((UnityEngine.Object)(obj) == null)
+            if (obj == null)
             {
                 LuaStatic.traceback(L, "nullobj call");
                 LuaDLL.lua_error(L);
@@ -94,7 +94,7 @@ namespace LuaInterface
             if (objs.TryGetValue(ud.ToInt64(), out tempobj))
             {
                 obj = (UIScrollBar)tempobj;
-                LuaDLL.lua_pushboolean(L, (UnityEngine.Object)(obj) == null);
+                LuaDLL.lua_pushboolean(L, obj == null);
             }
             else
             {

@@ -51,7 +51,7 @@ return 1;
 }
 // lua_tointeger truncates a fractional number and gives 0 for a non-number, so a bad argument sets
 // the speed to 0.
-DestObj.framesPerSecond = (int)LuaDLL.lua_tointeger(L, 2);
+DestObj.framesPerSecond = LuaDLL.lua_tointeger(L, 2);
 return 0;}
 
 [MonoPInvokeCallback(typeof(LuaCSFunction))]

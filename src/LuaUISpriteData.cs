@@ -81,8 +81,8 @@ namespace LuaInterface
                                                         
             // lua_tointeger gives 0 for a value that is not a number, so set_x("abc") or a missing
             // argument sets x to 0 without an error. If the returned integer is wider than int,
-            // the unchecked cast keeps only the low 32 bits; for example, 4294967297 becomes 1.
-            obj.x = (int)LuaDLL.lua_tointeger(L,2);            
+            // only the low 32 bits are kept; for example, 4294967297 becomes 1.
+            obj.x = LuaDLL.lua_tointeger(L, 2);            
             return 0;
         }
         
@@ -111,7 +111,7 @@ namespace LuaInterface
 				return 1;
 			}
                                                         
-            obj.y = (int)LuaDLL.lua_tointeger(L,2);            
+            obj.y = LuaDLL.lua_tointeger(L, 2);            
             return 0;
         }
         
@@ -140,7 +140,7 @@ namespace LuaInterface
 				return 1;
 			}
                                                         
-            obj.width = (int)LuaDLL.lua_tointeger(L,2);            
+            obj.width = LuaDLL.lua_tointeger(L, 2);            
             return 0;
         }
         
@@ -169,7 +169,7 @@ namespace LuaInterface
 				return 1;
 			}
                                                         
-            obj.height = (int)LuaDLL.lua_tointeger(L,2);            
+            obj.height = LuaDLL.lua_tointeger(L, 2);            
             return 0;
         }
         
@@ -198,7 +198,7 @@ namespace LuaInterface
 				return 1;
 			}
                                                         
-            obj.borderLeft = (int)LuaDLL.lua_tointeger(L,2);            
+            obj.borderLeft = LuaDLL.lua_tointeger(L, 2);            
             return 0;
         }
         
@@ -227,7 +227,7 @@ namespace LuaInterface
 				return 1;
 			}
                                                         
-            obj.borderRight = (int)LuaDLL.lua_tointeger(L,2);            
+            obj.borderRight = LuaDLL.lua_tointeger(L, 2);            
             return 0;
         }
         
@@ -256,7 +256,7 @@ namespace LuaInterface
 				return 1;
 			}
                                                         
-            obj.borderTop = (int)LuaDLL.lua_tointeger(L,2);            
+            obj.borderTop = LuaDLL.lua_tointeger(L, 2);            
             return 0;
         }
         
@@ -285,7 +285,7 @@ namespace LuaInterface
 				return 1;
 			}
                                                         
-            obj.borderBottom = (int)LuaDLL.lua_tointeger(L,2);            
+            obj.borderBottom = LuaDLL.lua_tointeger(L, 2);            
             return 0;
         }
         
@@ -314,7 +314,7 @@ namespace LuaInterface
 				return 1;
 			}
                                                         
-            obj.paddingLeft = (int)LuaDLL.lua_tointeger(L,2);            
+            obj.paddingLeft = LuaDLL.lua_tointeger(L, 2);            
             return 0;
         }
         
@@ -343,7 +343,7 @@ namespace LuaInterface
 				return 1;
 			}
                                                         
-            obj.paddingRight = (int)LuaDLL.lua_tointeger(L,2);            
+            obj.paddingRight = LuaDLL.lua_tointeger(L, 2);            
             return 0;
         }
         
@@ -372,7 +372,7 @@ namespace LuaInterface
 				return 1;
 			}
                                                         
-            obj.paddingTop = (int)LuaDLL.lua_tointeger(L,2);            
+            obj.paddingTop = LuaDLL.lua_tointeger(L, 2);            
             return 0;
         }
         
@@ -401,7 +401,7 @@ namespace LuaInterface
 				return 1;
 			}
                                                         
-            obj.paddingBottom = (int)LuaDLL.lua_tointeger(L,2);            
+            obj.paddingBottom = LuaDLL.lua_tointeger(L, 2);            
             return 0;
         }
         
@@ -449,13 +449,13 @@ namespace LuaInterface
 			// Arguments 2 to 5 are passed in stack order as the four ints of SetRect. Any missing
 			// or non-numeric argument becomes 0, so SetRect(10, 20) gives width and height of 0.
 			int arg0=0;
-			arg0 = (int)LuaDLL.lua_tointeger(L,2);
+			arg0 = LuaDLL.lua_tointeger(L, 2);
             int arg1=0;
-			arg1 = (int)LuaDLL.lua_tointeger(L,3);
+			arg1 = LuaDLL.lua_tointeger(L, 3);
             int arg2=0;
-			arg2 = (int)LuaDLL.lua_tointeger(L,4);
+			arg2 = LuaDLL.lua_tointeger(L, 4);
             int arg3=0;
-			arg3 = (int)LuaDLL.lua_tointeger(L,5);
+			arg3 = LuaDLL.lua_tointeger(L, 5);
             obj.SetRect(arg0,arg1,arg2,arg3);           
             return 0;
         }
@@ -474,13 +474,13 @@ namespace LuaInterface
 			// Same argument rule as SetRect: positions 2 to 5, and absent or non-numeric values
 			// become 0.
 			int arg0=0;
-			arg0 = (int)LuaDLL.lua_tointeger(L,2);
+			arg0 = LuaDLL.lua_tointeger(L, 2);
             int arg1=0;
-			arg1 = (int)LuaDLL.lua_tointeger(L,3);
+			arg1 = LuaDLL.lua_tointeger(L, 3);
             int arg2=0;
-			arg2 = (int)LuaDLL.lua_tointeger(L,4);
+			arg2 = LuaDLL.lua_tointeger(L, 4);
             int arg3=0;
-			arg3 = (int)LuaDLL.lua_tointeger(L,5);
+			arg3 = LuaDLL.lua_tointeger(L, 5);
             obj.SetPadding(arg0,arg1,arg2,arg3);           
             return 0;
         }
@@ -499,13 +499,13 @@ namespace LuaInterface
 			// Same argument rule as SetRect: positions 2 to 5, and absent or non-numeric values
 			// become 0.
 			int arg0=0;
-			arg0 = (int)LuaDLL.lua_tointeger(L,2);
+			arg0 = LuaDLL.lua_tointeger(L, 2);
             int arg1=0;
-			arg1 = (int)LuaDLL.lua_tointeger(L,3);
+			arg1 = LuaDLL.lua_tointeger(L, 3);
             int arg2=0;
-			arg2 = (int)LuaDLL.lua_tointeger(L,4);
+			arg2 = LuaDLL.lua_tointeger(L, 4);
             int arg3=0;
-			arg3 = (int)LuaDLL.lua_tointeger(L,5);
+			arg3 = LuaDLL.lua_tointeger(L, 5);
             obj.SetBorder(arg0,arg1,arg2,arg3);           
             return 0;
         }

@@ -145,7 +145,7 @@ namespace LuaInterface
 			// The default vector is overwritten at once, so what ends up in the field depends only
 			// on ReadVector2FromLua.
 			UnityEngine.Vector2 arg0 =  new UnityEngine.Vector2();
-			arg0 = (UnityEngine.Vector2)LuaStatic.ReadVector2FromLua(L, 2);
+			arg0 = LuaStatic.ReadVector2FromLua(L, 2);
 			o.relativeSize = arg0;
 			return 0;
 		}
@@ -165,7 +165,7 @@ namespace LuaInterface
 			UIStretch o = Funcs.GetObj(L, 1) as UIStretch;
 			if (o == null) {LuaStatic.traceback(L, "nullobj call"); LuaDLL.lua_error(L); return 1;}
 			UnityEngine.Vector2 arg0 =  new UnityEngine.Vector2();
-			arg0 = (UnityEngine.Vector2)LuaStatic.ReadVector2FromLua(L, 2);
+			arg0 = LuaStatic.ReadVector2FromLua(L, 2);
 			o.initialSize = arg0;
 			return 0;
 		}
@@ -185,7 +185,7 @@ namespace LuaInterface
 			UIStretch o = Funcs.GetObj(L, 1) as UIStretch;
 			if (o == null) {LuaStatic.traceback(L, "nullobj call"); LuaDLL.lua_error(L); return 1;}
 			UnityEngine.Vector2 arg0 =  new UnityEngine.Vector2();
-			arg0 = (UnityEngine.Vector2)LuaStatic.ReadVector2FromLua(L, 2);
+			arg0 = LuaStatic.ReadVector2FromLua(L, 2);
 			o.borderPadding = arg0;
 			return 0;
 		}

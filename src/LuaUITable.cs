@@ -72,9 +72,9 @@ namespace LuaInterface
 		{
 			UITable o = Funcs.GetObj(L, 1) as UITable;
 			if (o == null) {LuaStatic.traceback(L, "nullobj call"); LuaDLL.lua_error(L); return 1;}
-			// The value is cast to int without bounds, so a zero or negative column count is
+			// The value is taken as an int without bounds, so a zero or negative column count is
 			// passed through unchanged.
-			o.columns = (int)LuaDLL.lua_tointeger(L, 2);
+			o.columns = LuaDLL.lua_tointeger(L, 2);
 			return 0;
 		}
 
@@ -167,7 +167,7 @@ namespace LuaInterface
 			UITable o = Funcs.GetObj(L, 1) as UITable;
 			if (o == null) {LuaStatic.traceback(L, "nullobj call"); LuaDLL.lua_error(L); return 1;}
 			UnityEngine.Vector2 arg0 =  new UnityEngine.Vector2();
-			arg0 = (UnityEngine.Vector2)LuaStatic.ReadVector2FromLua(L, 2);
+			arg0 = LuaStatic.ReadVector2FromLua(L, 2);
 			o.padding = arg0;
 			return 0;
 		}

@@ -136,7 +136,7 @@ namespace LuaInterface
 			}
 				// The integer is cast to the enum without a range check, so a value outside the
 				// defined styles is stored as is; a non-number reads as 0.
-				UITextList.Style arg0 = (UITextList.Style)(int)LuaDLL.lua_tointeger(L, 2);
+				UITextList.Style arg0 = (UITextList.Style)LuaDLL.lua_tointeger(L, 2);
 			{
 				obj.style = arg0;
 		}
@@ -175,7 +175,7 @@ namespace LuaInterface
 			}
 				// A non-number or missing argument reads as 0 and is passed straight to
 				// paragraphHistory.
-				int arg0 = (int)LuaDLL.lua_tointeger(L, 2);
+				int arg0 = LuaDLL.lua_tointeger(L, 2);
 			{
 				obj.paragraphHistory = arg0;
 		}
@@ -271,7 +271,7 @@ namespace LuaInterface
 				string arg0 = null;
 				// lua_tostring yields null for values that are neither strings nor numbers, and
 				// that null goes on to Add.
-				arg0 = (string)LuaDLL.lua_tostring(L, 2);
+				arg0 = LuaDLL.lua_tostring(L, 2);
 			{
 				obj.Add(arg0);
 		}
@@ -293,9 +293,9 @@ namespace LuaInterface
 			if (objs.TryGetValue(L.ToInt64(), out o))
 			{
 				obj = (UITextList)o;
-				// The cast to UnityEngine.Object uses Unity's overloaded equality, so a destroyed
+				// Under Unity's overloaded equality, a destroyed
 				// widget still in objs reports true, as does a handle missing from objs.
-				LuaDLL.lua_pushboolean(p, (Object)obj == null);
+				LuaDLL.lua_pushboolean(p, obj == null);
 			}
 			else
 				LuaDLL.lua_pushboolean(p, true);

@@ -190,7 +190,7 @@ namespace LuaInterface
 				Vector4 arg0 = new Vector4();
 				// The value read from slot 2 replaces the default Vector4 before use, so the
 				// earlier initialisation never reaches obj.border.
-				arg0 = (Vector4)LuaStatic.ReadVector4FromLua(L, 2);
+				arg0 = LuaStatic.ReadVector4FromLua(L, 2);
 			{
 				obj.border = arg0;
 		}
@@ -287,7 +287,7 @@ namespace LuaInterface
 				obj = (UITexture)o;
 				// Unity's overloaded equality makes a destroyed texture report true here even
 				// though its handle is still in objs.
-				LuaDLL.lua_pushboolean(p, (Object)obj == null);
+				LuaDLL.lua_pushboolean(p, obj == null);
 			}
 			else
 				LuaDLL.lua_pushboolean(p, true);

@@ -51,7 +51,7 @@ namespace LuaInterface
 			arg0 = default(UnityEngine.Vector4);
 			// The Vector4 is read from stack index 2 as a value, so later script changes to that
 			// Lua table do not reach the widget.
-			arg0 = (UnityEngine.Vector4)LuaStatic.ReadVector4FromLua(L, 2);
+			arg0 = LuaStatic.ReadVector4FromLua(L, 2);
             target.drawRegion = arg0;
             
             return 0;
@@ -792,7 +792,7 @@ namespace LuaInterface
 			}
 			UnityEngine.Vector4 arg0;
 			arg0 = default(UnityEngine.Vector4);
-			arg0 = (UnityEngine.Vector4)LuaStatic.ReadVector4FromLua(L, 2);
+			arg0 = LuaStatic.ReadVector4FromLua(L, 2);
             target.border = arg0;
             
             return 0;
