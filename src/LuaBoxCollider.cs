@@ -55,10 +55,7 @@ public class LuaBoxCollider
 	{
 		UnityEngine.BoxCollider o = Funcs.GetObj(L, 1) as UnityEngine.BoxCollider;
 		if (o == null) { LuaStatic.traceback(L, "nullobj call"); LuaDLL.lua_error(L); return 1; };
-		UnityEngine.Vector3 v;
-		v = new UnityEngine.Vector3();
-		v = LuaStatic.ReadVector3FromLua(L, 2);
-		o.size = v;
+		o.size = LuaStatic.ReadVector3FromLua(L, 2);
 		return 0;
 	}
 

@@ -99,12 +99,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            // The empty Vector3 built first is overwritten at once; only the value read from
-            // argument 2 is stored.
-            UnityEngine.Vector3 ret;
-            ret = new UnityEngine.Vector3();
-            ret = LuaStatic.ReadVector3FromLua(L, 2);
-            self.Pos = ret;
+            self.Pos = LuaStatic.ReadVector3FromLua(L, 2);
             return 0;
         }
 
@@ -131,10 +126,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            UnityEngine.Vector3 ret;
-            ret = new UnityEngine.Vector3();
-            ret = LuaStatic.ReadVector3FromLua(L, 2);
-            self.Rot = ret;
+            self.Rot = LuaStatic.ReadVector3FromLua(L, 2);
             return 0;
         }
 

@@ -246,13 +246,10 @@ namespace LuaInterface
 
 
             Vector3 position = new Vector3();
-            Vector3 _temp3;
-            _temp3=new Vector3();
 
             // Position is read from argument 2 and rotation from argument 3; a nil or missing
             // rotation becomes Quaternion.identity.
-            _temp3= LuaStatic.ReadVector3FromLua(L, 2);
-            position = new Vector3(_temp3.x, _temp3.y, _temp3.z);
+            position = LuaStatic.ReadVector3FromLua(L, 2);
 
             Quaternion rotation = new Quaternion();
 

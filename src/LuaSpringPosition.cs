@@ -82,10 +82,7 @@ namespace LuaInterface
             }
 
 
-            UnityEngine.Vector3 arg1;
-            arg1 = new UnityEngine.Vector3();
-            arg1 = LuaStatic.ReadVector3FromLua(L, 2);
-            res.target = arg1;
+            res.target = LuaStatic.ReadVector3FromLua(L, 2);
             return 0;
            
         

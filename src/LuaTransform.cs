@@ -67,12 +67,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            // The value made by new Vector3() is always overwritten by the read on the next line,
-            // so it is not a default for a missing argument.
-            Vector3 tmp;
-            tmp = new Vector3();
-            tmp = LuaStatic.ReadVector3FromLua( L, 2 );			
-            obj.eulerAngles = tmp;
+            obj.eulerAngles = LuaStatic.ReadVector3FromLua( L, 2 );
             return 0;
         }
 		
@@ -100,10 +95,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            Vector3 tmp;
-            tmp = new Vector3();
-            tmp = LuaStatic.ReadVector3FromLua( L, 2 );			
-            obj.forward = tmp;
+            obj.forward = LuaStatic.ReadVector3FromLua( L, 2 );
             return 0;
         }
 		
@@ -159,10 +151,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            Vector3 tmp;
-            tmp = new Vector3();
-            tmp = LuaStatic.ReadVector3FromLua( L, 2 );			
-            obj.localEulerAngles = tmp;
+            obj.localEulerAngles = LuaStatic.ReadVector3FromLua( L, 2 );
             return 0;
         }
 		
@@ -190,10 +179,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            Vector3 tmp;
-            tmp = new Vector3();
-            tmp = LuaStatic.ReadVector3FromLua( L, 2 );			
-            obj.localPosition = tmp;
+            obj.localPosition = LuaStatic.ReadVector3FromLua( L, 2 );
             return 0;
         }
 		
@@ -258,10 +244,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            Vector3 tmp;
-            tmp = new Vector3();
-            tmp = LuaStatic.ReadVector3FromLua( L, 2 );			
-            obj.localScale = tmp;
+            obj.localScale = LuaStatic.ReadVector3FromLua( L, 2 );
             return 0;
         }
 		
@@ -361,10 +344,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            Vector3 tmp;
-            tmp = new Vector3();
-            tmp = LuaStatic.ReadVector3FromLua( L, 2 );			
-            obj.position = tmp;
+            obj.position = LuaStatic.ReadVector3FromLua( L, 2 );
             return 0;
         }
 		
@@ -392,10 +372,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }		
-            Vector3 tmp;
-            tmp = new Vector3();
-            tmp = LuaStatic.ReadVector3FromLua( L, 2 );			
-            obj.right = tmp;
+            obj.right = LuaStatic.ReadVector3FromLua( L, 2 );
             return 0;
         }
 		
@@ -479,10 +456,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            Vector3 tmp;
-            tmp = new Vector3();
-            tmp = LuaStatic.ReadVector3FromLua( L, 2 );			
-            obj.up = tmp;
+            obj.up = LuaStatic.ReadVector3FromLua( L, 2 );
             return 0;
         }
 		
@@ -588,10 +562,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            Vector3 tmp;
-            tmp = new Vector3();
-            tmp = LuaStatic.ReadVector3FromLua( L, 2 );			
-            Vector3 ret = obj.InverseTransformDirection( tmp );
+            Vector3 ret = obj.InverseTransformDirection( LuaStatic.ReadVector3FromLua( L, 2 ) );
             LuaStatic.WriteVector3ToLua( L, ret );
           	return 1;
         }
@@ -606,10 +577,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            Vector3 tmp;
-            tmp = new Vector3();
-            tmp = LuaStatic.ReadVector3FromLua( L, 2 );			
-            Vector3 ret = obj.InverseTransformPoint( tmp );
+            Vector3 ret = obj.InverseTransformPoint( LuaStatic.ReadVector3FromLua( L, 2 ) );
             LuaStatic.WriteVector3ToLua( L, ret );
           	return 1;
         }
@@ -714,10 +682,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            Vector3 tmp;
-            tmp = new Vector3();
-            tmp = LuaStatic.ReadVector3FromLua( L, 2 );			
-            Vector3 ret = obj.TransformDirection( tmp );
+            Vector3 ret = obj.TransformDirection( LuaStatic.ReadVector3FromLua( L, 2 ) );
             LuaStatic.WriteVector3ToLua( L, ret );
           	return 1;
         }
@@ -732,10 +697,7 @@ namespace LuaInterface
                 LuaDLL.lua_error(L);
                 return 1;
             }
-            Vector3 tmp;
-            tmp = new Vector3();
-            tmp = LuaStatic.ReadVector3FromLua( L, 2 );			
-            Vector3 ret = obj.TransformPoint( tmp );
+            Vector3 ret = obj.TransformPoint( LuaStatic.ReadVector3FromLua( L, 2 ) );
             LuaStatic.WriteVector3ToLua( L, ret );
           	return 1;
         }

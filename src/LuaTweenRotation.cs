@@ -231,8 +231,7 @@ public class LuaTweenRotation
 		}
 		else
 		{
-            UnityEngine.Quaternion _tmp_rot = UnityEngine.Quaternion.identity;
-			rot = _tmp_rot;
+			rot = UnityEngine.Quaternion.identity;
 		}
         TweenRotation tween = TweenRotation.Begin(go, (float)duration, rot);
         string strTypeName = (tween == null ? string.Empty : tween.GetType().Name);

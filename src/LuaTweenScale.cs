@@ -108,10 +108,7 @@ public class LuaTweenScale
         // A missing or non-numeric duration reads as 0.
         float duration = (float) LuaDLL.lua_tonumber(L, 2);
         UnityEngine.Vector3 scale; 
-        UnityEngine.Vector3 _tmp_scale = new UnityEngine.Vector3();
-		scale = _tmp_scale;
-        // Argument 3 is always read as a Vector3, so the temporary default assigned above never
-        // survives.
+        // Argument 3 is always read as a Vector3.
         scale = LuaStatic.ReadVector3FromLua(L, 3);
         TweenScale tween = TweenScale.Begin(go, (float)duration, scale);
         string strTypeName = (tween == null ? string.Empty : tween.GetType().Name);

@@ -213,10 +213,7 @@ namespace LuaInterface
 				LuaDLL.lua_error(L);
 				return 1;
 			}
-			UnityEngine.Vector2 v;
-			v = new UnityEngine.Vector2();
-			v = LuaStatic.ReadVector2FromLua(L, 2);
-			self.@pixelOffset = v;
+			self.@pixelOffset = LuaStatic.ReadVector2FromLua(L, 2);
 			return 0;
 		}
 		

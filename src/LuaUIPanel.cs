@@ -517,12 +517,7 @@ namespace LuaInterface
 				LuaDLL.lua_error(L);
 				return 1;
 			}
-			// The value from ReadVector2FromLua overwrites the default-initialised vector, so the
-			// earlier assignment has no effect on the result.
-			Vector2 v;
-		    v = new Vector2();
-			v = LuaStatic.ReadVector2FromLua(L, 2);
-			self.clipOffset = v;
+			self.clipOffset = LuaStatic.ReadVector2FromLua(L, 2);
 			return 0;
 		}
 		[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -549,10 +544,7 @@ namespace LuaInterface
 				return 1;
 			}
 			// The region is read as a Vector4, the same layout that get_baseClipRegion writes.
-			Vector4 v;
-		    v = new Vector4();
-			v = LuaStatic.ReadVector4FromLua(L, 2);
-			self.baseClipRegion = v;
+			self.baseClipRegion = LuaStatic.ReadVector4FromLua(L, 2);
 			return 0;
 		}
 		[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -591,10 +583,7 @@ namespace LuaInterface
 				LuaDLL.lua_error(L);
 				return 1;
 			}
-			Vector2 v;
-		    v = new Vector2();
-			v = LuaStatic.ReadVector2FromLua(L, 2);
-			self.clipSoftness = v;
+			self.clipSoftness = LuaStatic.ReadVector2FromLua(L, 2);
 			return 0;
 		}
 		[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -773,28 +762,16 @@ namespace LuaInterface
 			// matters.
 			Vector3 a;
 		    a = new Vector3();
-			Vector3 __param_1;
-		    __param_1 = new Vector3();
-			__param_1 = LuaStatic.ReadVector3FromLua(L, 2);
-			a = __param_1;
+			a = LuaStatic.ReadVector3FromLua(L, 2);
 			Vector3 b;
 		    b = new Vector3();
-			Vector3 __param_2;
-		    __param_2 = new Vector3();
-			__param_2 = LuaStatic.ReadVector3FromLua(L, 3);
-			b = __param_2;
+			b = LuaStatic.ReadVector3FromLua(L, 3);
 			Vector3 c;
 		    c = new Vector3();
-			Vector3 __param_3;
-		    __param_3 = new Vector3();
-			__param_3 = LuaStatic.ReadVector3FromLua(L, 4);
-			c = __param_3;
+			c = LuaStatic.ReadVector3FromLua(L, 4);
 			Vector3 d;
 		    d = new Vector3();
-			Vector3 __param_4;
-		    __param_4 = new Vector3();
-			__param_4 = LuaStatic.ReadVector3FromLua(L, 5);
-			d = __param_4;
+			d = LuaStatic.ReadVector3FromLua(L, 5);
 			// This overload takes four points, while IsVisiblePoint and IsVisibleWidget use the
 			// one-argument overloads. Separate Lua names are needed because Lua calls cannot pick
 			// between C# overloads.
@@ -814,10 +791,7 @@ namespace LuaInterface
 			}
 			Vector3 worldPos;
 		    worldPos = new Vector3();
-			Vector3 __param_1;
-		    __param_1 = new Vector3();
-			__param_1 = LuaStatic.ReadVector3FromLua(L, 2);
-			worldPos = __param_1;
+			worldPos = LuaStatic.ReadVector3FromLua(L, 2);
 			bool ret = self.IsVisible(worldPos);
 			LuaDLL.lua_pushboolean(L, ret);
 			return 1;
@@ -1005,20 +979,14 @@ namespace LuaInterface
 				LuaDLL.lua_error(L);
 				return 1;
 			}
-			// Arguments 2 and 3 are the min and max corners. Each is read into a temporary that
-			// overwrites its default value before it is used.
+			// Arguments 2 and 3 are the min and max corners. Each read overwrites its
+			// default value before it is used.
 			Vector2 min;
 		    min = new Vector2();
-			Vector2 __param_1;
-		    __param_1 = new Vector2();
-			__param_1 = LuaStatic.ReadVector2FromLua(L, 2);
-			min = __param_1;
+			min = LuaStatic.ReadVector2FromLua(L, 2);
 			Vector2 max;
 		    max = new Vector2();
-			Vector2 __param_2;
-		    __param_2 = new Vector2();
-			__param_2 = LuaStatic.ReadVector2FromLua(L, 3);
-			max = __param_2;
+			max = LuaStatic.ReadVector2FromLua(L, 3);
 			Vector3 ret = self.CalculateConstrainOffset(min, max);
 			LuaStatic.WriteVector3ToLua(L, ret);
 			return 1;
