@@ -422,28 +422,28 @@ namespace LuaInterface
         public static int GetTemporary(IntPtr L)
         {
            
-            int LuaTemp_0=0;
-            LuaTemp_0= LuaDLL.lua_tointeger(L, 1);
+            int width=0;
+            width= LuaDLL.lua_tointeger(L, 1);
 
-            int LuaTemp_1=0;
-            LuaTemp_1= LuaDLL.lua_tointeger(L, 2);
+            int height=0;
+            height= LuaDLL.lua_tointeger(L, 2);
 
-            int LuaTemp_2=0;
-            LuaTemp_2= LuaDLL.lua_tointeger(L, 3);
+            int depthBuffer=0;
+            depthBuffer= LuaDLL.lua_tointeger(L, 3);
 
-            RenderTextureFormat LuaTemp_3= 0;
-            LuaTemp_3=(RenderTextureFormat)LuaDLL.lua_tointeger(L, 4);
+            RenderTextureFormat format= 0;
+            format=(RenderTextureFormat)LuaDLL.lua_tointeger(L, 4);
 
-            RenderTextureReadWrite LuaTemp_4= 0;
-            LuaTemp_4=(RenderTextureReadWrite)LuaDLL.lua_tointeger(L, 5);
+            RenderTextureReadWrite readWrite= 0;
+            readWrite=(RenderTextureReadWrite)LuaDLL.lua_tointeger(L, 5);
 
-            int LuaTemp_5=0;
-            LuaTemp_5= LuaDLL.lua_tointeger(L, 6);
+            int antiAliasing=0;
+            antiAliasing= LuaDLL.lua_tointeger(L, 6);
 
-            UnityEngine.RenderTexture LuaTemp_Value=UnityEngine.RenderTexture.GetTemporary( LuaTemp_0, LuaTemp_1, LuaTemp_2, LuaTemp_3, LuaTemp_4, LuaTemp_5);
+            UnityEngine.RenderTexture texture=UnityEngine.RenderTexture.GetTemporary( width, height, depthBuffer, format, readWrite, antiAliasing);
             
             // By default the handle is tagged with the runtime type name of the result.
-            string LuaTemp_Type=LuaTemp_Value!=null?LuaTemp_Value.GetType().Name : string.Empty;
+            string typeName=texture!=null?texture.GetType().Name : string.Empty;
 
             // An optional string right after the last numeric argument overrides that type name.
             // This lets the script choose which Lua type the handle is registered as. For this
@@ -451,17 +451,17 @@ namespace LuaInterface
             // one past each overload's argument count.
             if (LuaDLL.lua_isstring( L, 7 ) )
             {
-                LuaTemp_Type= LuaDLL.lua_tostring( L ,7);
+                typeName= LuaDLL.lua_tostring( L ,7);
             }
 
             // A null result is pushed with an empty type name, whatever override was given.
-            if(LuaTemp_Value==null)
+            if(texture==null)
             {
                 LuaStatic.addGameObject2Lua(L, null , string.Empty);
             }
             else
             {
-            LuaStatic.addGameObject2Lua(L, LuaTemp_Value , LuaTemp_Type);
+            LuaStatic.addGameObject2Lua(L, texture , typeName);
             }
             return 1;
         }
@@ -473,37 +473,37 @@ namespace LuaInterface
         public static int GetTemporary_2(IntPtr L)
         {
            
-            int LuaTemp_0=0;
-            LuaTemp_0= LuaDLL.lua_tointeger(L, 1);
+            int width=0;
+            width= LuaDLL.lua_tointeger(L, 1);
 
-            int LuaTemp_1=0;
-            LuaTemp_1= LuaDLL.lua_tointeger(L, 2);
+            int height=0;
+            height= LuaDLL.lua_tointeger(L, 2);
 
-            int LuaTemp_2=0;
-            LuaTemp_2= LuaDLL.lua_tointeger(L, 3);
+            int depthBuffer=0;
+            depthBuffer= LuaDLL.lua_tointeger(L, 3);
 
-            RenderTextureFormat LuaTemp_3= 0;
-            LuaTemp_3=(RenderTextureFormat)LuaDLL.lua_tointeger(L, 4);
+            RenderTextureFormat format= 0;
+            format=(RenderTextureFormat)LuaDLL.lua_tointeger(L, 4);
 
-            RenderTextureReadWrite LuaTemp_4= 0;
-            LuaTemp_4=(RenderTextureReadWrite)LuaDLL.lua_tointeger(L, 5);
+            RenderTextureReadWrite readWrite= 0;
+            readWrite=(RenderTextureReadWrite)LuaDLL.lua_tointeger(L, 5);
 
-            UnityEngine.RenderTexture LuaTemp_Value=UnityEngine.RenderTexture.GetTemporary( LuaTemp_0, LuaTemp_1, LuaTemp_2, LuaTemp_3, LuaTemp_4);
+            UnityEngine.RenderTexture texture=UnityEngine.RenderTexture.GetTemporary( width, height, depthBuffer, format, readWrite);
             
-            string LuaTemp_Type=LuaTemp_Value!=null?LuaTemp_Value.GetType().Name : string.Empty;
+            string typeName=texture!=null?texture.GetType().Name : string.Empty;
 
             if (LuaDLL.lua_isstring( L, 6 ) )
             {
-                LuaTemp_Type= LuaDLL.lua_tostring( L ,6);
+                typeName= LuaDLL.lua_tostring( L ,6);
             }
 
-            if(LuaTemp_Value==null)
+            if(texture==null)
             {
                 LuaStatic.addGameObject2Lua(L, null , string.Empty);
             }
             else
             {
-            LuaStatic.addGameObject2Lua(L, LuaTemp_Value , LuaTemp_Type);
+            LuaStatic.addGameObject2Lua(L, texture , typeName);
             }
             return 1;
         }
@@ -515,34 +515,34 @@ namespace LuaInterface
         public static int GetTemporary_3(IntPtr L)
         {
            
-            int LuaTemp_0=0;
-            LuaTemp_0= LuaDLL.lua_tointeger(L, 1);
+            int width=0;
+            width= LuaDLL.lua_tointeger(L, 1);
 
-            int LuaTemp_1=0;
-            LuaTemp_1= LuaDLL.lua_tointeger(L, 2);
+            int height=0;
+            height= LuaDLL.lua_tointeger(L, 2);
 
-            int LuaTemp_2=0;
-            LuaTemp_2= LuaDLL.lua_tointeger(L, 3);
+            int depthBuffer=0;
+            depthBuffer= LuaDLL.lua_tointeger(L, 3);
 
-            RenderTextureFormat LuaTemp_3= 0;
-            LuaTemp_3=(RenderTextureFormat)LuaDLL.lua_tointeger(L, 4);
+            RenderTextureFormat format= 0;
+            format=(RenderTextureFormat)LuaDLL.lua_tointeger(L, 4);
 
-            UnityEngine.RenderTexture LuaTemp_Value=UnityEngine.RenderTexture.GetTemporary( LuaTemp_0, LuaTemp_1, LuaTemp_2, LuaTemp_3);
+            UnityEngine.RenderTexture texture=UnityEngine.RenderTexture.GetTemporary( width, height, depthBuffer, format);
             
-            string LuaTemp_Type=LuaTemp_Value!=null?LuaTemp_Value.GetType().Name : string.Empty;
+            string typeName=texture!=null?texture.GetType().Name : string.Empty;
 
             if (LuaDLL.lua_isstring( L, 5 ) )
             {
-                LuaTemp_Type= LuaDLL.lua_tostring( L ,5);
+                typeName= LuaDLL.lua_tostring( L ,5);
             }
 
-            if(LuaTemp_Value==null)
+            if(texture==null)
             {
                 LuaStatic.addGameObject2Lua(L, null , string.Empty);
             }
             else
             {
-            LuaStatic.addGameObject2Lua(L, LuaTemp_Value , LuaTemp_Type);
+            LuaStatic.addGameObject2Lua(L, texture , typeName);
             }
             return 1;
         }
@@ -554,31 +554,31 @@ namespace LuaInterface
         public static int GetTemporary_4(IntPtr L)
         {
            
-            int LuaTemp_0=0;
-            LuaTemp_0= LuaDLL.lua_tointeger(L, 1);
+            int width=0;
+            width= LuaDLL.lua_tointeger(L, 1);
 
-            int LuaTemp_1=0;
-            LuaTemp_1= LuaDLL.lua_tointeger(L, 2);
+            int height=0;
+            height= LuaDLL.lua_tointeger(L, 2);
 
-            int LuaTemp_2=0;
-            LuaTemp_2= LuaDLL.lua_tointeger(L, 3);
+            int depthBuffer=0;
+            depthBuffer= LuaDLL.lua_tointeger(L, 3);
 
-            UnityEngine.RenderTexture LuaTemp_Value=UnityEngine.RenderTexture.GetTemporary( LuaTemp_0, LuaTemp_1, LuaTemp_2);
+            UnityEngine.RenderTexture texture=UnityEngine.RenderTexture.GetTemporary( width, height, depthBuffer);
             
-            string LuaTemp_Type=LuaTemp_Value!=null?LuaTemp_Value.GetType().Name : string.Empty;
+            string typeName=texture!=null?texture.GetType().Name : string.Empty;
 
             if (LuaDLL.lua_isstring( L, 4 ) )
             {
-                LuaTemp_Type= LuaDLL.lua_tostring( L ,4);
+                typeName= LuaDLL.lua_tostring( L ,4);
             }
 
-            if(LuaTemp_Value==null)
+            if(texture==null)
             {
                 LuaStatic.addGameObject2Lua(L, null , string.Empty);
             }
             else
             {
-            LuaStatic.addGameObject2Lua(L, LuaTemp_Value , LuaTemp_Type);
+            LuaStatic.addGameObject2Lua(L, texture , typeName);
             }
             return 1;
         }
@@ -591,28 +591,28 @@ namespace LuaInterface
         public static int GetTemporary_5(IntPtr L)
         {
            
-            int LuaTemp_0=0;
-            LuaTemp_0= LuaDLL.lua_tointeger(L, 1);
+            int width=0;
+            width= LuaDLL.lua_tointeger(L, 1);
 
-            int LuaTemp_1=0;
-            LuaTemp_1= LuaDLL.lua_tointeger(L, 2);
+            int height=0;
+            height= LuaDLL.lua_tointeger(L, 2);
 
-            UnityEngine.RenderTexture LuaTemp_Value=UnityEngine.RenderTexture.GetTemporary( LuaTemp_0, LuaTemp_1);
+            UnityEngine.RenderTexture texture=UnityEngine.RenderTexture.GetTemporary( width, height);
             
-            string LuaTemp_Type=LuaTemp_Value!=null?LuaTemp_Value.GetType().Name : string.Empty;
+            string typeName=texture!=null?texture.GetType().Name : string.Empty;
 
             if (LuaDLL.lua_isstring( L, 3 ) )
             {
-                LuaTemp_Type= LuaDLL.lua_tostring( L ,3);
+                typeName= LuaDLL.lua_tostring( L ,3);
             }
 
-            if(LuaTemp_Value==null)
+            if(texture==null)
             {
                 LuaStatic.addGameObject2Lua(L, null , string.Empty);
             }
             else
             {
-            LuaStatic.addGameObject2Lua(L, LuaTemp_Value , LuaTemp_Type);
+            LuaStatic.addGameObject2Lua(L, texture , typeName);
             }
             return 1;
         }
@@ -625,17 +625,17 @@ namespace LuaInterface
         public static int ReleaseTemporary(IntPtr L)
         {
            
-            UnityEngine.RenderTexture LuaTemp_0=null;
+            UnityEngine.RenderTexture width=null;
             if( LuaDLL.lua_isnil( L, 1 ) == false )
             {
-                LuaTemp_0 = (RenderTexture)Funcs.GetObj(L, 1); 
+                width = (RenderTexture)Funcs.GetObj(L, 1); 
             }
             else
             {
-                LuaTemp_0 = null;
+                width = null;
             }
 
-            UnityEngine.RenderTexture.ReleaseTemporary( LuaTemp_0);
+            UnityEngine.RenderTexture.ReleaseTemporary( width);
             
             return 0;
         }
@@ -652,9 +652,9 @@ namespace LuaInterface
            
             // Returns the boolean from Create to Lua. A failed creation reaches the script as
             // false, not as an error.
-            Boolean LuaTemp_Value=obj. Create( );
+            Boolean texture=obj. Create( );
             
-            LuaDLL.lua_pushboolean(L,LuaTemp_Value );
+            LuaDLL.lua_pushboolean(L,texture );
 
             return 1;
         }
@@ -689,9 +689,9 @@ namespace LuaInterface
             }
 
            
-            Boolean LuaTemp_Value=obj. IsCreated( );
+            Boolean texture=obj. IsCreated( );
             
-            LuaDLL.lua_pushboolean(L,LuaTemp_Value );
+            LuaDLL.lua_pushboolean(L,texture );
 
             return 1;
         }
@@ -727,14 +727,14 @@ namespace LuaInterface
             }
 
            
-            Boolean LuaTemp_0= false;
-            LuaTemp_0= LuaDLL.lua_toboolean(L, 2);
+            Boolean width= false;
+            width= LuaDLL.lua_toboolean(L, 2);
 
-            Boolean LuaTemp_1= false;
-            LuaTemp_1= LuaDLL.lua_toboolean(L, 3);
+            Boolean height= false;
+            height= LuaDLL.lua_toboolean(L, 3);
 
             
-            obj. DiscardContents( LuaTemp_0, LuaTemp_1);
+            obj. DiscardContents( width, height);
             
 
             return 0;
@@ -767,13 +767,13 @@ namespace LuaInterface
             }
 
            
-            String LuaTemp_0= null;
+            String width= null;
             // A missing or non-string argument 2 is passed on as whatever lua_tostring yields for
             // it. No default name is substituted.
-            LuaTemp_0= LuaDLL.lua_tostring(L, 2);
+            width= LuaDLL.lua_tostring(L, 2);
 
             
-            obj. SetGlobalShaderProperty( LuaTemp_0);
+            obj. SetGlobalShaderProperty( width);
             
 
             return 0;
@@ -791,9 +791,9 @@ namespace LuaInterface
            
             // WriteVector2ToLua defines how the Vector2 appears in Lua, and this method returns
             // exactly one value for it.
-            Vector2 LuaTemp_Value=obj. GetTexelOffset( );
+            Vector2 texture=obj. GetTexelOffset( );
             
-            LuaStatic.WriteVector2ToLua(L,LuaTemp_Value );
+            LuaStatic.WriteVector2ToLua(L,texture );
 
             return 1;
         }
@@ -806,19 +806,19 @@ namespace LuaInterface
         public static int SupportsStencil(IntPtr L)
         {
            
-            UnityEngine.RenderTexture LuaTemp_0=null;
+            UnityEngine.RenderTexture width=null;
             if( LuaDLL.lua_isnil( L, 1 ) == false )
             {
-                LuaTemp_0 = (RenderTexture)Funcs.GetObj(L, 1); 
+                width = (RenderTexture)Funcs.GetObj(L, 1); 
             }
             else
             {
-                LuaTemp_0 = null;
+                width = null;
             }
 
-            Boolean LuaTemp_Value=UnityEngine.RenderTexture.SupportsStencil( LuaTemp_0);
+            Boolean texture=UnityEngine.RenderTexture.SupportsStencil( width);
             
-            LuaDLL.lua_pushboolean(L,LuaTemp_Value );
+            LuaDLL.lua_pushboolean(L,texture );
 
             return 1;
         }
@@ -828,18 +828,18 @@ namespace LuaInterface
         public static int RenderTexture(IntPtr L)
         {
             
-            int LuaTemp_0=0;
-            LuaTemp_0= LuaDLL.lua_tointeger(L, 1);
+            int width=0;
+            width= LuaDLL.lua_tointeger(L, 1);
 
-            int LuaTemp_1=0;
-            LuaTemp_1= LuaDLL.lua_tointeger(L, 2);
+            int height=0;
+            height= LuaDLL.lua_tointeger(L, 2);
 
-            int LuaTemp_2=0;
-            LuaTemp_2= LuaDLL.lua_tointeger(L, 3);
+            int depthBuffer=0;
+            depthBuffer= LuaDLL.lua_tointeger(L, 3);
 
-            RenderTexture LuaTemp_Value = new UnityEngine.RenderTexture( LuaTemp_0, LuaTemp_1, LuaTemp_2);
+            RenderTexture texture = new UnityEngine.RenderTexture( width, height, depthBuffer);
             
-            LuaStatic.addGameObject2Lua(L, LuaTemp_Value,"RenderTexture");
+            LuaStatic.addGameObject2Lua(L, texture,"RenderTexture");
             return 1;
         }
 
